@@ -1,0 +1,8 @@
+namespace jaldeRia.Shared.Services.PostcardMailing
+{
+    public class PostcardMailingAddressRequest
+    {
+        public int PostCardMailingAddressK { get; set; }
+
+    }
+}

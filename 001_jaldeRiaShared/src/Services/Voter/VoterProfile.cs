@@ -1,0 +1,23 @@
+using AutoMapper;
+using IVG.Data.Models.VgHistory;
+using jaldeRia.Shared.Services.Voter.Models;
+
+namespace jaldeRia.Shared.Services.Voter
+{
+    public class VoterProfile : Profile
+    {
+        public VoterProfile()
+        {
+            CreateMap<VisitModel, VisitResponseModel>();
+
+            CreateMap<VoterModel, VoterResponseModel>()
+            .ForMember(dest => dest.HasAddress, opt => opt.MapFrom(src => src.mrLat != null))
+            .AfterMap((src, dest) =>
+            {
+                dest.mrVisitK = src.Visits.OrderByDescending(x => x.TimeStamp).FirstOrDefault()?.VisitK ?? 0;
+            });
+
+            CreateMap<VoterResponseModel, VoterRequestModel>();
+        }
+    }
+}

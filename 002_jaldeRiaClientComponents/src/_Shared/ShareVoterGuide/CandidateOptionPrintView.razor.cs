@@ -1,0 +1,17 @@
+using jaldeRia.Client.Components._Shared.BaseClasses;
+using PRIVEMEX.Data.Records.VGFinal;
+using Microsoft.AspNetCore.Components;
+using jaldeRia.Shared.Services;
+using PRIVEMEX.Data.Libs.Extensions;
+
+namespace jaldeRia.Client.Components._Shared.ShareVoterGuide;
+
+public partial class CandidateOptionPrintView : PRIVEMEX_ComponentBase
+{
+    [Parameter] public required VgFinalRaceCandidateRecord Candidate { get; set; }
+    /// <summary>
+    /// Drives which box icon shows, and only when PrintOption is MarkedBallot.
+    /// </summary>
+    [Parameter] public bool Selected { get; set; } = false;
+    [Parameter] public required ShareOptions.PrintOptions PrintOption { get; set; }
+}

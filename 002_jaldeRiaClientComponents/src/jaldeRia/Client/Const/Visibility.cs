@@ -1,0 +1,10 @@
+namespace jaldeRia.Client.Const;
+
+/// <summary>
+/// Two-state show/hide setting; Show is the default value.
+/// </summary>
+public enum Visibility
+{
+    Show,
+    Hide
+}
