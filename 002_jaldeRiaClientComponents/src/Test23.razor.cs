@@ -1,5 +1,5 @@
-using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Libs;
+using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components.VoterGuide.Election;
@@ -12,7 +12,7 @@ using Microsoft.AspNetCore.Components.Web;
 namespace jaldeRia.Client.Components;
 
 [Route("/test")]
-public class Test : PRIVEMEX_ComponentBase
+public class Test : IVG_ComponentBase
 {
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {

@@ -27,9 +27,9 @@ using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Services.Healthz;
 using jaldeRia.Shared.Services.ContactUs;
 using jaldeRia.Shared.Utilities;
-using PRIVEMEX.Data.Repositories.PFL;
-using PRIVEMEX.Libs.ClientServices;
-using PRIVEMEX.Libs.RadarAPI;
+using IVG.Data.Repositories.PFL;
+using IVG.Libs.ClientServices;
+using IVG.Libs.RadarAPI;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.DependencyInjection;
@@ -57,10 +57,10 @@ public static class ServiceCollectionExtension
          */
 
         /*
-         * PRIVEMEX_ApiService and its interface are used by Health and External services
+         * IVG_ApiService and its interface are used by Health and External services
          * Therefore this is organized in the AddShared services and not client/server 
          */
-        services.AddScoped<IIVG_ApiService, PRIVEMEX_ApiService>();
+        services.AddScoped<IIVG_ApiService, IVG_ApiService>();
         // Singleton, so every scope shares one cache instance. Entries cached by one decorator
         // stay visible to all later scopes until they are cleared.
         services.AddSingleton<IClearableLazyCache, VG_Cache>();
@@ -116,7 +116,7 @@ public static class ServiceCollectionExtension
         services.AddLocalStorageCapabilities();
 
         /*
-         * PRIVEMEX_ApiService and its interface are used by Health and External services
+         * IVG_ApiService and its interface are used by Health and External services
          * Therefore this is organized in the AddShared services and not client/server 
          */
 
@@ -191,7 +191,7 @@ public static class ServiceCollectionExtension
         services.AddScoped<IPflRepository, PflRepository>();
 
         /*
-         * PRIVEMEX_ApiService and its interface are used by Health and External services
+         * IVG_ApiService and its interface are used by Health and External services
          * Therefore this is organized in the AddShared services and not client/server 
          */
 

@@ -1,5 +1,5 @@
-using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Libs.Extensions;
+using IVG.Data.Records.VGFinal;
 
 using jaldeRia.Shared.Services.Content;
 

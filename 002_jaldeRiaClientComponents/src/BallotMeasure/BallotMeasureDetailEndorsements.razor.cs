@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Records.VGFinal;
 
 using Microsoft.AspNetCore.Components;
 
@@ -15,7 +15,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
             // The whole section, heading included, is left out when the measure has no endorsers
             // at all. If only one side has endorsers, the other column still renders its heading
             // with an empty list.
-            if (global::System.Linq.Enumerable.Any<global::PRIVEMEX.Data.Records.VGFinal.VgFinalBallotMeasureEndorserRecord>((global::System.Collections.Generic.IEnumerable<global::PRIVEMEX.Data.Records.VGFinal.VgFinalBallotMeasureEndorserRecord>)_ballotMeasure.Endorsers))
+            if (global::System.Linq.Enumerable.Any<global::IVG.Data.Records.VGFinal.VgFinalBallotMeasureEndorserRecord>((global::System.Collections.Generic.IEnumerable<global::IVG.Data.Records.VGFinal.VgFinalBallotMeasureEndorserRecord>)_ballotMeasure.Endorsers))
             {
                 __builder.OpenComponent<global::jaldeRia.Client.Components.BallotMeasure.BallotMeasureDetailSection>(0);
                 __builder.AddComponentParameter(1, "Title", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(
@@ -31,7 +31,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
                         __builder3.AddComponentParameter(7, "md", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Int32>(6));
                         __builder3.AddAttribute(8, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                         {
-                            __builder4.OpenComponent<global::jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(9);
+                            __builder4.OpenComponent<global::jaldeRia.Client.Components._Shared.IVG_Text>(9);
                             __builder4.AddComponentParameter(10, "Align", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Align>(global::MudBlazor.Align.Center));
                             __builder4.AddAttribute(11, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) =>
                             {
@@ -43,7 +43,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
                             __builder4.CloseComponent();
                             __builder4.AddMarkupContent(14, "\r\n                ");
                             __builder4.OpenComponent<global::jaldeRia.Client.Components.BallotMeasure.BallotMeasureDetailEndorserList>(15);
-                            __builder4.AddComponentParameter(16, "Endorsers", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<global::PRIVEMEX.Data.Records.VGFinal.VgFinalBallotMeasureEndorserRecord>>(
+                            __builder4.AddComponentParameter(16, "Endorsers", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<global::IVG.Data.Records.VGFinal.VgFinalBallotMeasureEndorserRecord>>(
                                                                                                           _ballotMeasure.Endorsers.Where(x=>x.IsFor).ToList()
                             ));
                             __builder4.AddComponentParameter(17, "DialogTitle", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(
@@ -62,7 +62,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
                         __builder3.AddComponentParameter(22, "md", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Int32>(6));
                         __builder3.AddAttribute(23, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                         {
-                            __builder4.OpenComponent<global::jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(24);
+                            __builder4.OpenComponent<global::jaldeRia.Client.Components._Shared.IVG_Text>(24);
                             __builder4.AddComponentParameter(25, "Align", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Align>(global::MudBlazor.Align.Center));
                             __builder4.AddAttribute(26, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) =>
                             {
@@ -74,7 +74,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
                             __builder4.CloseComponent();
                             __builder4.AddMarkupContent(29, "\r\n                ");
                             __builder4.OpenComponent<global::jaldeRia.Client.Components.BallotMeasure.BallotMeasureDetailEndorserList>(30);
-                            __builder4.AddComponentParameter(31, "Endorsers", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<global::PRIVEMEX.Data.Records.VGFinal.VgFinalBallotMeasureEndorserRecord>>(
+                            __builder4.AddComponentParameter(31, "Endorsers", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<global::IVG.Data.Records.VGFinal.VgFinalBallotMeasureEndorserRecord>>(
                                                                                                           _ballotMeasure.Endorsers.Where(x=>!x.IsFor).ToList()
                             ));
                             __builder4.AddComponentParameter(32, "DialogTitle", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(

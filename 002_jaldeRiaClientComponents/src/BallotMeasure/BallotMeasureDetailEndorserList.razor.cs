@@ -1,5 +1,5 @@
-using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Libs.Extensions;
+using IVG.Data.Records.VGFinal;
 
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Utilities;
@@ -14,7 +14,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
     /// Shows up to CountToShow endorser links, each with a tooltip description, plus a button that
     /// opens a dialog with the full list when there are more.
     /// </summary>
-    public class BallotMeasureDetailEndorserList : PRIVEMEX_ComponentBase
+    public class BallotMeasureDetailEndorserList : IVG_ComponentBase
     {
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
@@ -37,7 +37,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
                     __builder2.AddComponentParameter(9, "Placement", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Placement>(global::MudBlazor.Placement.Start));
                     __builder2.AddAttribute(10, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
                     {
-                        __builder3.OpenComponent<global::jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(11);
+                        __builder3.OpenComponent<global::jaldeRia.Client.Components._Shared.IVG_Text>(11);
                         __builder3.AddComponentParameter(12, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
                         __builder3.AddComponentParameter(13, "Align", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Align>(global::MudBlazor.Align.Center));
                         __builder3.AddAttribute(14, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
@@ -57,7 +57,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
                             // the description always follows.
                             if (!TooltipTitle.IsNullOrEmpty())
                             {
-                        __builder3.OpenComponent<global::jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(17);
+                        __builder3.OpenComponent<global::jaldeRia.Client.Components._Shared.IVG_Text>(17);
                         __builder3.AddComponentParameter(18, "Align", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Align>(global::MudBlazor.Align.Start));
                         __builder3.AddComponentParameter(19, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.subtitle2));
                         __builder3.AddAttribute(20, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>

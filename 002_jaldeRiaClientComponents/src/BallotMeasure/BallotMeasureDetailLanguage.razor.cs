@@ -1,5 +1,5 @@
-using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Libs.Extensions;
+using IVG.Data.Records.VGFinal;
 
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Utilities;
@@ -12,7 +12,7 @@ namespace jaldeRia.Client.Components.BallotMeasure
     /// Shows the official ballot wording in a show-more panel, under the section title from the
     /// page content.
     /// </summary>
-    public class BallotMeasureDetailLanguage : PRIVEMEX_ComponentBase
+    public class BallotMeasureDetailLanguage : IVG_ComponentBase
     {
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {

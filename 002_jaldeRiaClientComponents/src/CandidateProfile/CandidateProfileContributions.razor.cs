@@ -1,7 +1,7 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.Election;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Records.VGFinal;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Logging;
@@ -13,7 +13,7 @@ namespace jaldeRia.Client.Components.CandidateProfile;
 /// Contributions section of the candidate profile. Loads its data once through the Fetch component
 /// and reports the load status to the shared section dictionary and to OnLoaded.
 /// </summary>
-public class CandidateProfileContributions : PRIVEMEX_ComponentBase
+public class CandidateProfileContributions : IVG_ComponentBase
 {
     [Parameter]
     public GetCandidateRequest Request { get; set; } = new();

@@ -1,7 +1,7 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.Election;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Records.VGFinal;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Logging;
@@ -14,7 +14,7 @@ namespace jaldeRia.Client.Components.CandidateProfile;
 /// and reports the load status, including whether a disclaimer applies, to the shared section
 /// dictionary and to OnLoaded.
 /// </summary>
-public class CandidateProfileEndorsements : PRIVEMEX_ComponentBase
+public class CandidateProfileEndorsements : IVG_ComponentBase
 {
     [Parameter]
     public GetCandidateRequest Request { get; set; } = new();

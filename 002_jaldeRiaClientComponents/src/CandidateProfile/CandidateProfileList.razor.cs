@@ -6,7 +6,7 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components.CandidateProfile
 {
-    public partial class CandidateProfileList : PRIVEMEX_ComponentBase
+    public partial class CandidateProfileList : IVG_ComponentBase
     {
         [Parameter] public required string People { get; set; }
         [Parameter] public int Count { get; set; }

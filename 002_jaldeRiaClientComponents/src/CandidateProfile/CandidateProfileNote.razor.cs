@@ -1,13 +1,13 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using PRIVEMEX.Data.Models;
+using IVG.Data.Models;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;
 
 
 namespace jaldeRia.Client.Components.CandidateProfile
 {
-    public partial class CandidateProfileNote : PRIVEMEX_ComponentBase
+    public partial class CandidateProfileNote : IVG_ComponentBase
     {
         [Parameter] public PublishedNote PublishedNote { get; set; }
         [Parameter] public string DisclaimerChar { get; set; } = "*";

@@ -1,8 +1,8 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using PRIVEMEX.Data.Common.Models;
-using PRIVEMEX.Data.Models;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Common.Models;
+using IVG.Data.Models;
+using IVG.Data.Records.VGFinal;
 using jaldeRia.Shared.Services.Election;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
@@ -10,7 +10,7 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components.CandidateProfile
 {
-    public partial class CandidateProfileOtherInformation : PRIVEMEX_ComponentBase
+    public partial class CandidateProfileOtherInformation : IVG_ComponentBase
     {
         [CascadingParameter] CandidateProfileContent _content { get; set; }
         [CascadingParameter(Name = "CandidateProfileSections")] private Dictionary<CandidateProfileSectionTypes, CandidateProfileSectionModel> _candidateProfileSections { get; set; }

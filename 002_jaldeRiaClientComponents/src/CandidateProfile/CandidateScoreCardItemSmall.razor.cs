@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Models.VgFinal;
+using IVG.Data.Models.VgFinal;
 
 using jaldeRia.Shared.Utilities;
 
@@ -26,7 +26,7 @@ namespace jaldeRia.Client.Components.CandidateProfile
             __builder.AddComponentParameter(3, "AlignItems", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<global::MudBlazor.AlignItems>>(global::MudBlazor.AlignItems.Center));
             __builder.AddAttribute(4, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
             {
-                __builder2.OpenComponent<global::jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(5);
+                __builder2.OpenComponent<global::jaldeRia.Client.Components._Shared.IVG_Text>(5);
                 __builder2.AddComponentParameter(6, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
                 __builder2.AddComponentParameter(7, "Align", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Align>(global::MudBlazor.Align.Center));
                 __builder2.AddComponentParameter(8, "Class", "d-flex flex-wrap justify-center");
@@ -43,7 +43,7 @@ namespace jaldeRia.Client.Components.CandidateProfile
                         // attribute.
                         __builder4.AddAttribute(16, "href", Scorecard.OrganizationUrl);
                         __builder4.AddAttribute(17, "target", "_blank");
-                        __builder4.OpenComponent<global::jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(18);
+                        __builder4.OpenComponent<global::jaldeRia.Client.Components._Shared.IVG_Text>(18);
                         __builder4.AddComponentParameter(19, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
                         __builder4.AddComponentParameter(20, "Align", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Align>(global::MudBlazor.Align.Left));
                         __builder4.AddAttribute(21, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) =>
@@ -87,7 +87,7 @@ namespace jaldeRia.Client.Components.CandidateProfile
                 __builder2.AddComponentParameter(36, "Row", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
                 __builder2.AddAttribute(37, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
                 {
-                    __builder3.OpenComponent<global::jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(38);
+                    __builder3.OpenComponent<global::jaldeRia.Client.Components._Shared.IVG_Text>(38);
                     __builder3.AddComponentParameter(39, "Class", "text-italic");
                     __builder3.AddComponentParameter(40, "Style", "font-weight: 600;");
                     __builder3.AddAttribute(41, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
@@ -99,7 +99,7 @@ namespace jaldeRia.Client.Components.CandidateProfile
                     ));
                     __builder3.CloseComponent();
                     __builder3.AddMarkupContent(43, "\r\n        |\r\n        ");
-                    __builder3.OpenComponent<global::jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(44);
+                    __builder3.OpenComponent<global::jaldeRia.Client.Components._Shared.IVG_Text>(44);
                     __builder3.AddComponentParameter(45, "Style", "font-weight: 600;");
                     __builder3.AddAttribute(46, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                     {

@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components.VoterGuide.Candidate;
 using Microsoft.AspNetCore.Components;
@@ -8,7 +8,7 @@ using MudBlazor;
 namespace jaldeRia.Client.Components.Demo;
 
 [Route("/demo/gauges")]
-public class GaugesDemoPage : PRIVEMEX_ComponentBase
+public class GaugesDemoPage : IVG_ComponentBase
 {
     private bool _isInitiallyLoading;
 

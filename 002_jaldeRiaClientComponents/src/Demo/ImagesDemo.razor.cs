@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Libs;
+using IVG.Data.Libs;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using Microsoft.AspNetCore.Components;
@@ -8,7 +8,7 @@ using MudBlazor;
 namespace jaldeRia.Client.Components.Demo;
 
 [Route("/demo/images")]
-public class ImagesPage : PRIVEMEX_ComponentBase
+public class ImagesPage : IVG_ComponentBase
 {
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {

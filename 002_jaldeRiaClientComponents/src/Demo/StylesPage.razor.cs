@@ -229,7 +229,7 @@ namespace jaldeRia.Client.Components.Demo
     using jaldeRia.Client.Components._Shared.CandidateContactForm;
 #nullable disable
 #nullable restore
-    using PRIVEMEX.Data.Libs;
+    using IVG.Data.Libs;
 #nullable disable
 #nullable restore
     using MudBlazor.Extensions.Core;
@@ -261,10 +261,10 @@ namespace jaldeRia.Client.Components.Demo
     using System.Timers;
 #nullable disable
 #nullable restore
-    using PRIVEMEX.Data.Libs.DbEnums;
+    using IVG.Data.Libs.DbEnums;
 #nullable disable
     [global::Microsoft.AspNetCore.Components.RouteAttribute("/demo/styles")]
-    public partial class StylesPage : jaldeRia.Client.Components._Shared.BaseClasses.PRIVEMEX_ComponentBase
+    public partial class StylesPage : jaldeRia.Client.Components._Shared.BaseClasses.IVG_ComponentBase
     {
         private static readonly List<MudBlazor.Color> _colors = Enum.GetValues(typeof(Color)).Cast<Color>().ToList();
         private static readonly List<string> _chipGradeClasses = new()

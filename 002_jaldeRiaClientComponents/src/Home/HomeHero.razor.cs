@@ -5,7 +5,7 @@ using jaldeRia.Client.Components._Shared.MyVoterGuide;
 
 namespace jaldeRia.Client.Components.Home
 {
-    public partial class HomeHero : PRIVEMEX_ComponentBase, IDisposable
+    public partial class HomeHero : IVG_ComponentBase, IDisposable
     {
         [CascadingParameter]
 		public required HomePageContents HomePageContents { get; set; }

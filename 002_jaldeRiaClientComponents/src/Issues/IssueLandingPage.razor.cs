@@ -4,7 +4,7 @@ using jaldeRia.Client.Components._Shared.BaseClasses;
 
 namespace jaldeRia.Client.Components.Issues;
 
-public partial class IssueLandingPage : PRIVEMEX_ComponentBase
+public partial class IssueLandingPage : IVG_ComponentBase
 {
     /// <summary>
     /// Bound from the route segment, which defaults to 10 when the issue URL has no number.

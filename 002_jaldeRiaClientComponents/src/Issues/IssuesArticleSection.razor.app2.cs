@@ -1,5 +1,5 @@
-using PRIVEMEX.Data.Libs.DbEnums;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Libs.DbEnums;
+using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.IssueArticle;
 using jaldeRia.Shared.Services.IssueArticleLanguage;
@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components.Issues;
 
-public partial class IssuesArticleSection : PRIVEMEX_ComponentBase
+public partial class IssuesArticleSection : IVG_ComponentBase
 {
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
@@ -63,7 +63,7 @@ public partial class IssuesArticleSection : PRIVEMEX_ComponentBase
                 // The visit is logged only once an article is selected, so loading and error
                 // states record nothing.
                 __builder2.OpenComponent<global::jaldeRia.Client.Components._Shared.LogVisit>(17);
-                __builder2.AddComponentParameter(18, "WebPageK", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<PRIVEMEX.Data.Libs.DbEnums.WebPage>(((PRIVEMEX.Data.Libs.DbEnums.WebPage)(WebPage.IssueArticle))));
+                __builder2.AddComponentParameter(18, "WebPageK", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<IVG.Data.Libs.DbEnums.WebPage>(((IVG.Data.Libs.DbEnums.WebPage)(WebPage.IssueArticle))));
                 // This passes the requested key. When the key was unknown and the first article
                 // was shown instead, this id differs from the displayed article.
                 __builder2.AddComponentParameter(19, "ArticleK", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>(((int?)(articleK))));
@@ -91,7 +91,7 @@ public partial class IssuesArticleSection : PRIVEMEX_ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(31, "\r\n\r\n                <br>\r\n\r\n                ");
                 __builder2.OpenComponent<global::jaldeRia.Client.Components.Issues.IssueArticleBanner>(32);
-                __builder2.AddComponentParameter(33, "Article", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<PRIVEMEX.Data.Models.VG.IssueArticleModel>(this._selectedArticle));
+                __builder2.AddComponentParameter(33, "Article", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<IVG.Data.Models.VG.IssueArticleModel>(this._selectedArticle));
                 __builder2.AddComponentParameter(34, "PageContents", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::jaldeRia.Client.Components.Issues.IssueArticlePageContents>(this.PageContents));
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(35, "\r\n\r\n                ");

@@ -1,5 +1,5 @@
-using PRIVEMEX.Data.Libs.DbEnums;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Libs.DbEnums;
+using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.IssueArticle;
 using jaldeRia.Shared.Services.IssueArticleLanguage;
@@ -9,7 +9,7 @@ using Microsoft.Extensions.Logging;
 
 namespace jaldeRia.Client.Components.Issues;
 
-public partial class IssuesArticleSection : PRIVEMEX_ComponentBase
+public partial class IssuesArticleSection : IVG_ComponentBase
 {
     [Parameter]
     public required int articleK { get; set; }

@@ -2,10 +2,10 @@ using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.DonateBanner;
 using jaldeRia.Client.Components._Shared.GetInvolved;
-using PRIVEMEX.Data.Libs.DbEnums;
-using PRIVEMEX.Data.Libs.Extensions;
+using IVG.Data.Libs.DbEnums;
+using IVG.Data.Libs.Extensions;
 using jaldeRia.Shared.Services.PostcardMailing;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -46,7 +46,7 @@ namespace jaldeRia.Client.Components.PostcardMailing
     [Route("/postcard")]
     [Route("/Constitution/{PostCardMailingAddressK:int?}")]
     [Route("/Engagement/{PostCardMailingAddressK:int?}")]
-    public class PostcardMailingPage : PRIVEMEX_ComponentBase
+    public class PostcardMailingPage : IVG_ComponentBase
     {
         private string _acquisitionSource = default!;
 

@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Libs.DbEnums;
+using IVG.Data.Libs.DbEnums;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.ShareVoterGuide;
@@ -18,7 +18,7 @@ namespace jaldeRia.Client.Components.Print
     /// and opens the print dialog. Otherwise it shows the address lookup.
     /// </summary>
     [Route("/print-ballot")]
-    public class PrintPage : PRIVEMEX_ComponentBase
+    public class PrintPage : IVG_ComponentBase
     {
         [Inject] public required ILocalStorageCapabilitiesService LocalStorageCapabilitiesService { get; set; }
         [Inject] public required Blazored.LocalStorage.ILocalStorageService LocalStorage { get; set; }
@@ -95,8 +95,8 @@ namespace jaldeRia.Client.Components.Print
                         stack.AddComponentParameter(32, "Spacing", 6);
                         stack.AddAttribute(33, "ChildContent", (RenderFragment)(content =>
                         {
-                            content.AddContent(34, PRIVEMEX_Icons.PRIVEMEX_Logo(55, null).AsMarkupString());
-                            content.OpenComponent<PRIVEMEX_Text>(35);
+                            content.AddContent(34, IVG_Icons.IVG_Logo(55, null).AsMarkupString());
+                            content.OpenComponent<IVG_Text>(35);
                             content.AddComponentParameter(36, "Typo", Typo.h3);
                             content.AddAttribute(37, "ChildContent", (RenderFragment)(text => text.AddContent(38, contents.CallToAction)));
                             content.CloseComponent();
@@ -134,7 +134,7 @@ namespace jaldeRia.Client.Components.Print
                 var propsBytes = await LocalStorage.GetItemAsync<byte[]>("PrintViewProps");
                 if (propsBytes != null)
                 {
-                    var json = PRIVEMEX.Libs.GZip.DecompressToString(propsBytes);
+                    var json = IVG.Libs.GZip.DecompressToString(propsBytes);
                     _printViewProps = JsonSerializer.Deserialize<PrintView.PrintViewProps>(json);
                 }
                 // The key is deleted even when nothing was found, so each saved ballot is printed

@@ -6,7 +6,7 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components.Search;
 
-public partial class BallotMeasureSearch : PRIVEMEX_ComponentBase
+public partial class BallotMeasureSearch : IVG_ComponentBase
 {
     /// <summary>
     /// Text to search for, from the parent.

@@ -13,7 +13,7 @@ namespace jaldeRia.Client.Components.Search;
 /// Filter bar for ballot measure search: a state picker and an election year picker, each writing
 /// into the shared filter values and then raising OnFiltersChange.
 /// </summary>
-public class BallotMeasureSearchFilters : PRIVEMEX_ComponentBase
+public class BallotMeasureSearchFilters : IVG_ComponentBase
 {
     [CascadingParameter] public required SearchPageContents PageContents { get; set; }
     [Parameter] public required SearchFilterProps<Shared.Services.Search.Models.SearchBallotMeasureFilters> Props { get; set; }

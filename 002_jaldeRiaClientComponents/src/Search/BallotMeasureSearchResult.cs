@@ -1,6 +1,6 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Const;
-using PRIVEMEX.Libs;
+using IVG.Libs;
 
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -12,7 +12,7 @@ namespace jaldeRia.Client.Components.Search;
 /// One ballot measure hit: a link whose text is the measure in bold plus a line with the election
 /// name and the election day.
 /// </summary>
-public class BallotMeasureSearchResult : PRIVEMEX_ComponentBase
+public class BallotMeasureSearchResult : IVG_ComponentBase
 {
     [CascadingParameter] public required SearchPageContents PageContents { get; set; }
     [Parameter] public required Shared.Services.Search.Models.SearchBallotMeasureResponse BallotMeasure { get; set; }

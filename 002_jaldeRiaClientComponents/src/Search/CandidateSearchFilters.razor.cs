@@ -1,4 +1,4 @@
-using PRIVEMEX.Libs;
+using IVG.Libs;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.CandidateGrades;
 using jaldeRia.Shared.Services.OfficeLevel;
@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace jaldeRia.Client.Components.Search;
 
-public partial class CandidateSearchFilters : PRIVEMEX_ComponentBase
+public partial class CandidateSearchFilters : IVG_ComponentBase
 {
     [CascadingParameter]
     public required SearchPageContents PageContents {get; set;}

@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components.Search;
 
-public partial class CandidateSearchResult : PRIVEMEX_ComponentBase
+public partial class CandidateSearchResult : IVG_ComponentBase
 {
     /// <summary>
     /// Supplies the race template that the markup fills with the HTML-encoded race title before

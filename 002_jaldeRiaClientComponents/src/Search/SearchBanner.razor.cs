@@ -7,7 +7,7 @@ using MudBlazor;
 namespace jaldeRia.Client.Components.Search;
 
 /// <summary>Renders the search banner for the search page.</summary>
-public partial class SearchBanner : PRIVEMEX_ComponentBase
+public partial class SearchBanner : IVG_ComponentBase
 {
     /// <summary>Content for the search component.</summary>
     [CascadingParameter]

@@ -1,7 +1,7 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.TimedPopup;
-using PRIVEMEX.Data.Libs.DbEnums;
+using IVG.Data.Libs.DbEnums;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -11,7 +11,7 @@ namespace jaldeRia.Client.Components.Search;
 
 /// <summary>The search page, hosting the search banner and page banners.</summary>
 [Route("/search")]
-public class SearchPage : PRIVEMEX_ComponentBase
+public class SearchPage : IVG_ComponentBase
 {
     /// <summary>
     /// Builds the page: title, visit logging, popups and the fetched search contents.

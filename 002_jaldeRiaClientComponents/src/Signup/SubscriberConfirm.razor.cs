@@ -1,5 +1,5 @@
-using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Models.VgHistory;
+using IVG.Data.Libs.Extensions;
+using IVG.Data.Models.VgHistory;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.Subscriber;
 using jaldeRia.Shared.Services.Subscriber.Models;
@@ -8,7 +8,7 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components.Signup;
 
-public partial class SubscriberConfirm : PRIVEMEX_ComponentBase
+public partial class SubscriberConfirm : IVG_ComponentBase
 {
     [Parameter] public required string EncryptedKey { get; set; } = string.Empty;
 

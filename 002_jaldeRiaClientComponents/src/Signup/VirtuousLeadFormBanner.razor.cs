@@ -4,7 +4,7 @@ using jaldeRia.Client.Components._Shared.BaseClasses;
 
 namespace jaldeRia.Client.Components.Signup;
 
-public partial class VirtuousLeadFormBanner : PRIVEMEX_ComponentBase
+public partial class VirtuousLeadFormBanner : IVG_ComponentBase
 {
     /// <summary>
     /// Title and blurb are hidden unless the page turns them on.

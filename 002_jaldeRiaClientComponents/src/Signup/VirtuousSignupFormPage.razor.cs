@@ -12,7 +12,7 @@ using jaldeRia.Shared.Services.AppSetting;
 namespace jaldeRia.Client.Components.Signup;
 
 [Route("/signup/virtuous")]
-public partial class VirtuousSignupFormPage : PRIVEMEX_ComponentBase
+public partial class VirtuousSignupFormPage : IVG_ComponentBase
 {
 
     /// <summary>

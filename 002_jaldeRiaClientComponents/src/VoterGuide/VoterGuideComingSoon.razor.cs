@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components.VoterGuide
 {
-	public partial class VoterGuideComingSoon : PRIVEMEX_ComponentBase
+	public partial class VoterGuideComingSoon : IVG_ComponentBase
 	{
 		[CascadingParameter] private VoterGuideModel? _voterGuide { get; set; }
 		[CascadingParameter] private VoterGuidePageContent? _pageContent { get; set; }

@@ -1,7 +1,7 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using PRIVEMEX.Data.Libs.DbEnums;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Libs.DbEnums;
+using IVG.Data.Models.VG;
 using jaldeRia.Client.Const;
 using jaldeRia.Shared.Models;
 using Microsoft.AspNetCore.Components;
@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 
 namespace jaldeRia.Client.Components.VoterGuide;
-public class VoterGuideWorkingOn : PRIVEMEX_ComponentBase
+public class VoterGuideWorkingOn : IVG_ComponentBase
 {
   #region CascadingValue
   [CascadingParameter] private VoterGuideModel? _voterGuide { get; set; }

@@ -54,7 +54,7 @@ public class PageNotFoundBanner : ComponentBase
                     __builder4.AddComponentParameter(15, "Style", (object) "font-size: 3.5rem;");
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(16, "\r\n                ");
-                    __builder4.OpenComponent<PRIVEMEX_Text>(17);
+                    __builder4.OpenComponent<IVG_Text>(17);
                     __builder4.AddComponentParameter(18, "Typo", (object) RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(Typo.h2));
                     __builder4.AddComponentParameter(19, "Align", (object) RuntimeHelpers.TypeCheck<global::MudBlazor.Align>(Align.Center));
                     __builder4.AddAttribute(20, "ChildContent", (RenderFragment) (__builder5 =>
@@ -65,7 +65,7 @@ public class PageNotFoundBanner : ComponentBase
                     }));
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(22, "\r\n                ");
-                    __builder4.OpenComponent<PRIVEMEX_Text>(23);
+                    __builder4.OpenComponent<IVG_Text>(23);
                     __builder4.AddComponentParameter(24, "Typo", (object) RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(Typo.body1));
                     __builder4.AddComponentParameter(25, "Align", (object) RuntimeHelpers.TypeCheck<global::MudBlazor.Align>(Align.Center));
                     __builder4.AddComponentParameter(26, "Class", (object) "reset-default");

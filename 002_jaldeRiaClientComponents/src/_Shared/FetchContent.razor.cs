@@ -9,7 +9,7 @@ namespace jaldeRia.Client.Components._Shared
     /// Generic content loader; OkView receives the loaded TReturnType, and ComponentK is required
     /// because it keys the content request.
     /// </summary>
-    public class FetchContent<TReturnType> : PRIVEMEX_ComponentBase
+    public class FetchContent<TReturnType> : IVG_ComponentBase
     {
         [Parameter] public required RenderFragment<TReturnType> OkView { get; set; }
         [Parameter] public RenderFragment? ErrorView { get; set; }

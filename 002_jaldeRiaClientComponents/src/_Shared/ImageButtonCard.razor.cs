@@ -10,7 +10,7 @@ namespace jaldeRia.Client.Components._Shared
     /// Clickable image card: a darkened, rounded ImageBackground whose content is a link, showing
     /// ChildContent or a default title and action text.
     /// </summary>
-    public class ImageButtonCard : PRIVEMEX_ComponentBase
+    public class ImageButtonCard : IVG_ComponentBase
     {
         [Parameter] public required string Title { get; set; } = "";
         [Parameter] public required string ActionText { get; set; } = "";

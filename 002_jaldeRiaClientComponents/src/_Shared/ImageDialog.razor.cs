@@ -9,7 +9,7 @@ namespace jaldeRia.Client.Components._Shared
     /// <summary>
     /// Dialog body showing one fluid image; ImgTagTitle becomes the image's HTML title tooltip.
     /// </summary>
-    public class ImageDialog : PRIVEMEX_ComponentBase
+    public class ImageDialog : IVG_ComponentBase
     {
         /// <summary>
         /// Supplied by MudBlazor's dialog service when shown as a dialog; it is not used in

@@ -13,7 +13,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using IVG.Libs;
 using IVG.Data.Db.VG;
 using Microsoft.Extensions.Primitives;
-using IVG.Data.Records.VgFinal;
+using IVG.Data.Records.VGFinal;
 using IVG.Data.Db.Viewer;
 using IVG.Data.Records.Viewer;
 using IVG.Data.Db.Stored;

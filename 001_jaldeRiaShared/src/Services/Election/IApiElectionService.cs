@@ -1,7 +1,7 @@
 using IVG.Data.Records.VGFinal;
 using IVG.Data.Models.VG;
 using IVG.Data.Models.VgFinal;
-using IVG.Data.Records.VgFinal;
+using IVG.Data.Records.VGFinal;
 
 namespace jaldeRia.Shared.Services.Election;
 

@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Models;
+using IVG.Data.Models;
 using jaldeRia.Shared.Services.Search.Models;
 using System;
 using System.Net.Http;

@@ -3,7 +3,7 @@ using AutoMapper;
 using IVG.Data.Db.VgFinal;
 using IVG.Data.Db.VGLegacy;
 using IVG.Data.Models;
-using IVG.Data.Models.VGFinal;
+using IVG.Data.Models.VgFinal;
 using IVG.Data.Repositories.IVg;
 using IVG.Data.Repositories.LocalOpinion;
 using IVG.Data.Repositories.v2;

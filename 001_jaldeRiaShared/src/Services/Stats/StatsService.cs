@@ -2,11 +2,11 @@ using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Utilities;
-using PRIVEMEX.Data.Db._Customization.Contexts;
-using PRIVEMEX.Data.Db.Context;
-using PRIVEMEX.Data.Db.VG;
-using PRIVEMEX.Data.Db.VgFinal;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Db._Customization.Contexts;
+using IVG.Data.Db.Context;
+using IVG.Data.Db.VG;
+using IVG.Data.Db.VgFinal;
+using IVG.Data.Models.VG;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -23,7 +23,7 @@ namespace jaldeRia.Shared.Services.Stats
         }
         private IMapper _mapper;
 
-        public async Task<IEnumerable<PRIVEMEX_ResearchStats>> GetResearchStats(QueryResearchStatsRequest request)
+        public async Task<IEnumerable<IVG_ResearchStats>> GetResearchStats(QueryResearchStatsRequest request)
         {
             // The 300 passed to each context is its timeout setting; the three contexts are
             // disposed together when the method returns, after every query below has run.
@@ -31,14 +31,14 @@ namespace jaldeRia.Shared.Services.Stats
             await using var vgFinalContext = DbContextFactory.NewContext<VgFinalContext>(300);
             await using var vgContribsContext = DbContextFactory.NewContext<VgContribsContext>(300);
 
-            List<PRIVEMEX_ResearchStats> results = new();
+            List<IVG_ResearchStats> results = new();
 
             // 2024 figures are fixed projections, except the two state lists, which are read live
             // from StateElectionDataTs and parsed into Const.UsState; a StateK that is not an enum
             // name makes Enum.Parse throw.
             if (request.Years.Contains(2024))
             {
-                results.Add(new PRIVEMEX_ResearchStats
+                results.Add(new IVG_ResearchStats
                 {
                     Year = 2024,
                     ProjectedPanelistsNeeded = 1000,
@@ -56,7 +56,7 @@ namespace jaldeRia.Shared.Services.Stats
             // 2022 is fully fixed, including its hand-kept list of legislatively covered states;
             // nothing here is read from a database.
             if (request.Years.Contains(2022))
-                results.Add(new PRIVEMEX_ResearchStats
+                results.Add(new IVG_ResearchStats
                 {
                     Year = 2022,
                     RacesCovered = 5190,
@@ -98,7 +98,7 @@ namespace jaldeRia.Shared.Services.Stats
             // election day falls in that year. Years listed twice in the request are collapsed by
             // Except, so each gets one entry.
             results.AddRange(request.Years.Except(new[] { 2024, 2022 })
-                .Select(requestYear => new PRIVEMEX_ResearchStats
+                .Select(requestYear => new IVG_ResearchStats
                     {
                         Year = requestYear,
                         RacesCovered = vgFinalContext.RaceFs
@@ -109,7 +109,7 @@ namespace jaldeRia.Shared.Services.Stats
 
             // This trailing entry has no Year set and is always added, even when Years is empty;
             // it holds all-time totals rather than per-year figures.
-            results.Add(new PRIVEMEX_ResearchStats
+            results.Add(new IVG_ResearchStats
             {
                 DonationRecords = 277_000_000,
                 CandidatesResearched = vgFinalContext.CanFs.Count(),

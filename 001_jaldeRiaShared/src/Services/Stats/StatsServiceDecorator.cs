@@ -25,7 +25,7 @@ namespace jaldeRia.Shared.Services.Stats
             this._cache = _cache;
         }
 
-        public async Task<IEnumerable<PRIVEMEX_ResearchStats>> GetResearchStats(QueryResearchStatsRequest request)
+        public async Task<IEnumerable<IVG_ResearchStats>> GetResearchStats(QueryResearchStatsRequest request)
         {
             using var _ = _logger.LogEntryExit(this, LogLevel.Trace, nameof(GetResearchStats), request);
 
@@ -36,7 +36,7 @@ namespace jaldeRia.Shared.Services.Stats
 
                 // The factory runs only on a cache miss; the expiry is absolute, a day after this
                 // call, not renewed on reads.
-                IEnumerable<PRIVEMEX_ResearchStats> results = await _cache.GetOrAddAsync(key, () =>
+                IEnumerable<IVG_ResearchStats> results = await _cache.GetOrAddAsync(key, () =>
                 {
                     _logger.LogDebug("Stats data was not in cache.  Fetching and inserting into cache");
                     return _statsService.GetResearchStats(request);

@@ -1,7 +1,7 @@
 using Microsoft.Extensions.Logging;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Services.Voter.Models;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Records.VGFinal;
 
 namespace jaldeRia.Shared.Services.VoterGuide
 {

@@ -1,9 +1,9 @@
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Logging;
 using jaldeRia.Shared.Utilities;
-using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Models;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Libs.Extensions;
+using IVG.Data.Models;
+using IVG.Data.Models.VG;
 using Newtonsoft.Json;
 
 namespace jaldeRia.Shared.Services.VoterInsights

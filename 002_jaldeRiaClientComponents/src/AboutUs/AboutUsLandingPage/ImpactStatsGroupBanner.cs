@@ -17,10 +17,10 @@ namespace jaldeRia.Client.Components.AboutUs.AboutUsLandingPage
     /// Banner of research impact figures plus a coverage map; PastOrFutureStats picks actual or
     /// projected values from Stats for every figure and for the state list.
     /// </summary>
-    public class ImpactStatsGroupBanner : PRIVEMEX_ComponentBase
+    public class ImpactStatsGroupBanner : IVG_ComponentBase
     {
         [Parameter] public required string Title { set; get; }
-        [Parameter] public required PRIVEMEX_ResearchStats Stats { set; get; }
+        [Parameter] public required IVG_ResearchStats Stats { set; get; }
         [Parameter] public required PastOrFuture PastOrFutureStats { set; get; }
         [Parameter] public required string RacesCoveredLabel { set; get; }
         [Parameter] public required string HoursResearchLabel { set; get; }

@@ -8,7 +8,7 @@ using RuntimeHelpers = Microsoft.AspNetCore.Components.CompilerServices.RuntimeH
 
 namespace jaldeRia.Client.Components.AboutUs.AboutUsLandingPage;
 
-public class ResearchCard : PRIVEMEX_ComponentBase {
+public class ResearchCard : IVG_ComponentBase {
 
     /// <summary>
     /// Sequence numbers given to the builder are fixed per source position so the renderer can diff

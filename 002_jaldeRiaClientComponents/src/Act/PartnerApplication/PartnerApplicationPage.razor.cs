@@ -7,7 +7,7 @@ namespace jaldeRia.Client.Components.Act.PartnerApplication
     /// This is the only route to the partner application page.
     /// </summary>
     [Route("/act/partner-application")]
-    public class PartnerApplicationPage : PRIVEMEX_ComponentBase
+    public class PartnerApplicationPage : IVG_ComponentBase
     {
         /// <summary>
         /// This override adds nothing beyond the base initialisation.
@@ -29,7 +29,7 @@ namespace jaldeRia.Client.Components.Act.PartnerApplication
             __builder.CloseComponent();
             __builder.AddMarkupContent(3, "\r\n\r\n");
             __builder.OpenComponent<jaldeRia.Client.Components._Shared.LogVisit>(4);
-            __builder.AddComponentParameter(5, "WebPageK", PRIVEMEX.Data.Libs.DbEnums.WebPage.PARTNER_APPLICATION);
+            __builder.AddComponentParameter(5, "WebPageK", IVG.Data.Libs.DbEnums.WebPage.PARTNER_APPLICATION);
             __builder.CloseComponent();
             __builder.AddMarkupContent(6, "\r\n\r\n");
             __builder.OpenComponent<MudBlazor.MudStack>(7);

@@ -1,6 +1,6 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Utilities;
-using PRIVEMEX.Data.Libs.DbEnums;
+using IVG.Data.Libs.DbEnums;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.WebUtilities;
 using System.Net;
@@ -12,7 +12,7 @@ namespace jaldeRia.Client.Components.Act.PrayForLeaders;
 /// /pfl-unsubscribe?e=someone%40example.org.
 /// </summary>
 [Route("/pfl-unsubscribe")]
-public class PrayForLeadersUnsubscribePage : PRIVEMEX_ComponentBase
+public class PrayForLeadersUnsubscribePage : IVG_ComponentBase
 {
     /// <summary>
     /// This starts empty so the visit log gets an empty extra note when the link has no "e" value.
@@ -50,7 +50,7 @@ public class PrayForLeadersUnsubscribePage : PRIVEMEX_ComponentBase
                         __builder5.AddComponentParameter(18, "Title", pageContext.Title);
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(19, "\r\n                    ");
-                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(20);
+                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.IVG_Text>(20);
                         __builder5.AddComponentParameter(21, "Typo", MudBlazor.Typo.body1);
                         __builder5.AddComponentParameter(22, "Class", "reset-default");
                         __builder5.AddComponentParameter(23, "Align", MudBlazor.Align.Center);

@@ -1,6 +1,6 @@
-using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Models.PFL;
-using PRIVEMEX.Libs;
+using IVG.Data.Libs.Extensions;
+using IVG.Data.Models.PFL;
+using IVG.Libs;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.PrayForLeaders;
@@ -11,7 +11,7 @@ using Microsoft.Extensions.Logging;
 using MudBlazor;
 namespace jaldeRia.Client.Components.Act.PrayForLeaders;
 
-public class PrayForLeadersForm : PRIVEMEX_ComponentBase
+public class PrayForLeadersForm : IVG_ComponentBase
 {
   [Inject]
   private IPrayForLeadersApiService PrayForLeadersApiService { get; set; } = default!;
@@ -57,7 +57,7 @@ public class PrayForLeadersForm : PRIVEMEX_ComponentBase
     builder.AddComponentParameter(1, "Title", _contents.FormTitle);
     builder.CloseComponent();
 
-    builder.OpenComponent<PRIVEMEX_Text>(2);
+    builder.OpenComponent<IVG_Text>(2);
     builder.AddComponentParameter(3, "ChildContent", (RenderFragment)(text =>
       text.AddContent(0, jaldeRia.Shared.Utilities.StringExtensions.AsMarkupString(_contents.FormBlurb))));
     builder.CloseComponent();

@@ -11,7 +11,7 @@ namespace jaldeRia.Client.Components.Act.PrayForLeaders;
 [Route("/pray-for-leaders")]
 [Route("/act/pfl")]
 [Route("/pfl")]
-public class PrayForLeadersPage : PRIVEMEX_ComponentBase
+public class PrayForLeadersPage : IVG_ComponentBase
 {
     /// <summary>
     /// Every sequence number stays fixed per call site so the render diff can match nodes between
@@ -30,7 +30,7 @@ public class PrayForLeadersPage : PRIVEMEX_ComponentBase
         // The visit is recorded once per render of this component, before the content fetch, so it
         // is logged even when fetching the content fails.
         __builder.OpenComponent<jaldeRia.Client.Components._Shared.LogVisit>(4);
-        __builder.AddComponentParameter(5, "WebPageK", PRIVEMEX.Data.Libs.DbEnums.WebPage.PRAY_FOR_LEADERS);
+        __builder.AddComponentParameter(5, "WebPageK", IVG.Data.Libs.DbEnums.WebPage.PRAY_FOR_LEADERS);
         __builder.CloseComponent();
         __builder.AddMarkupContent(6, "\r\n\r\n");
         // The "ComponentK" string has to match the content type's name; the page body renders only
@@ -64,7 +64,7 @@ public class PrayForLeadersPage : PRIVEMEX_ComponentBase
                         __builder5.AddComponentParameter(27, "Title", pageContext.Subtitle);
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(28, "\r\n                     ");
-                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(29);
+                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.IVG_Text>(29);
                         __builder5.AddComponentParameter(30, "Typo", MudBlazor.Typo.body1);
                         __builder5.AddComponentParameter(31, "Class", "reset-default");
                         __builder5.AddComponentParameter(32, "Align", MudBlazor.Align.Center);
@@ -76,7 +76,7 @@ public class PrayForLeadersPage : PRIVEMEX_ComponentBase
                         ));
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(35, "\r\n                    ");
-                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(36);
+                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.IVG_Text>(36);
                         __builder5.AddComponentParameter(37, "Align", MudBlazor.Align.Center);
                         __builder5.AddAttribute(38, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
                             __builder6.OpenElement(39, "strong");
@@ -172,7 +172,7 @@ public class PrayForLeadersPage : PRIVEMEX_ComponentBase
                         __builder5.AddMarkupContent(96, "\r\n                        ");
                         // The caption sits inside the centred div with the image so it lines up
                         // under whichever width is showing.
-                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(97);
+                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.IVG_Text>(97);
                         __builder5.AddComponentParameter(98, "style", "color:#4b4b4b;font-size:80%;margin:0 1em;");
                         __builder5.AddAttribute(99, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
                             __builder6.AddContent(100, pageContext.ExampleCaption.AsMarkupString());
@@ -181,7 +181,7 @@ public class PrayForLeadersPage : PRIVEMEX_ComponentBase
                         __builder5.CloseComponent();
                         __builder5.CloseElement();
                         __builder5.AddMarkupContent(101, "\r\n                    ");
-                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(102);
+                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.IVG_Text>(102);
                         __builder5.AddComponentParameter(103, "Align", MudBlazor.Align.Center);
                         __builder5.AddComponentParameter(104, "Class", "reset-default");
                         __builder5.AddAttribute(105, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
@@ -195,7 +195,7 @@ public class PrayForLeadersPage : PRIVEMEX_ComponentBase
                         __builder5.OpenComponent<jaldeRia.Client.Components.Act.PrayForLeaders.PrayForLeadersForm>(108);
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(109, "\r\n                    ");
-                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(110);
+                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.IVG_Text>(110);
                         __builder5.AddComponentParameter(111, "Typo", MudBlazor.Typo.h5);
                         __builder5.AddComponentParameter(112, "Align", MudBlazor.Align.Center);
                         __builder5.AddAttribute(113, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
@@ -204,7 +204,7 @@ public class PrayForLeadersPage : PRIVEMEX_ComponentBase
                         ));
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(115, "\r\n                    ");
-                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.PRIVEMEX_Text>(116);
+                        __builder5.OpenComponent<jaldeRia.Client.Components._Shared.IVG_Text>(116);
                         __builder5.AddComponentParameter(117, "Align", MudBlazor.Align.Right);
                         __builder5.AddAttribute(118, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
                             __builder6.AddContent(119, pageContext.ScritureReference.AsMarkupString());

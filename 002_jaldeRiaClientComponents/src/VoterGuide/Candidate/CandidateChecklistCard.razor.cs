@@ -6,7 +6,7 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components.VoterGuide.Candidate;
 
-public class CandidateChecklistCard : PRIVEMEX_ComponentBase
+public class CandidateChecklistCard : IVG_ComponentBase
 {
     /// <summary>
     /// Display order of the checklist, in both layouts. It is kept apart from the enum's
@@ -24,7 +24,7 @@ public class CandidateChecklistCard : PRIVEMEX_ComponentBase
     private VoterGuidePageContent _pageContent { get; set; }
 
     [Parameter]
-    public PRIVEMEX.Data.Records.VGFinal.VgFinalRaceCandidateRecord? Candidate { get; set; }
+    public IVG.Data.Records.VGFinal.VgFinalRaceCandidateRecord? Candidate { get; set; }
 
     [Parameter]
     public bool VerticalOnly { get; set; } = false;
@@ -122,7 +122,7 @@ public class CandidateChecklistCard : PRIVEMEX_ComponentBase
         builder.AddComponentParameter(12, "Class", "mr-3");
         builder.AddComponentParameter(13, "Style", "width: 30px; height: 30px;");
         builder.CloseComponent();
-        builder.OpenComponent<PRIVEMEX_Text>(14);
+        builder.OpenComponent<IVG_Text>(14);
         builder.AddComponentParameter(15, "Typo", Typo.body2);
         builder.AddAttribute(16, "ChildContent", (RenderFragment)(text => RenderLabel(text, type)));
         builder.CloseComponent();

@@ -1,6 +1,6 @@
-using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Libs.Extensions;
+using IVG.Data.Models.VG;
+using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.ShareVoterGuide;
@@ -18,7 +18,7 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components.VoterGuide.Election;
 
-public class ElectionBanner : PRIVEMEX_ComponentBase
+public class ElectionBanner : IVG_ComponentBase
 {
     [Inject] private ISnackbar Snackbar { get; set; }
 

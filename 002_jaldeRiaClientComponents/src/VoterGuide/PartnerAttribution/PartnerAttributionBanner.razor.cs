@@ -1,15 +1,15 @@
-using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Models.VG;
+using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
-using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Libs.Extensions;
+using IVG.Data.Libs;
+using IVG.Data.Libs.Extensions;
 
 namespace jaldeRia.Client.Components.VoterGuide.PartnerAttribution;
 
-public partial class PartnerAttributionBanner : PRIVEMEX_ComponentBase
+public partial class PartnerAttributionBanner : IVG_ComponentBase
 {
     #region Members
 

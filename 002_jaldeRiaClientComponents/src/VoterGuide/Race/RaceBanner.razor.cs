@@ -1,7 +1,7 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using PRIVEMEX.Data.Libs.DbEnums;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Libs.DbEnums;
+using IVG.Data.Records.VGFinal;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -9,7 +9,7 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components.VoterGuide.Race;
 
-public class RaceBanner : PRIVEMEX_ComponentBase
+public class RaceBanner : IVG_ComponentBase
 {
   #region CascadingValue
   [CascadingParameter] private VgFinalElectionRecord? _election { get; set; }
@@ -29,7 +29,7 @@ public class RaceBanner : PRIVEMEX_ComponentBase
       fragment.AddComponentParameter(5, "Spacing", 4);
       fragment.AddAttribute(6, "ChildContent", (RenderFragment)(stack =>
       {
-        stack.OpenComponent<PRIVEMEX_Text>(7);
+        stack.OpenComponent<IVG_Text>(7);
         stack.AddComponentParameter(8, "Class", "mb-2");
         stack.AddComponentParameter(9, "Align", Align.Center);
         stack.AddComponentParameter(10, "Typo", Typo.h3);

@@ -1,5 +1,5 @@
-using PRIVEMEX.Data.Libs.DbEnums;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Libs.DbEnums;
+using IVG.Data.Records.VGFinal;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;

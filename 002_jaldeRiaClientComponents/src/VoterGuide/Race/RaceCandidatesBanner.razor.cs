@@ -1,11 +1,11 @@
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Models;
 using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components.VoterGuide.Race;
 
-public partial class RaceCandidatesBanner : PRIVEMEX_ComponentBase
+public partial class RaceCandidatesBanner : IVG_ComponentBase
 {
     [CascadingParameter] private VgFinalElectionRecord _election { get; set; }
     [CascadingParameter] private VgFinalRaceRecord _race { get; set; }

@@ -1,10 +1,10 @@
 using AutoMapper;
 using Blazored.LocalStorage;
 using Castle.Core.Internal;
-using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Libs.ClientServices;
-using PRIVEMEX.Libs.RadarAPI;
-using PRIVEMEX.Libs.RadarAPI.Responses;
+using IVG.Data.Models.VG;
+using IVG.Libs.ClientServices;
+using IVG.Libs.RadarAPI;
+using IVG.Libs.RadarAPI.Responses;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Services;
 using jaldeRia.Shared.Services.BrowserInfo;

@@ -10,7 +10,7 @@ namespace jaldeRia.Client.Components._Shared.DonateByMail;
 /// Donate-by-mail section: the loaded title and instructions, a mail icon, and the postal address
 /// laid out for the screen size.
 /// </summary>
-public class DonateByMail : PRIVEMEX_ComponentBase
+public class DonateByMail : IVG_ComponentBase
 {
 	/// <summary>
 	/// Inline SVG added as raw markup, with its fill colour hard-coded to match the CSS below.
@@ -70,7 +70,7 @@ public class DonateByMail : PRIVEMEX_ComponentBase
 				container.AddComponentParameter(1, "AlignItems", (AlignItems?)AlignItems.Center);
 				container.AddComponentParameter(2, "ChildContent", (RenderFragment)(stack =>
 				{
-					stack.OpenComponent<PRIVEMEX_Text>(0);
+					stack.OpenComponent<IVG_Text>(0);
 					stack.AddComponentParameter(1, "Typo", Typo.h4);
 					stack.AddComponentParameter(2, "Align", Align.Center);
 					stack.AddComponentParameter(3, "ChildContent", (RenderFragment)(title =>
@@ -91,7 +91,7 @@ public class DonateByMail : PRIVEMEX_ComponentBase
 					}));
 					stack.CloseComponent();
 
-					stack.OpenComponent<PRIVEMEX_Text>(7);
+					stack.OpenComponent<IVG_Text>(7);
 					stack.AddComponentParameter(8, "Class", "instruction-text");
 					stack.AddComponentParameter(9, "ChildContent", (RenderFragment)(instruction =>
 					{

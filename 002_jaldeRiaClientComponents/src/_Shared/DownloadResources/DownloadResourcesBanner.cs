@@ -10,7 +10,7 @@ namespace jaldeRia.Client.Components._Shared.DownloadResources;
 /// Banner of brochure download cards. The wording is loaded through FetchContent, and each link
 /// points to the English or Spanish PDF.
 /// </summary>
-public class DownloadResourcesBanner : PRIVEMEX_ComponentBase
+public class DownloadResourcesBanner : IVG_ComponentBase
 {
     /// <summary>
     /// Case-insensitive culture check: "es-US" and "ES-us" give "_ES", while "es-MX", a null voter

@@ -1,11 +1,11 @@
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 
 namespace jaldeRia.Client.Components._Shared.ImpactNetworkBanner;
 
-public partial class ImpactNetworkBanner : PRIVEMEX_ComponentBase
+public partial class ImpactNetworkBanner : IVG_ComponentBase
 {
     [Parameter]
     public required bool ShowAffiliated { get; set; }

@@ -5,7 +5,7 @@ using jaldeRia.Shared.Models;
 
 namespace jaldeRia.Client.Components._Shared.InterestedInBanner;
 
-public partial class FindPartnerCard : PRIVEMEX_ComponentBase
+public partial class FindPartnerCard : IVG_ComponentBase
 {
     [CascadingParameter] InterestedInBannerContent? _contentsContext { get; set; }
     [CascadingParameter] VoterGuideModel? _voterGuide { get; set; }

@@ -1,5 +1,5 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Client.Components._Shared.priveMex_Icons;
+using jaldeRia.Client.Components._Shared.iVG_Icons;
 using jaldeRia.Client.Const;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Services.AppState;

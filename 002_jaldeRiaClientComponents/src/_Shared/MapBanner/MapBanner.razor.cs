@@ -1,5 +1,5 @@
 using System.Linq;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.MapBanner.Dialog;
 using jaldeRia.Client.Components._Shared.MapBanner.States;
@@ -13,7 +13,7 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components._Shared.MapBanner;
 
-public class MapBanner : PRIVEMEX_ComponentBase
+public class MapBanner : IVG_ComponentBase
 {
     private class Request
     {
@@ -23,7 +23,7 @@ public class MapBanner : PRIVEMEX_ComponentBase
     private class Result
     {
         public required MapBannerContents Contents;
-        public required IEnumerable<PRIVEMEX_ResearchStats> Stats;
+        public required IEnumerable<IVG_ResearchStats> Stats;
     }
 
     public UsState? SelectedState { get; set; }
@@ -114,7 +114,7 @@ public class MapBanner : PRIVEMEX_ComponentBase
     /// <summary>
     /// Besides returning the dictionary, this fills the cache and the three counts as side effects.
     /// </summary>
-    private Dictionary<UsState, StateProps> MakeAllStateProps(PRIVEMEX_ResearchStats researchStats)
+    private Dictionary<UsState, StateProps> MakeAllStateProps(IVG_ResearchStats researchStats)
     {
         var fullCoverageStates = researchStats.StateStats
             .Where(s =>

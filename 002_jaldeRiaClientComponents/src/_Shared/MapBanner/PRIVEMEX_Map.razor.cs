@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 
 namespace jaldeRia.Client.Components._Shared.MapBanner;
 
-public class PRIVEMEX_Map : PRIVEMEX_ComponentBase
+public class PRIVEMEX_Map : IVG_ComponentBase
 {
     /// <summary>
     /// Every UsState value starts in the light colour with no click handler or coverage set, so a

@@ -1,11 +1,11 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using Microsoft.AspNetCore.Components;
-using PRIVEMEX.Data.Records.VGFinal;
-using PRIVEMEX.Data.Libs.Extensions;
+using IVG.Data.Records.VGFinal;
+using IVG.Data.Libs.Extensions;
 
 namespace jaldeRia.Client.Components._Shared.ShareVoterGuide;
 
-public partial class CandidateOption : PRIVEMEX_ComponentBase
+public partial class CandidateOption : IVG_ComponentBase
 {
     [Parameter] public required VgFinalRaceCandidateRecord Candidate { get; set; }
     [Parameter] public required bool AltColor { get; set; }

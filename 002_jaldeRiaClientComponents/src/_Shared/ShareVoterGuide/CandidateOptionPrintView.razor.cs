@@ -1,12 +1,12 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Records.VGFinal;
 using Microsoft.AspNetCore.Components;
 using jaldeRia.Shared.Services;
-using PRIVEMEX.Data.Libs.Extensions;
+using IVG.Data.Libs.Extensions;
 
 namespace jaldeRia.Client.Components._Shared.ShareVoterGuide;
 
-public partial class CandidateOptionPrintView : PRIVEMEX_ComponentBase
+public partial class CandidateOptionPrintView : IVG_ComponentBase
 {
     [Parameter] public required VgFinalRaceCandidateRecord Candidate { get; set; }
     /// <summary>

@@ -1,11 +1,11 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using PRIVEMEX.Data.Records.VGFinal;
+using IVG.Data.Records.VGFinal;
 using Microsoft.AspNetCore.Components;
 using jaldeRia.Shared.Utilities;
 
 namespace jaldeRia.Client.Components._Shared.ShareVoterGuide;
 
-public partial class OfficeLevel : PRIVEMEX_ComponentBase
+public partial class OfficeLevel : IVG_ComponentBase
 {
     [Parameter, EditorRequired] public required string Title { get; set; }
     [Parameter, EditorRequired] public required IEnumerable<VgFinalRaceRecord> Races { get; set; }

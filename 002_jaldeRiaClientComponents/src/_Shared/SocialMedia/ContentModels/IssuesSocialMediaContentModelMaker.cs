@@ -2,7 +2,7 @@ using Castle.Core.Internal;
 using jaldeRia.Client.Components.Issues;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Services.IssueArticle;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Http;
 

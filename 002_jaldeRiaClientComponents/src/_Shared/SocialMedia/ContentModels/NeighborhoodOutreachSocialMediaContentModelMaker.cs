@@ -1,6 +1,6 @@
 using jaldeRia.Client.Components.Act.NeighborhoodOutreach;
 using jaldeRia.Shared.Services.Content;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components._Shared.SocialMedia.ContentModels;

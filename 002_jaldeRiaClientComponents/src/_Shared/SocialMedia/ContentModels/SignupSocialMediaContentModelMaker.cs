@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components._Shared.SocialMedia.ContentModels;

@@ -2,7 +2,7 @@ using jaldeRia.Client.Components.VoterGuide;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Services.VoterGuide;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.WebUtilities;

@@ -1,8 +1,8 @@
 using jaldeRia.Client.Components.VoterInsights.ArticlePage;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Services.VoterInsights;
-using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Libs;
+using IVG.Data.Models.VG;
+using IVG.Libs;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Http;
 

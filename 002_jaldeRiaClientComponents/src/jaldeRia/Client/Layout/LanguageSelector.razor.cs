@@ -1,13 +1,13 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Utilities;
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 
 namespace jaldeRia.Client.Layout
 {
-    public class LanguageSelector : PRIVEMEX_ComponentBase
+    public class LanguageSelector : IVG_ComponentBase
     {
         private CultureInfoModel _selectedCulture;
 

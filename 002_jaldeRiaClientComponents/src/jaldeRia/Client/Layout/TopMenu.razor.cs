@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Models.VG;
+using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Const;
 using jaldeRia.Shared.Services.Partner;
@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components;
 namespace jaldeRia.Client.Layout;
 
 
-public partial class TopMenu : PRIVEMEX_ComponentBase
+public partial class TopMenu : IVG_ComponentBase
 {
     /// <summary>
     /// Null until a layout cascades it; the markup renders nothing until it arrives, so the whole

@@ -11,7 +11,7 @@ namespace jaldeRia.Client.Layout.Footer;
 /// links. Nothing renders until the cascaded layout content arrives, so the footer stays empty
 /// rather than showing blank headings.
 /// </summary>
-public class Minimap : PRIVEMEX_ComponentBase
+public class Minimap : IVG_ComponentBase
 {
     /// <summary>
     /// Nullable and not marked required: this component may render before or without the cascade,

@@ -1,0 +1,14 @@
+using Blazored.LocalStorage;
+using jaldeRia.Shared.Services;
+using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
+using MudBlazor.Services;
+
+var builder = WebAssemblyHostBuilder.CreateDefault(args);
+
+builder.Services.AddScoped(_ => new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) });
+builder.Services.AddMudServices();
+builder.Services.AddBlazoredLocalStorage();
+builder.Services.AddSharedServices();
+builder.Services.AddClientOnlyServices();
+
+await builder.Build().RunAsync();
