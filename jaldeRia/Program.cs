@@ -21,7 +21,7 @@ builder.Services.AddScoped(sp => new HttpClient { BaseAddress = SiteAddress.Get(
 
 builder.Services.AddSharedServices();
 builder.Services.AddServerOnlyServices();
-builder.Services.AddStubs(builder.Configuration);
+builder.Services.AddStubs(builder.Configuration, builder.Environment.ContentRootPath);
 builder.Services.AddSocialMediaContentModelMakers();
 
 var app = builder.Build();
