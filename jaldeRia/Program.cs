@@ -12,6 +12,8 @@ builder.Services.AddRazorComponents()
 
 builder.Services.AddHttpContextAccessor();
 builder.Services.AddDistributedMemoryCache();
+// The shared library's in-memory cache (VG_Cache, behind IClearableLazyCache) wraps LazyCache's.
+builder.Services.AddSingleton<LazyCache.IAppCache>(_ => new LazyCache.CachingService());
 builder.Services.AddMudServices();
 builder.Services.AddSingleton<IAppSettings>(
     builder.Configuration.GetSection(nameof(AppSettings)).Get<AppSettings>()!);
@@ -21,6 +23,9 @@ builder.Services.AddScoped(sp => new HttpClient { BaseAddress = SiteAddress.Get(
 
 builder.Services.AddSharedServices();
 builder.Services.AddServerOnlyServices();
+// The server's services (search, stats, voters) map their results with AutoMapper, which the shared
+// library registers for the browser only (AddClientOnlyServices).
+builder.Services.AddAutoMapper(typeof(ServiceCollectionExtension).Assembly);
 builder.Services.AddStubs(builder.Configuration, builder.Environment.ContentRootPath);
 builder.Services.AddSocialMediaContentModelMakers();
 

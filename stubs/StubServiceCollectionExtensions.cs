@@ -25,7 +25,9 @@ public static partial class StubServiceCollectionExtensions
         options.SeedFile = Path.GetFullPath(Path.Combine(contentRootPath, options.SeedFile));
         options.MailFolder = Path.GetFullPath(Path.Combine(contentRootPath, options.MailFolder));
         services.AddSingleton(options);
-        services.AddSingleton(_ => DataStore.Load(options.SeedFile));
+        // Loaded now, not on first use: the static lookups and stored procedures read
+        // DataStore.Current, which may be asked before any repository is made.
+        services.AddSingleton(DataStore.Load(options.SeedFile));
 
         AddElectionStandIns(services);
         AddSiteStandIns(services);

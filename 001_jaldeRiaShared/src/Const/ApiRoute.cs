@@ -123,7 +123,7 @@ public record ApiRoute
     /// "api/address?address=12 Main".
     /// </summary>
     public static string GetAddress(string partialAddress, string latlong="") => 
-        $"{Address}?address={partialAddress}" + (latlong.IsNullOrEmpty() ? "" : $"&latlong={latlong}");
+        $"{Address}?address={partialAddress}" + (string.IsNullOrEmpty(latlong) ? "" : $"&latlong={latlong}");
     /// <summary>
     /// Integer keys are formatted with ToString, so 42 yields "api/voter/42".
     /// </summary>

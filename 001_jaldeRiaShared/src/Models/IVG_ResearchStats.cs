@@ -1,4 +1,3 @@
-using IVG.Data.Models.Str;
 using jaldeRia.Shared.Utilities.Const;
 using IVG.Data.Models.VG;
 

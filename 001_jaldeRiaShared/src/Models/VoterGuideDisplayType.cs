@@ -10,5 +10,16 @@ public enum VoterGuideDisplayType
     WorkingOn,
     ComingSoon,
     
-    PublishedElection
+    PublishedElection,
+
+    // The names the client components use, each standing for the state above with the same
+    // meaning.
+    LandingPage = NoAddress,
+    UnknownZip = InvalidAddress,
+    UspsOutsideOfScheduling = WorkingOn,
+    BallotNextYear = WorkingOn,
+    NoActiveElection = ComingSoon,
+    BallotFuture = ComingSoon,
+    ViewBallotPage = PublishedElection,
+    Ballot = PublishedElection
 }

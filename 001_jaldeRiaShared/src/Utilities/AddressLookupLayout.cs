@@ -6,5 +6,12 @@ namespace jaldeRia.Shared.Utilities;
 public enum AddressLookupLayout
 {
     Portrait,
-    Landscape
+    Landscape,
+
+    // The names the client components use. Mobile is the layout with the field and the button
+    // side by side on wider screens; the others stack them, as Portrait does.
+    Mobile = Landscape,
+    Default = Portrait,
+    Vertical = Portrait,
+    DefaultWide = Portrait
 }

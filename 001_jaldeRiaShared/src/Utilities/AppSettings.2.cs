@@ -9,6 +9,10 @@ public enum StorageKey
     PartnerK,
     ReferralType,
     Reset,
+    /// <summary>
+    /// The key the client keeps its saved app state under.
+    /// </summary>
+    AppState,
 }
 
 public enum EntityState

@@ -1,4 +1,3 @@
-using IVG.Data.Interfaces;
 using System.Diagnostics.CodeAnalysis;
 
 namespace jaldeRia.Shared.Utilities

@@ -14,6 +14,35 @@ namespace jaldeRia.Shared.Utilities
             return new EntryExitLog(logger, owner, logLevel, method, args);
         }
 
+        /// <summary>
+        /// For callers that pass no owner: the name of the calling file, which is named after the
+        /// class it holds, stands in for the owner. A value given as args is logged with the entry
+        /// line; without one the shorter entry message is used.
+        /// </summary>
+        public static IDisposable LogEntryExit(this ILogger logger, LogLevel logLevel = LogLevel.Trace, [CallerMemberName] string? method = "", object? args = null, [CallerFilePath] string callerFilePath = "")
+        {
+            var owner = Path.GetFileNameWithoutExtension(callerFilePath);
+            return args != null
+                ? new EntryExitLog(logger, owner, logLevel, method ?? "", args)
+                : new EntryExitLog(logger, owner, logLevel, method ?? "", null);
+        }
+
+        /// <summary>
+        /// Owner and method name without a level: logs at Trace, like the default above.
+        /// </summary>
+        public static IDisposable LogEntryExit(this ILogger logger, object owner, string method, params object?[] args)
+        {
+            return new EntryExitLog(logger, owner, LogLevel.Trace, method, args);
+        }
+
+        /// <summary>
+        /// The same as the first form, for callers that name the logged values "parameters".
+        /// </summary>
+        public static IDisposable LogEntryExit(this ILogger logger, object owner, LogLevel logLevel, string method, IEnumerable<object?> parameters)
+        {
+            return new EntryExitLog(logger, owner, logLevel, method, parameters?.ToArray());
+        }
+
         private class EntryExitLog : IDisposable
         {
             private readonly ILogger _logger;

@@ -6,7 +6,6 @@ using jaldeRia.Client.Components._Shared.DownloadResources;
 using jaldeRia.Client.Components._Shared.GetInvolved;
 using jaldeRia.Client.Components._Shared.SignupBanner;
 using jaldeRia.Client.Components._Shared.StoreItemBanner;
-using jaldeRia.Shared.Models.Acts;
 using jaldeRia.Shared.Services.Content;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,8 +1,6 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.StoreItemBanner;
-using jaldeRia.Shared.Models.Store;
-using jaldeRia.Shared.Services.Content.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;

@@ -5,23 +5,6 @@ using jaldeRia.Shared.Services.Content;
 
 namespace jaldeRia.Client.Components.BallotMeasure
 {
-    #region Enums
-    /// <summary>
-    /// Kinds of ballot measure detail sections; each value names a section a model entry can stand
-    /// for.
-    /// </summary>
-    public enum BallotMeasureDetailSectionTypes {
-        WhatItMeans,
-        ArgumentsForAndAgainst,
-        Endorsments,
-        FinancialBacking,
-        FinancialBackingDisclaimer,
-        OtherInformation,
-        Example,
-        Templates
-    }
-    #endregion
-
 
     /// <summary>
     /// Pairs a section kind with its display text; both members must be set when the object is

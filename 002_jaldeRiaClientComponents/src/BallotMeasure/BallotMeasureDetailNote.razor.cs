@@ -90,7 +90,7 @@ public class BallotMeasureDetailNote : IVG_ComponentBase
 
             if (ShouldShowImageIcon())
             {
-                builder.OpenComponent<IVG_Button>(10);
+                builder.OpenComponent<PRIVEMEX_Button>(10);
                 // Binding the callback to this component makes the click re-render it after
                 // OnCameraClick runs.
                 builder.AddComponentParameter(11, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, OnCameraClick));

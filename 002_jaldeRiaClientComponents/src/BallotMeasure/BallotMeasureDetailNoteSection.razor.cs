@@ -1,5 +1,4 @@
 using jaldeRia.Client.Components._Shared;
-using IVG.Data.LibUtils;
 using IVG.Data.Libs.DbEnums;
 using IVG.Data.Libs.Extensions;
 using IVG.Data.Models;

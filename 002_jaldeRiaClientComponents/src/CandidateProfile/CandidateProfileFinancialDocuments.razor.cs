@@ -2,6 +2,7 @@ using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Shared.Services.Election;
+using Microsoft.AspNetCore.Components;
 
 
 namespace jaldeRia.Client.Components.CandidateProfile;

@@ -1,4 +1,5 @@
 using jaldeRia.Shared.Utilities;
+using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components.CandidateProfile;
 

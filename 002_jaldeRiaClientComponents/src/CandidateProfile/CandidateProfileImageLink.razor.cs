@@ -1,4 +1,5 @@
 using IVG.Data.Libs.DbEnums;
+using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components.CandidateProfile;
 public partial class CandidateProfileImageLink

@@ -3,6 +3,7 @@ using IVG.Data.Libs.Extensions;
 using IVG.Data.Models.VgFinal;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using System.Collections.Generic;
+using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components.CandidateProfile;
 public partial class CandidateProfileLinks

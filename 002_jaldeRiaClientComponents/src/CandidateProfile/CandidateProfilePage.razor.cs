@@ -5,18 +5,16 @@ using System.Text;
 using System.Threading.Tasks;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Client.Components._Shared.Controls.ToolTip;
 using jaldeRia.Client.Components._Shared.DonateBanner;
-using jaldeRia.Client.Components._Shared.Iconography;
 using jaldeRia.Client.Components._Shared.SignupBanner;
 using jaldeRia.Client.Components._Shared.TimedPopup;
 using jaldeRia.Client.Components.VoterGuide.Candidate;
+using jaldeRia.Client.Pages;
 
 using IVG.Data.Libs;
 using IVG.Data.Libs.DbEnums;
 using IVG.Data.Libs.Extensions;
 
-using jaldeRia.Shared.Models.Election;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Services.Election;
 using jaldeRia.Shared.Utilities;
@@ -172,7 +170,7 @@ public class CandidateProfilePage : IVG_ComponentBase {
         var candidate = candidateModel.Candidate;
 
         if (!candidate.WinnerStatus.WinnerStatusCode.Trim().IsNullOrEmpty()) {
-            builder.OpenComponent<MudChip>(0);
+            builder.OpenComponent<MudChip<string>>(0);
             builder.AddComponentParameter(1, "Style", CandidateHelper.GetWinnerStatusChipStyle(candidate.WinnerStatus.Color));
             builder.AddComponentParameter(2, "ChildContent", (RenderFragment)(chipBuilder =>
                 chipBuilder.AddContent(0, candidate.WinnerStatus.Text(AppState.MrCulture).AsMarkupString())));

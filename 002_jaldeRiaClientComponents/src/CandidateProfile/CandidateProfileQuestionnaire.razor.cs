@@ -22,7 +22,7 @@ public class CandidateProfileQuestionnaire : IVG_ComponentBase
     [CascadingParameter]
     CandidateProfileContent _content { get; set; }
 
-    [CascadingParameter(Name = nameof(CandidateProfileSections))]
+    [CascadingParameter(Name = "CandidateProfileSections")]
     Dictionary<CandidateProfileSectionTypes, CandidateProfileSectionModel> _candidateProfileSections { get; set; }
 
     [Parameter]

@@ -244,7 +244,7 @@ public class CandidateProfileScoreCards : IVG_ComponentBase
     /// This is the shared per-section state that the fetch writes into. It is matched by name, so
     /// the ancestor must cascade it under the name CandidateProfileSections.
     /// </summary>
-    [CascadingParameter(Name = nameof(CandidateProfileSections))]
+    [CascadingParameter(Name = "CandidateProfileSections")]
     private Dictionary<CandidateProfileSectionTypes, CandidateProfileSectionModel>? _candidateProfileSections { get; set; }
 
     [Parameter] public GetCandidateRequest Request { get; set; } = new();

@@ -69,7 +69,7 @@ public class GaugesDemoPage : IVG_ComponentBase
         _isInitiallyLoading = true;
         try
         {
-            _grades = (await ApiLookupService.GetCandidateGrades()).ToList();
+            _grades = (await ApiLookupService.GetCandidateGrades("")).ToList();
             // The left column holds GradeK 5 to 30 inclusive, highest first, so 30 sits above 20
             // and 20 above 5.
             _liberalGrades = _grades.Where(x => x.GradeK >= 5 && x.GradeK <= 30).OrderByDescending(x => x.GradeK).ToList();

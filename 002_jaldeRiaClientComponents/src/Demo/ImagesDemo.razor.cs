@@ -1,4 +1,5 @@
 using IVG.Data.Libs;
+using DbEnums = IVG.Data.Libs.DbEnums;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using Microsoft.AspNetCore.Components;

@@ -51,10 +51,8 @@ namespace jaldeRia.Client.Components.Demo
     using Ardalis.GuardClauses;
 #nullable disable
 #nullable restore
-    using Microsoft.AspNetCore.Components.Authorization;
 #nullable disable
 #nullable restore
-    using Microsoft.AspNetCore.Components.Authorization;
 #nullable disable
 #nullable restore
     using Microsoft.AspNetCore.Components.Web;
@@ -99,7 +97,6 @@ namespace jaldeRia.Client.Components.Demo
     using AutoMapper.Configuration.Annotations;
 #nullable disable
 #nullable restore
-    using MudBlazor.ThemeManager;
 #nullable disable
 #nullable restore
     using LazyCache;
@@ -133,34 +130,25 @@ namespace jaldeRia.Client.Components.Demo
     using Serilog;
 #nullable disable
 #nullable restore
-    using Serilog.Extensions.Logging;
 #nullable disable
 #nullable restore
-    using Serilog.Sinks.BrowserConsole;
 #nullable disable
 #nullable restore
-    using Serilog.Sinks.Http;
 #nullable disable
 #nullable restore
-    using Elmah.Io.Extensions.Logging;
 #nullable disable
 #nullable restore
     using jaldeRia.Shared;
 #nullable disable
 #nullable restore
-    using jaldeRia.Shared.Interfaces;
 #nullable disable
 #nullable restore
-    using jaldeRia.Shared.Service.Options;
 #nullable disable
 #nullable restore
-    using jaldeRia.Shared.Service.CensysIps;
 #nullable disable
 #nullable restore
-    using PRIVEMEX.Shared.Service.CensysIps;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Shared;
 #nullable disable
 #nullable restore
     using jaldeRia.Client.Components._Shared;
@@ -169,49 +157,35 @@ namespace jaldeRia.Client.Components.Demo
     using jaldeRia.Client.Components;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.ElectionNotice;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.BasicBallot;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.AdditionalScripts;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.SupportOptions;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.SurveyForm;
 #nullable disable
 #nullable restore
     using jaldeRia.Client.Components._Shared.BaseClasses;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.Candidate;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.CandidateContactResponse;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.CandidateAnswerReport;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.YearSelect;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.CandidateAnswerChanges;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.KnockDataExport;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.CheckBoxTextInput;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.OfficeHoldersAdd;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.CandidateDataDisplay;
 #nullable disable
 #nullable restore
     using jaldeRia.Client.Components._Shared.BaseClasses;
@@ -220,34 +194,26 @@ namespace jaldeRia.Client.Components.Demo
     using jaldeRia.Client.Components._Shared.BaseClasses;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components.CandidateDashboard;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.ReportData.ListData;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components._Shared.CandidateContactForm;
 #nullable disable
 #nullable restore
     using IVG.Data.Libs;
 #nullable disable
 #nullable restore
-    using MudBlazor.Extensions.Core;
 #nullable disable
 #nullable restore
     using MudBlazor.Utilities;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Extensions;
 #nullable disable
 #nullable restore
-    using jaldeRia.Shared.Configs;
 #nullable disable
 #nullable restore
-    using jaldeRia.Shared.Service;
 #nullable disable
 #nullable restore
-    using jaldeRia.Client.Components.CandidateFunctions;
 #nullable disable
 #nullable restore
 #nullable disable
@@ -825,7 +791,7 @@ namespace jaldeRia.Client.Components.Demo
                                 __builder5.OpenComponent<MudItem>(372);
                                 __builder5.AddAttribute(373, "ChildContent", (RenderFragment)(__builder6 =>
                                 {
-                                    __builder6.OpenComponent<MudChip>(374);
+                                    __builder6.OpenComponent<MudChip<string>>(374);
                                     __builder6.AddComponentParameter(375, "Color", color);
                                     __builder6.AddAttribute(376, "ChildContent", (RenderFragment)(__builder7 => __builder7.AddContent(377, color)));
                                     __builder6.CloseComponent();
@@ -837,7 +803,7 @@ namespace jaldeRia.Client.Components.Demo
                                 __builder5.OpenComponent<MudItem>(378);
                                 __builder5.AddAttribute(379, "ChildContent", (RenderFragment)(__builder6 =>
                                 {
-                                    __builder6.OpenComponent<MudChip>(380);
+                                    __builder6.OpenComponent<MudChip<string>>(380);
                                     __builder6.AddComponentParameter(381, "Class", gradeClass + " chip-grade");
                                     __builder6.AddComponentParameter(382, "Size", Size.Small);
                                     __builder6.AddAttribute(383, "ChildContent", (RenderFragment)(__builder7 => __builder7.AddContent(384, gradeClass)));

@@ -1,5 +1,4 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using IVG.Data.Libs.Libraries;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;

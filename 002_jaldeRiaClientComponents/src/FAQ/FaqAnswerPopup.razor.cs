@@ -1,4 +1,6 @@
 using IVG.Data.Models.VG;
+using System.Diagnostics.CodeAnalysis;
+using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Client.Components.FAQ;
 

@@ -1,4 +1,5 @@
 using jaldeRia.Shared.Services.Content;
+using System.Diagnostics.CodeAnalysis;
 
 namespace jaldeRia.Client.Components.FAQ;
 

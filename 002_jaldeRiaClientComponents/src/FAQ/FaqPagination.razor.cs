@@ -1,5 +1,4 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Client.Components.Candidate;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,5 +1,9 @@
-using static IVG.Data.Libs.DbEnums;
+using IVG.Data.Libs.DbEnums;
+using IVG.Libs.Extensions;
 using jaldeRia.Client.Components.Signup;
+using Microsoft.AspNetCore.Components;
+using jaldeRia.Client.Components._Shared.BaseClasses;
+using jaldeRia.Shared.Utilities;
 
 namespace jaldeRia.Client.Components.Home;
 

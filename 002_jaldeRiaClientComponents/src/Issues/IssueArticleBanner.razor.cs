@@ -143,23 +143,23 @@ public class IssueArticleBanner
         builder.AddAttribute(1, "class", "custom-expand-panel panel-with-preview slow-collapse");
         builder.OpenComponent<MudExpansionPanels>(2);
         builder.AddComponentParameter(3, "Elevation", 0);
-        builder.AddComponentParameter(4, "DisableBorders", true);
-        builder.AddComponentParameter(5, "DisableGutters", true);
+        builder.AddComponentParameter(4, "Outlined", false);
+        builder.AddComponentParameter(5, "Gutters", false);
         builder.AddComponentParameter(6, "Square", true);
         builder.AddComponentParameter(7, "Dense", true);
         builder.AddAttribute(8, "ChildContent", (RenderFragment)(panels =>
         {
             panels.OpenComponent<MudExpansionPanel>(9);
             panels.AddComponentParameter(10, "HideIcon", true);
-            panels.AddComponentParameter(11, "DisableGutters", true);
+            panels.AddComponentParameter(11, "Gutters", false);
             // The panel is disabled so its own header cannot toggle it; opening and closing go
             // only through the Read more button in RenderPlatforms.
             panels.AddComponentParameter(12, "Disabled", true);
             panels.AddComponentParameter(13, "Dense", true);
-            panels.AddComponentParameter(14, "IsExpanded", _isExpanded);
+            panels.AddComponentParameter(14, "Expanded", _isExpanded);
             // Keeps _isExpanded in step if the panel reports a change itself, so the button label
             // stays correct.
-            panels.AddComponentParameter(15, "IsExpandedChanged",
+            panels.AddComponentParameter(15, "ExpandedChanged",
                 EventCallback.Factory.Create<bool>(this, value => _isExpanded = value));
             panels.AddAttribute(16, "ChildContent", (RenderFragment)(panel =>
             {

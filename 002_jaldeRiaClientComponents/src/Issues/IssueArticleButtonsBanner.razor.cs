@@ -1,6 +1,5 @@
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Client.Resources;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -70,7 +69,7 @@ public class IssueArticleButtonsBanner
             grid.AddComponentParameter(3, "xs", 12);
             grid.AddAttribute(4, "ChildContent", (RenderFragment)(item =>
             {
-                item.OpenComponent<IVG_Button>(5);
+                item.OpenComponent<PRIVEMEX_Button>(5);
                 item.AddComponentParameter(6, "Variant", Variant.Filled);
                 item.AddComponentParameter(7, "Color", Color.Secondary);
                 item.AddComponentParameter(8, "Href", $"/issue/{Id}");

@@ -2,7 +2,6 @@ using IVG.Data.Libs.DbEnums;
 using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.IssueArticle;
-using jaldeRia.Shared.Services.IssueArticleLanguage;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;

@@ -196,7 +196,7 @@ public class PostcardMailingPopup : IVG_ComponentBase
             {
                 // The options are the UsState enum member names, so VotingState always holds one
                 // of those names, until a postcard address overwrites it on submit.
-                foreach (var state in Enum.GetNames(typeof(Const.UsState)))
+                foreach (var state in Enum.GetNames(typeof(jaldeRia.Shared.Utilities.Const.UsState)))
                 {
                     items.OpenComponent<MudSelectItem<string>>(0);
                     items.AddComponentParameter(1, "Value", state);

@@ -329,8 +329,8 @@ namespace jaldeRia.Client.Components.PostcardMailing
                 CloseButton = false,
                 CloseOnEscapeKey = false,
                 MaxWidth = MaxWidth.ExtraLarge,
-                DisableBackdropClick = true,
-                ClassBackground = "blur10"
+                BackdropClick = false,
+                BackgroundClass = "blur10"
             };
 
             DialogResult blazorPromise;

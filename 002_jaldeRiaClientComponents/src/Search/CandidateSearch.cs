@@ -11,7 +11,7 @@ using Microsoft.JSInterop;
 
 namespace jaldeRia.Client.Components.Search;
 
-public class CandidateSearch : IVG_ComponentBase
+public partial class CandidateSearch : IVG_ComponentBase
 {
     [Parameter] public required string SearchText { get; set; }
     [Parameter] public required EventCallback OnSearchStart { get; set; }

@@ -1,4 +1,3 @@
-using jaldeRia.Client.Components.CandidateRopeStatus;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Services.OfficeLevel;
 using jaldeRia.Shared.Services.Search;
@@ -14,7 +13,7 @@ namespace jaldeRia.Client.Components.Search;
 /// Only holds the parameters for the search box: the current text, the start and finish callbacks,
 /// and the input field itself.
 /// </summary>
-public class ElectionSearch : IVG_ComponentBase
+public partial class ElectionSearch : IVG_ComponentBase
 {
     /// <summary>
     /// These are required, so the parent must set every one of them when it uses this component.

@@ -162,6 +162,19 @@ public partial class ElectionSearchFilters : IVG_ComponentBase
         __builder.CloseComponent();
     }
 
+    /// <summary>
+    /// The office select's options, loaded from the server: the loading item while the office
+    /// levels are fetched, then one item per office level.
+    /// </summary>
+    private void OfficeLevelOptions(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<IVG_MudServerSelect>(37);
+        builder.AddComponentParameter(38, nameof(IVG_MudServerSelect.ServiceRequestObject), _getOfficeLevelsRequest);
+        builder.AddComponentParameter(39, nameof(IVG_MudServerSelect.ChildContent), (RenderFragment<IEnumerable<OfficeLevelResponse>>)OfficeLevelItems);
+        builder.AddComponentParameter(40, nameof(IVG_MudServerSelect.SelectLoadingProgressIndicatorTemplate), (RenderFragment)OfficeLevelsLoading);
+        builder.CloseComponent();
+    }
+
     private static RenderFragment OfficeLevelItems(IEnumerable<OfficeLevelResponse> officeLevels) => builder =>
     {
         // The office level whose key is 1 is never offered as a choice, whatever the service

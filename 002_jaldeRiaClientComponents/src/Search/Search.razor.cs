@@ -1,6 +1,5 @@
 using jaldeRia.Client.Components._Shared;
 using IVG.Data.Libs.Extensions;
-using jaldeRia.Shared.Interfaces;
 using Microsoft.AspNetCore.Components;
 using IVG.Data.Models;
 using jaldeRia.Shared.Services.Search.Models;

@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Client.Components._Shared.Filters;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Utilities;

@@ -1,13 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
-using jaldeRia.Client.Components.GetInvolved;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Client.Components._Shared.DialogPopup;
 using jaldeRia.Shared.Models;
-using jaldeRia.Client.Components._Shared.Controls;
-using jaldeRia.Shared.Services.AppSetting;
 
 namespace jaldeRia.Client.Components.Signup;
 

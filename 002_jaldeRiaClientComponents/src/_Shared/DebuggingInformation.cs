@@ -63,23 +63,23 @@ namespace jaldeRia.Client.Components._Shared
 
                             paper.OpenComponent<MudExpansionPanels>(18);
                             paper.AddComponentParameter(19, "Elevation", 0);
-                            paper.AddComponentParameter(20, "DisableBorders", true);
-                            paper.AddComponentParameter(21, "DisableGutters", true);
+                            paper.AddComponentParameter(20, "Outlined", false);
+                            paper.AddComponentParameter(21, "Gutters", false);
                             paper.AddComponentParameter(22, "Square", true);
                             paper.AddComponentParameter(23, "Dense", true);
                             paper.AddAttribute(24, "ChildContent", (RenderFragment)(panels =>
                             {
                                 panels.OpenComponent<MudExpansionPanel>(25);
                                 panels.AddComponentParameter(26, "HideIcon", true);
-                                panels.AddComponentParameter(27, "DisableGutters", true);
+                                panels.AddComponentParameter(27, "Gutters", false);
                                 // The panel is disabled so its own header cannot toggle it; only
                                 // the button above changes _isVoterExpanded.
                                 panels.AddComponentParameter(28, "Disabled", true);
                                 panels.AddComponentParameter(29, "Dense", true);
-                                panels.AddComponentParameter(30, "IsExpanded", _isVoterExpanded);
+                                panels.AddComponentParameter(30, "Expanded", _isVoterExpanded);
                                 // Keeps the flag in sync if the panel reports a change itself, so
                                 // the next render does not reopen or collapse it unexpectedly.
-                                panels.AddComponentParameter(31, "IsExpandedChanged",
+                                panels.AddComponentParameter(31, "ExpandedChanged",
                                     EventCallback.Factory.Create<bool>(this, (bool value) => _isVoterExpanded = value));
                                 panels.AddAttribute(32, "ChildContent", (RenderFragment)(panel =>
                                 {
@@ -150,21 +150,21 @@ namespace jaldeRia.Client.Components._Shared
 
                             paper.OpenComponent<MudExpansionPanels>(68);
                             paper.AddComponentParameter(69, "Elevation", 0);
-                            paper.AddComponentParameter(70, "DisableBorders", true);
-                            paper.AddComponentParameter(71, "DisableGutters", true);
+                            paper.AddComponentParameter(70, "Outlined", false);
+                            paper.AddComponentParameter(71, "Gutters", false);
                             paper.AddComponentParameter(72, "Square", true);
                             paper.AddComponentParameter(73, "Dense", true);
                             paper.AddAttribute(74, "ChildContent", (RenderFragment)(panels =>
                             {
                                 panels.OpenComponent<MudExpansionPanel>(75);
                                 panels.AddComponentParameter(76, "HideIcon", true);
-                                panels.AddComponentParameter(77, "DisableGutters", true);
+                                panels.AddComponentParameter(77, "Gutters", false);
                                 // Disabled for the same reason as the voter panel: only the button
                                 // opens it.
                                 panels.AddComponentParameter(78, "Disabled", true);
                                 panels.AddComponentParameter(79, "Dense", true);
-                                panels.AddComponentParameter(80, "IsExpanded", _isSubscriberExpanded);
-                                panels.AddComponentParameter(81, "IsExpandedChanged",
+                                panels.AddComponentParameter(80, "Expanded", _isSubscriberExpanded);
+                                panels.AddComponentParameter(81, "ExpandedChanged",
                                     EventCallback.Factory.Create<bool>(this, (bool value) => _isSubscriberExpanded = value));
                                 panels.AddAttribute(82, "ChildContent", (RenderFragment)(panel =>
                                 {

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using jaldeRia.Client.Services;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 
@@ -9,7 +8,7 @@ namespace jaldeRia.Client.Components._Shared
     /// Generic content loader; OkView receives the loaded TReturnType, and ComponentK is required
     /// because it keys the content request.
     /// </summary>
-    public class FetchContent<TReturnType> : IVG_ComponentBase
+    public partial class FetchContent<TReturnType> : IVG_ComponentBase
     {
         [Parameter] public required RenderFragment<TReturnType> OkView { get; set; }
         [Parameter] public RenderFragment? ErrorView { get; set; }

@@ -39,8 +39,8 @@ namespace jaldeRia.Client.Components._Shared
 
             builder.OpenComponent<MudExpansionPanels>(3);
             builder.AddComponentParameter(4, "Elevation", 0);
-            builder.AddComponentParameter(5, "DisableBorders", true);
-            builder.AddComponentParameter(6, "DisableGutters", true);
+            builder.AddComponentParameter(5, "Outlined", false);
+            builder.AddComponentParameter(6, "Gutters", false);
             builder.AddComponentParameter(7, "Square", true);
             builder.AddComponentParameter(8, "Dense", true);
             builder.AddAttribute(9, "ChildContent", (RenderFragment)(panels =>
@@ -49,8 +49,8 @@ namespace jaldeRia.Client.Components._Shared
                 panels.AddComponentParameter(11, "HideIcon", true);
                 // The panel is open either when collapsing is not needed or when the user expanded
                 // it.
-                panels.AddComponentParameter(12, "IsExpanded", !_shouldBeCollapsible || _isExpanded);
-                panels.AddComponentParameter(13, "DisableGutters", true);
+                panels.AddComponentParameter(12, "Expanded", !_shouldBeCollapsible || _isExpanded);
+                panels.AddComponentParameter(13, "Gutters", false);
                 // Disabled stops MudBlazor's own header toggle, so expansion is driven only by the
                 // button below.
                 panels.AddComponentParameter(14, "Disabled", true);

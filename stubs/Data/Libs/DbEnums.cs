@@ -170,3 +170,14 @@ public enum OfficeType
     TownSchool = 52,
     VillageSchool = 53,
 }
+
+/// <summary>The issues that have an issue article page.</summary>
+public enum IssueArticle
+{
+    RightToLife = 1,
+    ReligiousLiberty = 2,
+    NationalDefense = 3,
+    Healthcare = 4,
+    Economy = 5,
+    BorderSecurity = 6,
+}

@@ -1,5 +1,5 @@
 // Stand-in for the maker's service library (IVG.Libs.ClientServices): facts about the browser's
-// client, such as its public IP address.
+// client, such as its public IP address, which this site's server tells it (route IpRoute).
 
 namespace IVG.Libs.ClientServices;
 
@@ -18,6 +18,9 @@ public class UserIPResponse
 
 public class ClientService : IClientService
 {
+    /// <summary>The server route that answers with the caller's address as plain text.</summary>
+    public const string IpRoute = "api/ip";
+
     private readonly HttpClient _httpClient;
 
     public ClientService(HttpClient httpClient)
@@ -25,8 +28,22 @@ public class ClientService : IClientService
         _httpClient = httpClient;
     }
 
-    public Task<UserIPResponse?> GetUserIPAsync()
+    public async Task<UserIPResponse?> GetUserIPAsync()
     {
-        throw new NotImplementedException("outside-service stand-in pending");
+        try
+        {
+            using var response = await _httpClient.GetAsync(IpRoute);
+            if (!response.IsSuccessStatusCode)
+            {
+                return null;
+            }
+
+            var ip = (await response.Content.ReadAsStringAsync()).Trim();
+            return ip.Length == 0 ? null : new UserIPResponse { IP = ip };
+        }
+        catch (HttpRequestException)
+        {
+            return null;
+        }
     }
 }

@@ -12,6 +12,10 @@ public interface IAddressService
     /// <summary>The address given on one line, split into its parts and normalized; null when
     /// nothing in it can be matched.</summary>
     NormalizedAddressModel? GetNormalizedAddress(string? address);
+
+    /// <summary>Whole addresses that the partly typed address may be, nearest first to the given
+    /// "latitude,longitude" when one is given (the address autocomplete).</summary>
+    List<string> GetSuggestedAddresses(string? partialAddress, string? latLong);
 }
 
 public interface IEmailService

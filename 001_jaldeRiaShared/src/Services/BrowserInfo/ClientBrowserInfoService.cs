@@ -44,7 +44,7 @@ public class ClientBrowserInfoService : IBrowserInfoService
         {
         }
 
-        if (rtn.IsNullOrEmpty())
+        if (string.IsNullOrEmpty(rtn))
         {
             var ip = await _clientService.GetUserIPAsync();
             if (ip != null) rtn = ip.IP;

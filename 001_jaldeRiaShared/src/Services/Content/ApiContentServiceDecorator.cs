@@ -1,5 +1,6 @@
 using jaldeRia.Shared.Services.Cache;
 using jaldeRia.Shared.Utilities;
+using LazyCache;
 using Microsoft.Extensions.Logging;
 
 namespace jaldeRia.Shared.Services.Content;

@@ -1,6 +1,5 @@
 using IVG.Data.Db.VG;
 using IVG.Data.Libs.Extensions;
-using IVG.Data.Libs.Utility;
 using IVG.Data.Models.VG;
 using IVG.Data.Repositories.VG;
 using Microsoft.Extensions.Logging;

@@ -1,6 +1,7 @@
 using IVG.Data.Models.VG;
 using jaldeRia.Shared.Services.Cache;
 using jaldeRia.Shared.Utilities;
+using LazyCache;
 using Microsoft.Extensions.Logging;
 
 namespace jaldeRia.Shared.Services.CrmForm;

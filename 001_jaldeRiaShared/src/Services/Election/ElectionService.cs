@@ -5,7 +5,6 @@ using IVG.Data.Repositories.VgFinal;
 using IVG.Data.Models;
 using IVG.Data.Models.VG;
 using IVG.Data.Models.VgFinal;
-using IVG.Data.Records.VG;
 using IVG.Data.Services;
 using System.Linq.Expressions;
 using IVG.Data.Db.VgFinal;
@@ -14,9 +13,6 @@ using IVG.Libs;
 using IVG.Data.Db.VG;
 using Microsoft.Extensions.Primitives;
 using IVG.Data.Records.VGFinal;
-using IVG.Data.Db.Viewer;
-using IVG.Data.Records.Viewer;
-using IVG.Data.Db.Stored;
 using IVG.Data.Libs.Extensions;
 using IVG.Libs.VotingDistricts;
 

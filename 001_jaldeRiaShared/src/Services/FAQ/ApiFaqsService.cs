@@ -1,7 +1,6 @@
 using IVG.Data.Models;
 using IVG.Data.Models.VG;
 using jaldeRia.Shared.Const;
-using jaldeRia.Shared.Services.Shared;
 
 namespace jaldeRia.Shared.Services.FAQ
 {

@@ -8,7 +8,6 @@ using IVG.Data.Libs.Extensions;
 using IVG.Data.Models.VG;
 using IVG.Data.Models;
 using jaldeRia.Shared.Const;
-using jaldeRia.Shared.Services.Shared;
 
 namespace jaldeRia.Shared.Services.FAQ
 {

@@ -1,3 +1,6 @@
+using IVG.Data.Models;
+using IVG.Data.Models.VG;
+
 namespace jaldeRia.Shared.Services.FAQ;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using IVG.Data.Models.VG;
 using jaldeRia.Shared.Const;
 using jaldeRia.Shared.Models;
-using jaldeRia.Shared.Models.Localization;
-using jaldeRia.Shared.Services.Shared;
 using System.Net.Http.Headers;
 using System.Text.Json;
 

@@ -1,5 +1,4 @@
 using IVG.Data.Db.VG;
-using IVG.Data.Mapping;
 using IVG.Data.Models.VG;
 using IVG.Data.Repositories.VG;
 using jaldeRia.Shared.Utilities;

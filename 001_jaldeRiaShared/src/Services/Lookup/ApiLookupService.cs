@@ -1,8 +1,6 @@
 using IVG.Data.Models.VG;
 using jaldeRia.Shared.Const;
-using jaldeRia.Shared.Services.Shared;
 using Microsoft.AspNetCore.Http;
-using Microsoft.AspNetCore.Http.Extensions;
 using System.Net.Http.Headers;
 using System.Text.Json;
 

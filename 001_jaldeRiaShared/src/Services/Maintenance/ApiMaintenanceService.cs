@@ -1,7 +1,5 @@
 using IVG.Data.Models.VG;
-using jaldeRia.Shared.Services.Shared;
 using System.Text.Json;
-using Microsoft.AspNetCore.Http.Extensions;
 using System.Net.Http.Headers;
 using Microsoft.AspNetCore.Components;
 using jaldeRia.Shared.Const;

@@ -1,3 +1,5 @@
+using IVG.Data.Models.PFL;
+
 namespace jaldeRia.Shared.Services.PrayForLeaders;
 
 /// <summary>

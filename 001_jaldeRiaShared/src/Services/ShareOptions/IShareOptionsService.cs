@@ -5,6 +5,11 @@ public enum PrintOptions
     PrintAll,
     PrintSelected,
 
+    // The names the print views use. Printing every candidate marks the voter's picks on the
+    // ballot; printing the selection lists only the picks.
+    PrintAllCandidates = PrintAll,
+    MarkedBallot = PrintAll,
+    PrintSelectedOnly = PrintSelected,
 }
 
 /// <summary>

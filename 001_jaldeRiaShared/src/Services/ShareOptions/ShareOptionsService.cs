@@ -1,9 +1,7 @@
 using Blazored.LocalStorage;
-using jaldeRia.Shared.Services.Umbraco;
 using Microsoft.AspNetCore.Components;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static jaldeRia.Shared.VotersGuideApp;
 
 namespace jaldeRia.Shared.Services.ShareOptions
 {

@@ -1,3 +1,5 @@
+using jaldeRia.Shared.Models;
+
 namespace jaldeRia.Shared.Services.Stats;
 
 /// <summary>

@@ -15,6 +15,10 @@ using System.Threading.Tasks;
 
 namespace jaldeRia.Shared.Services.Stats
 {
+    // UsState lives in jaldeRia.Shared.Utilities.Const; without this alias "Const" below would
+    // name the jaldeRia.Shared.Const namespace, which holds only the API routes.
+    using Const = jaldeRia.Shared.Utilities.Const;
+
     public class StatsService : IStatsService
     {
         public StatsService(IMapper mapper)

@@ -1,6 +1,5 @@
 using IVG.Data.Models.VG;
 using jaldeRia.Shared.Const;
-using jaldeRia.Shared.Interfaces.Services;
 using jaldeRia.Shared.Models;
 
 namespace jaldeRia.Shared.Services.StoreItem;

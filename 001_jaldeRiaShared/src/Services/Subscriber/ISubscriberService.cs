@@ -31,5 +31,11 @@ public enum SignupFormStatus
     Init,
     NewSubscriber,
     OldSubscriber,
-    UpdateSubscriber
+    UpdateSubscriber,
+
+    // The names the sign-up form uses for the same branches: a new sign-up, a known subscriber
+    // whose details changed, and a known subscriber with nothing to change.
+    Signup = NewSubscriber,
+    Update = UpdateSubscriber,
+    Ignore = OldSubscriber
 }

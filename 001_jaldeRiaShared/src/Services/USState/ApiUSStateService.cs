@@ -1,5 +1,6 @@
 using IVG.Data.Models.VG;
 using jaldeRia.Shared.Const;
+using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Utilities;
 using Microsoft.Extensions.Logging;
  

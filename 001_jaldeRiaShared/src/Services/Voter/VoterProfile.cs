@@ -18,6 +18,7 @@ namespace jaldeRia.Shared.Services.Voter
             });
 
             CreateMap<VoterResponseModel, VoterRequestModel>();
+            CreateMap<VoterRequestModel, VoterModel>();
         }
     }
 }

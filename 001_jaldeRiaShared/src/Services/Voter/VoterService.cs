@@ -6,7 +6,7 @@ using IVG.Data.Repositories.VgHistory;
 using IVG.Libs;
 using jaldeRia.Shared.Services.Voter.Models;
 using Microsoft.Extensions.Logging;
-using static IVG.Data.Libs.DbEnums;
+using IVG.Data.Libs.DbEnums;
 
 namespace jaldeRia.Shared.Services.Voter;
 

@@ -200,7 +200,7 @@ public class VoterGuideService : TordeVikService
 				{
 					rtn.VoterGuideDisplayType = VoterGuideDisplayType.ComingSoon;
 				}
-				else
+				else if (rtn.VoterGuideDisplayType != VoterGuideDisplayType.InvalidAddress)
 				{
 					rtn.VoterGuideDisplayType = VoterGuideDisplayType.WorkingOn;
 				}

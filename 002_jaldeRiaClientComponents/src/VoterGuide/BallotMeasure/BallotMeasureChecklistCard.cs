@@ -6,7 +6,6 @@ using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Const;
-using jaldeRia.Client.Services.Interfaces;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;

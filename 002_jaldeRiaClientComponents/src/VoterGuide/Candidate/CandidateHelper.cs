@@ -1,11 +1,9 @@
 using jaldeRia.Client.Components._Shared;
-using jaldeRia.Client.Components._Shared.Columns;
 using jaldeRia.Client.Components.VoterGuide.Candidate;
 using jaldeRia.Client.Const;
 using IVG.Data.Models.VgFinal;
 using IVG.Data.Records.VGFinal;
 using MudBlazor;
-using static jaldeRia.Client.Const.EnumGender;
 
 namespace jaldeRia.Client.Components.VoterGuide.Candidate;
 

@@ -116,7 +116,7 @@ public class CandidateProfileLandscapeCard : IVG_ComponentBase
         // skipping the chip; a code of only spaces shows no chip.
         if (!Candidate.WinnerStatus.WinnerStatusCode.Trim().IsNullOrEmpty())
         {
-            builder.OpenComponent<MudChip>(40);
+            builder.OpenComponent<MudChip<string>>(40);
             builder.AddComponentParameter(41, "Style", GetWinnerStatusChipStyle());
             builder.AddAttribute(42, "ChildContent", (RenderFragment)(chip =>
             {

@@ -1,4 +1,3 @@
-using IVG.Data.Interfaces.VgFinal;
 using IVG.Data.Libs.Extensions;
 using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared;
@@ -28,7 +27,7 @@ namespace jaldeRia.Client.Components.VoterGuide.Candidate
 				if (!Candidate.WinnerStatus.WinnerStatusCode.Trim().IsNullOrEmpty())
 				{
 					__builder2.OpenElement(6, "div");
-					__builder2.OpenComponent<global::MudBlazor.MudChip>(7);
+					__builder2.OpenComponent<global::MudBlazor.MudChip<string>>(7);
 					__builder2.AddComponentParameter(8, "Style", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Client.Components.VoterGuide.Candidate.CandidateHelper.GetWinnerStatusChipStyle(Candidate.WinnerStatus.Color)));
 					__builder2.AddAttribute(9, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) =>
 					{

@@ -1,4 +1,3 @@
-using IVG.Data.Interfaces.VgFinal;
 using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 

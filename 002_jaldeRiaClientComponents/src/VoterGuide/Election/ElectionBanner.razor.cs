@@ -245,7 +245,7 @@ public class ElectionBanner : IVG_ComponentBase
             cascade.AddComponentParameter(1, "Class", expansionPanelClasses);
             // Every panel opens expanded, and MultiExpansion on the parent lets all of them stay
             // open together.
-            cascade.AddComponentParameter(2, "IsInitiallyExpanded", true);
+            cascade.AddComponentParameter(2, "Expanded", true);
             cascade.AddComponentParameter(3, "TitleContent", OfficeLevelTitle(officeLevel));
             cascade.AddComponentParameter(4, "ChildContent", (RenderFragment)(panel =>
             {

@@ -44,7 +44,7 @@ namespace jaldeRia.Client.Components.VoterGuide.Election
                         grid.AddComponentParameter(9, "sm", 6);
                         grid.AddAttribute(10, "ChildContent", (RenderFragment)(item =>
                         {
-                            item.OpenComponent<IVG_Button>(11);
+                            item.OpenComponent<PRIVEMEX_Button>(11);
                             item.AddComponentParameter(12, "Variant", Variant.Filled);
                             item.AddComponentParameter(13, "Color", Color.Secondary);
                             item.AddComponentParameter(14, "OnClick",

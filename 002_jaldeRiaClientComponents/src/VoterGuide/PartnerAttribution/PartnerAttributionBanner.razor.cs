@@ -5,6 +5,7 @@ using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using IVG.Data.Libs;
+using DbEnums = IVG.Data.Libs.DbEnums;
 using IVG.Data.Libs.Extensions;
 
 namespace jaldeRia.Client.Components.VoterGuide.PartnerAttribution;

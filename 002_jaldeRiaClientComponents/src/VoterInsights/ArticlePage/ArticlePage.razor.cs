@@ -62,8 +62,8 @@ public class ArticlePage : IVG_ComponentBase
         // the request changes. That drops the previous article's loaded state instead of reusing
         // it.
         __builder.SetKey(_request.ToJson(Newtonsoft.Json.ReferenceLoopHandling.Error, Newtonsoft.Json.Formatting.None));
-        __builder.AddComponentParameter(1, "Request", _request);
-        __builder.AddComponentParameter(2, "Execute", new Func<GetVoterInsightArticleRequest, Task<ArticleModel>>(GetInsightArticle));
+        __builder.AddComponentParameter(1, "Args", _request);
+        __builder.AddComponentParameter(2, "FetchFunc", new Func<GetVoterInsightArticleRequest, Task<ArticleModel>>(GetInsightArticle));
         __builder.AddAttribute(3, "OkView", (RenderFragment<ArticleModel>)(article => articleBuilder =>
         {
             articleBuilder.OpenComponent<PageTitle>(4);

@@ -56,7 +56,8 @@ public class RelatedInsights : IVG_ComponentBase
         __builder.AddAttribute(9, "ChildContent", (RenderFragment)(containerBuilder =>
         {
             containerBuilder.OpenComponent<Fetch<PagedResults<ArticleLiteModel>, GetVoterInsightsRequest>>(10);
-            containerBuilder.AddComponentParameter(11, "Request", _getVoterInsightsRequest);
+            containerBuilder.AddComponentParameter(11, "Args", _getVoterInsightsRequest);
+            containerBuilder.AddComponentParameter(11, "FetchFunc", new Func<GetVoterInsightsRequest, Task<PagedResults<ArticleLiteModel>>>(ApiVoterInsightsService.QueryArticles));
             containerBuilder.AddAttribute(12, "OkView", (RenderFragment<PagedResults<ArticleLiteModel>>)(context => listBuilder =>
             {
                 listBuilder.OpenComponent<ArticlesList>(13);

@@ -1,6 +1,4 @@
-using jaldeRia.Client.Components.Components._Layout;
-using jaldeRia.Client.Components._Shared.ShareVoterGuide.PrintView;
-using jaldeRia.Shared.Services.Forms.Models;
+using static jaldeRia.Client.Components._Shared.ShareVoterGuide.PrintView;
 using jaldeRia.Shared.Services.Healthz;
 using jaldeRia.Shared.Services.Subscriber.Models;
 using jaldeRia.Shared.Services.Voter.Models;

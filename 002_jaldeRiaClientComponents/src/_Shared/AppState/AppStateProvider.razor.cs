@@ -104,7 +104,7 @@ public class AppStateProvider : ComponentBase
 
         try
         {
-            var healthInfo = await ApiHealthzService.GetAsync();
+            var healthInfo = await ApiHealthzService.GetAsync("");
 
             var commonPageContents = await ApiContentService.GetContents<CommonPageContents>(new ContentRequest
             {
@@ -211,7 +211,7 @@ public class AppStateProvider : ComponentBase
         List<CultureInfoModel>? response = null;
         try
         {
-            response = (await ApiLookupService.GetCultureInfo()).ToList();
+            response = (await ApiLookupService.GetCultureInfo("")).ToList();
         }
         catch (Exception e)
         {
@@ -313,7 +313,7 @@ public class AppStateProvider : ComponentBase
             await LocalStorage.RemoveItemAsync(StorageKey.AppState.ToString());
         }
 
-        await ApiHealthzService.GetAsync();
+        await ApiHealthzService.GetAsync("");
     }
 
     /// <summary>

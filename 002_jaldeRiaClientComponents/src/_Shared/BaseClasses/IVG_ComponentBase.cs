@@ -1,6 +1,5 @@
 using System.Reflection;
 using jaldeRia.Client.Components._Shared.AppState;
-using jaldeRia.Client.Services.HttpClientInterceptor;
 using jaldeRia.Shared.Services;
 using jaldeRia.Shared.Services.CandidateGrades;
 using jaldeRia.Shared.Services.Content;
@@ -26,7 +25,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
 using MudBlazor;
-using jaldeRia.Client.Services.LocalStorage;
 using jaldeRia.Shared.Services.ContactUs;
 using jaldeRia.Shared.Services.Voter;
 
@@ -123,5 +121,5 @@ public class IVG_ComponentBase : ComponentBase
     /// </summary>
     [CascadingParameter]
     public required AppStateProvider AppStateProvider { get; set; }
-    public AppState AppState => AppStateProvider.AppState ?? throw new Exception($"AppState was null when it shouldn't have been");
+    public AppState.AppState AppState => AppStateProvider.AppState ?? throw new Exception($"AppState was null when it shouldn't have been");
 }

@@ -92,7 +92,7 @@ public class Carousel : IVG_ComponentBase, IAsyncDisposable
             content.AddMarkupContent(4, "\r\n\r\n    ");
 
             content.OpenComponent<MudSwipeArea>(5);
-            content.AddComponentParameter(6, "OnSwipe", (Action<SwipeDirection>)HandleSwipe);
+            content.AddComponentParameter(6, "OnSwipeEnd", EventCallback.Factory.Create<SwipeEventArgs>(this, args => HandleSwipe(args.SwipeDirection)));
             content.AddComponentParameter(7, "Class", "mud-carousel-swipe");
             content.AddAttribute(8, "ChildContent", (RenderFragment)(swipe =>
             {

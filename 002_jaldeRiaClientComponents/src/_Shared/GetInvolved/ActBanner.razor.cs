@@ -1,6 +1,5 @@
 using IVG.Data.Libs.Extensions;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Shared.Services.AppState;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;

@@ -1,5 +1,4 @@
 using jaldeRia.Client.Components._Shared.Carousel;
-using jaldeRia.Client.Components._Shared.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using IVG.Data.Libs;
 using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Shared.Services.AppState;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

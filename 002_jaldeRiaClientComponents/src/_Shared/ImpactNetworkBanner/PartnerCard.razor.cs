@@ -1,7 +1,7 @@
 using IVG.Data.Libs;
+using DbEnums = IVG.Data.Libs.DbEnums;
 using IVG.Data.Models.VG;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Shared.Services.AppState;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

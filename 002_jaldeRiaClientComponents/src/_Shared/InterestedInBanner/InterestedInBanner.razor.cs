@@ -1,8 +1,6 @@
 using jaldeRia.Client.Components._Shared.PreElectionChecklistBanner;
-using jaldeRia.Client.Components._Shared.ToggleVisibility;
 using jaldeRia.Client.Const;
 using jaldeRia.Shared.Models;
-using jaldeRia.Shared.Services.AppState;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;

@@ -2,7 +2,6 @@ using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.iVG_Icons;
 using jaldeRia.Client.Const;
 using jaldeRia.Shared.Models;
-using jaldeRia.Shared.Services.AppState;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;

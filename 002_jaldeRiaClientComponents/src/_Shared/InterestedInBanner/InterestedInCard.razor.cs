@@ -1,4 +1,3 @@
-using jaldeRia.Client.Components._Shared.ToggleVisibility;
 using jaldeRia.Shared.Models;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;

@@ -9,8 +9,6 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components._Shared.InterestedInBanner
 {
-    using jaldeRia.Client.Components._Shared.PageHeadingBanner;
-
     /// <summary>
     /// Card that opens a dialog listing the other published guides for the cascaded voter guide;
     /// Title may hold the [[statename]] tag.

@@ -7,8 +7,6 @@ using MudBlazor;
 
 namespace jaldeRia.Client.Components._Shared.InterestedInBanner
 {
-    using jaldeRia.Client.Components._Shared.PageHeadingBanner;
-
     /// <summary>
     /// Card that opens the pre-election checklist dialog for the given state; title and message
     /// come from the cascaded banner content.

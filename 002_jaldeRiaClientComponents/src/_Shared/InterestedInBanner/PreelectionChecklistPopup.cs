@@ -25,7 +25,7 @@ namespace jaldeRia.Client.Components._Shared.InterestedInBanner
                 // The padding sits on a plain div, so the checklist itself needs no spacing
                 // classes to fit the dialog.
                 contentBuilder.AddAttribute(4, "class", "pa-8");
-                contentBuilder.OpenComponent<PreElectionChecklist>(5);
+                contentBuilder.OpenComponent<PreElectionChecklistBanner.PreElectionChecklist>(5);
                 contentBuilder.AddComponentParameter(6, "UsState", UsState);
                 contentBuilder.CloseComponent();
                 contentBuilder.CloseElement();

@@ -35,8 +35,8 @@ public class MapBanner : IVG_ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<Fetch<Result, Request>>(0);
-        builder.AddComponentParameter(1, "Fetcher", (Func<Request, Task<Result>>)FetchData);
-        builder.AddComponentParameter(2, "Request", _request);
+        builder.AddComponentParameter(1, "FetchFunc", (Func<Request, Task<Result>>)FetchData);
+        builder.AddComponentParameter(2, "Args", _request);
         builder.AddComponentParameter(3, "OkView", (RenderFragment<Result>)(context => okBuilder =>
         {
             okBuilder.OpenComponent<CascadingValue<MapBannerContents>>(4);

@@ -128,10 +128,10 @@ namespace jaldeRia.Client.Components._Shared.MapBanner {
         // missing props.
         __builder2.OpenComponent<CascadingValue<System.Collections.Generic.Dictionary<UsState, StateProps>>>(73);
         // Default props are used because real coverage data is not available yet.
-        __builder2.AddComponentParameter(74, "Value", (object)IVG_Map.DefaultStatePropsMap);
+        __builder2.AddComponentParameter(74, "Value", (object)PRIVEMEX_Map.DefaultStatePropsMap);
         __builder2.AddComponentParameter(75, "Name", (object)"AllStateProps");
         __builder2.AddComponentParameter(76, "ChildContent", (object)(RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) => {
-          __builder3.OpenComponent<IVG_Map>(77);
+          __builder3.OpenComponent<PRIVEMEX_Map>(77);
           __builder3.CloseComponent();
         }));
         __builder2.CloseComponent();

@@ -13,7 +13,7 @@ namespace jaldeRia.Client.Components._Shared.MapBanner {
     /// MapBannerContents and "AllStateProps" to be cascaded from above.
     /// </summary>
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder) {
-      __builder.OpenComponent<_Shared.MapBanner.PageHeadingBanner>(0);
+      __builder.OpenComponent<_Shared.PageHeadingBanner>(0);
       __builder.AddComponentParameter(1, "Title", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Contents.Title));
       __builder.AddComponentParameter(2, "ContainerMaxWidth", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.MaxWidth>(MudBlazor.MaxWidth.Medium));
       // Typo is given by its enum number rather than by name; changing the number changes the
@@ -43,12 +43,28 @@ namespace jaldeRia.Client.Components._Shared.MapBanner {
         }));
         __builder2.CloseComponent();
         __builder2.AddMarkupContent(35, "\r\n\r\n    ");
-        // IVG_Map gets no parameters here and reads state props and the selected state only
+        // PRIVEMEX_Map gets no parameters here and reads state props and the selected state only
         // through cascades.
-        __builder2.OpenComponent<IVG_Map>(36);
+        __builder2.OpenComponent<PRIVEMEX_Map>(36);
         __builder2.CloseComponent();
       }));
       __builder.CloseComponent();
+    }
+
+    /// <summary>
+    /// The state picker: a select showing the cascaded SelectedState, prompting with the
+    /// banner's DropDownPrompt, and reporting a pick through HandleStateSelection. Its items come
+    /// from RenderStateOptions.
+    /// </summary>
+    private void afn(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) {
+      __builder3.OpenComponent<MudSelect<System.Nullable<UsState>>>(11);
+      __builder3.AddComponentParameter(12, "Label", Contents.DropDownPrompt);
+      __builder3.AddComponentParameter(13, "Variant", Variant.Outlined);
+      __builder3.AddComponentParameter(14, "AnchorOrigin", Origin.BottomCenter);
+      __builder3.AddComponentParameter(15, "Value", SelectedState);
+      __builder3.AddComponentParameter(16, "ValueChanged", EventCallback.Factory.Create<System.Nullable<UsState>>(this, HandleStateSelection));
+      __builder3.AddComponentParameter(21, "ChildContent", (RenderFragment)RenderStateOptions);
+      __builder3.CloseComponent();
     }
 
     /// <summary>

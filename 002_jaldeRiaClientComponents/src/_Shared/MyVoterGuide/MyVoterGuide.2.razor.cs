@@ -8,7 +8,6 @@ using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.AppState;
 using jaldeRia.Shared.Const;
 using jaldeRia.Shared.Models;
-using jaldeRia.Shared.Content.Content;
 using jaldeRia.Shared.Utilities;
 using MudBlazor;
 using System;
@@ -48,7 +47,7 @@ public partial class MyVoterGuide : IVG_ComponentBase, IDisposable
                 _messageBoxMessage = _invalidAddressMessage;
                 // The box's Yes button is labelled close-and-reenter, so a Yes result keeps the
                 // user here; only a non-Yes result navigates, and a null result is treated as Yes.
-                navigate = !(await _messageBox.Show() ?? true);
+                navigate = !(await _messageBox.ShowAsync() ?? true);
             }
             else
             {
@@ -67,7 +66,7 @@ public partial class MyVoterGuide : IVG_ComponentBase, IDisposable
         {
             // An empty address only shows the warning and never navigates.
             _messageBoxMessage = _emptyAddressMessage;
-            await _messageBox.Show();
+            await _messageBox.ShowAsync();
         }
     }
 
@@ -76,7 +75,7 @@ public partial class MyVoterGuide : IVG_ComponentBase, IDisposable
         _votingAddress = value;
     }
     
-    private async Task<IEnumerable<string>> OnAddressLookup(string value)
+    private async Task<IEnumerable<string>> OnAddressLookup(string value, CancellationToken cancellationToken)
     {
         Logger.LogEntryExit(this, LogLevel.Trace, nameof(OnAddressLookup), value);
         // With no IP geocode the location is sent empty, so suggestions are unbiased.

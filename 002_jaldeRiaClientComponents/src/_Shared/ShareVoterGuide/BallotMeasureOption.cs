@@ -44,7 +44,7 @@ public class BallotMeasureOption : BaseClasses.IVG_ComponentBase
         // AltColor switches between the two section backgrounds so neighbouring rows can be told
         // apart.
         builder.AddComponentParameter(5, "SectionVariant",
-            AltColor ? PageSection.Variant.Alternate : PageSection.Variant.Default);
+            AltColor ? PageSection.Variant.Gray : PageSection.Variant.White);
         builder.AddComponentParameter(6, "PaddingY", (int?)4);
         builder.AddComponentParameter(7, "Class", "px-5 border-b-2 mud-border-secondary full-width");
         builder.AddAttribute(8, "ChildContent", (RenderFragment)(section =>

@@ -1,4 +1,3 @@
-using jaldeRia.Client.Services.AppState;
 using IVG.Data.Libs.Extensions;
 using IVG.Data.Records.VGFinal;
 using Microsoft.AspNetCore.Components;

@@ -1,7 +1,7 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using IVG.Data.Records.VGFinal;
 using Microsoft.AspNetCore.Components;
-using jaldeRia.Shared.Services;
+using ShareOptions = jaldeRia.Shared.Services.ShareOptions;
 using IVG.Data.Libs.Extensions;
 
 namespace jaldeRia.Client.Components._Shared.ShareVoterGuide;

@@ -46,7 +46,7 @@ namespace jaldeRia.Client.Components._Shared.ShareVoterGuide
         {
             builder.OpenComponent<MudDialog>(0);
             builder.AddComponentParameter(1, "Class", "rounded-xl");
-            builder.AddComponentParameter(2, "ClassContent", "px-0");
+            builder.AddComponentParameter(2, "ContentClass", "px-0");
             // Clicking the backdrop runs the same close path as the cancel button, so the share
             // flag is cleared either way.
             builder.AddComponentParameter(3, "OnBackdropClick", EventCallback.Factory.Create<MouseEventArgs>(this, OnClose));

@@ -14,6 +14,11 @@ namespace jaldeRia.Client;
 /// </summary>
 public class Routes : ComponentBase
 {
+    /// <summary>
+    /// The voter insights index page at its first route, where links to "all insights" lead.
+    /// </summary>
+    public const string VoterInsightsIndexDefault = "/insights";
+
     [Inject] private NavigationManager    NavigationManager { get; set; }
     [Inject] private IJSRuntime           JsRuntime         { get; set; }
 

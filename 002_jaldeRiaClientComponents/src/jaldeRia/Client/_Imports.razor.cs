@@ -1,68 +1,20 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Net.Http.Json;
 using Blazored.LocalStorage;
-using IVG.Data.Models.Network;
-using IVG.Libs.Extensions;
-using IVG.Libs.Services.MinioClient;
 using MudBlazor;
 using Serilog;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using IVG.Data.Models.Common;
 using jaldeRia.Client.Components._404;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.AppState;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Client.Components._Shared.Chrome;
-using jaldeRia.Client.Components._Shared.Debug;
-using jaldeRia.Client.Components._Shared.IVG_FileUpload;
-using jaldeRia.Client.Components._Shared.Locations;
-using jaldeRia.Client.Components._Shared.Locations.States;
 using jaldeRia.Client.Components._Shared.MyVoterGuide;
-using jaldeRia.Client.Components._Shared.NavMenu;
-using jaldeRia.Client.Components._Shared.NavMenu.DeepStateData;
-using jaldeRia.Client.Components._Shared.NavMenu.FilterMenu;
-using jaldeRia.Client.Components._Shared.NavMenu.SubMenus;
-using jaldeRia.Client.Components._Shared.OK_Dialog;
-using jaldeRia.Client.Components._Shared.SourceCitations;
-using jaldeRia.Client.Components._Shared.SourceCitations.FullViewAndEdit;
-using jaldeRia.Client.Components._Shared.SourceCitations.Models;
-using jaldeRia.Client.Components._Shared.VoterInsightQuestions;
 using jaldeRia.Client.Config;
 using jaldeRia.Client.Layout;
 using jaldeRia.Client.Layout.Footer;
-using jaldeRia.Client.Pages.BallotMeasures.SubPages;
-using jaldeRia.Client.Pages.BallotMeasures.SubPages.FullViewAndEdit;
-using jaldeRia.Client.Pages.Candidates.SubPages;
-using jaldeRia.Client.Pages.Candidates.SubPages.FullViewAndEdit;
-using jaldeRia.Client.Utilities._Interfaces;
-using jaldeRia.Client.Utilities.FreeTextExpressionCompiler;
-using jaldeRia.Client.Utilities.MyVoterGuide;
-using jaldeRia.Client.Utilities.URL;
-using jaldeRia.Shared.Config;
-using jaldeRia.Shared.Data.Models.DTO.Admin;
-using jaldeRia.Shared.Data.Models.DTO.BallotMeasures;
-using jaldeRia.Client.Components._Shared.VoterInsightQuestions.Admin;
-using jaldeRia.Shared.Data.Models.DTO.Candidate;
-using jaldeRia.Shared.Data.Models.DTO.Common;
-using jaldeRia.Shared.Data.Models.DTO.VoterInsightQuestions;
-using jaldeRia.Shared.Data.Models.Entities;
-using jaldeRia.Shared.Data.Models.Entities.Common;
-using jaldeRia.Shared.Data.Models.Entities.VoterInsightQuestions;
-using jaldeRia.Shared.Data.Models.Enums;
-using jaldeRia.Shared.Data.Models.Enums.BallotMeasures;
-using jaldeRia.Shared.Data.Models.Enums.VoterGuide;
-using jaldeRia.Shared.Data.Models.Exceptions;
-using jaldeRia.Shared.Data.Models.Validation;
-using jaldeRia.Shared.ExtensionMethods;
-using jaldeRia.Shared.ExtensionMethods._404;
-using jaldeRia.Shared.Services.Analytics;
 using jaldeRia.Shared.Services.BrowserInfo;
 using jaldeRia.Shared.Services.Content;
-using jaldeRia.Shared.Services.DeepStateData;
-using jaldeRia.Shared.Services.MyVoterGuide;
-using jaldeRia.Shared.Services.Storage.LocalStorage;
-using jaldeRia.Shared.Utilities._Interfaces;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
@@ -79,7 +31,7 @@ namespace jaldeRia.Client;
 /// Empty component class that only holds the shared using directives listed above for the client
 /// project.
 /// </summary>
-public class _Imports : ComponentBase
+public partial class _Imports
 {
 
 }

@@ -179,8 +179,15 @@ public class PostCardMailingAddressT
 public class StateElectionDataT
 {
     public string StateK { get; set; } = "";
+    public bool? DoCoverFederalRaces { get; set; }
     public bool? DoCoverStatewideRaces { get; set; }
     public bool? DoCoverStateLegislatureRaces { get; set; }
+
+    /// <summary>The English text about the state's coverage.</summary>
+    public string? CoverageBlurb { get; set; }
+
+    /// <summary>The coverage text in other cultures (culture, then "StateCoverageBlurb").</summary>
+    public Dictionary<string, Dictionary<string, string>> Translations { get; set; } = new();
 }
 
 /// <summary>An organisation or person that endorses candidates.</summary>

@@ -42,6 +42,10 @@ public static class StringExtensions
     /// <summary>The string without leading and trailing white space; "" for null.</summary>
     public static string SafeTrim(this string? value) => (value ?? "").Trim();
 
+    /// <summary>The text with its HTML tags taken out and trimmed; null gives an empty string.</summary>
+    public static string RemoveHtmlTags(this string? value) =>
+        System.Text.RegularExpressions.Regex.Replace(value ?? "", "<[^>]*>", "").Trim();
+
     /// <summary>
     /// A hash of the string that is the same in every run and on every machine (unlike
     /// string.GetHashCode, which is randomized per process), so it can be checked later.

@@ -62,6 +62,10 @@ public interface IArticleRepository
     Task<ArticleModel> FindArticleAsync(string articleId, string includeProperties);
 
     Task<IEnumerable<ArticleTagModel>> GetArticleTagAsync(List<Expression<Func<ArticleTagT, bool>>> filters, string? includeProperties);
+
+    /// <summary>The JPEG shown with a shared link to the article (found by key or slug); null when
+    /// there is none.</summary>
+    Task<byte[]?> GetArticleImageAsync(string articleId);
 }
 
 public interface IIssueArticleRepository
@@ -90,4 +94,12 @@ public interface IEmailTemplateRepository
 public interface ISignupFormRepository
 {
     Task<SignupFormModel> GetByIDAsync(string signupFormK);
+
+    /// <summary>The sign-up forms used at one place of the site (a SignupFormLocation value).</summary>
+    Task<SignupFormLocationModel?> GetLocationByIDAsync(int signupFormLocationK);
+
+    Task<MarketingEventModel?> GetMarketingEventByIDAsync(string marketingEventK);
+
+    /// <summary>The sign-up form the marketing event signs people up with.</summary>
+    Task<SignupFormModel?> GetByMarketingEventAsync(string marketingEventK);
 }

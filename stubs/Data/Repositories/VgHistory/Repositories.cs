@@ -23,6 +23,12 @@ public interface IVoterRepository
 public interface IVisitRepository
 {
     Task<int> UpsertAsync(VisitModel visit);
+
+    /// <summary>Records a page viewed during a visit.</summary>
+    Task<int> InsertAsync(VisitPageModel visitPage);
+
+    /// <summary>Records a race viewed during a visit.</summary>
+    Task<int> InsertAsync(VisitRaceModel visitRace);
 }
 
 public interface IVisitContactRepository

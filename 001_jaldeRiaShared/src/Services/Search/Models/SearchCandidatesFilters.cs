@@ -22,7 +22,7 @@ namespace jaldeRia.Shared.Services.Search.Models
                 && string.IsNullOrEmpty(OfficeLevelK.ToString())
                 && !ElectionYear.HasValue
                 && !QuestionnaireCompleted.HasValue
-                && CollectionExtensions.IsNullOrEmpty(GradeKs);
+                && Castle.Core.Internal.CollectionExtensions.IsNullOrEmpty(GradeKs);
         }
     }
 }

@@ -10,4 +10,10 @@ public enum SearchFacet
     BallotMeasures,
     VoterInsights,
     FAQs,
+
+    // The names the search page uses for the same categories.
+    Candidate = Candidates,
+    Measure = BallotMeasures,
+    Election = Elections,
+    VoterInsight = VoterInsights,
 }

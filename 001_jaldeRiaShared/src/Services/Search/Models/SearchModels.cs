@@ -8,6 +8,10 @@ public interface ISearchFilters
     public bool AreEmpty();
 }
 
+// An earlier shape of the search request. SearchRequest.cs declares the SearchRequest<TFilters>
+// that the search services and the Search component use, under the same name and namespace, so
+// this one stays out of the build.
+#if SEARCH_REQUEST_RECORD
 /// <summary>
 /// Search request generic over its filter type. The tag and filter selections are fields, not
 /// properties.
@@ -40,3 +44,4 @@ public record SearchRequest<T> where T : ISearchFilters
         return request;
     }
 }
+#endif

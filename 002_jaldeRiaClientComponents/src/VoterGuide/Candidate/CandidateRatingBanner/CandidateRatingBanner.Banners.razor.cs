@@ -1,6 +1,4 @@
-using IVG.Data.Interfaces.VgFinal;
 using IVG.Data.Records.VGFinal;
-using jaldeRia.Shared.Enum;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;

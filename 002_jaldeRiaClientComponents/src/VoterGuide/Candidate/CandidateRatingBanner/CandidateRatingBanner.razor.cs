@@ -1,9 +1,7 @@
-using IVG.Data.Interfaces.VgFinal;
 using IVG.Data.Models.VgFinal;
 using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Shared.Enum;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;

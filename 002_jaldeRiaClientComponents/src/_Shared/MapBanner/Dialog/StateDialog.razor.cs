@@ -4,7 +4,6 @@ using IVG.Data.Records.VGFinal;
 using jaldeRia.Client.Components._Shared.BaseClasses;
 using jaldeRia.Client.Components._Shared.MapBanner.States;
 using jaldeRia.Client.Const;
-using jaldeRia.Client.Services.API;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Services.Election;
 using jaldeRia.Shared.Utilities.Const;

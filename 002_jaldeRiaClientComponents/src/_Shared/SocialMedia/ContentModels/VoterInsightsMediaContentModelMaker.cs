@@ -1,6 +1,7 @@
 using jaldeRia.Client.Components.VoterInsights.ArticlePage;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Services.VoterInsights;
+using IVG.Data.Libs.Extensions;
 using IVG.Data.Models.VG;
 using IVG.Libs;
 using Microsoft.AspNetCore.Components;

@@ -33,7 +33,7 @@ public static class IVG_Theme
                 FontSize = "1rem",
             },
         },
-        Palette = new PaletteLight()
+        PaletteLight = new PaletteLight()
         {
             // Branding Colors.
             Primary = const_Colors.Primary,
@@ -48,7 +48,7 @@ public static class IVG_Theme
             TextPrimary = const_Colors.TextPrimary,
 
             // Background Colors.
-            BackgroundGrey = const_Colors.BackgroundGrey,
+            BackgroundGray = const_Colors.BackgroundGrey,
 
             // AppBar Colors.
             AppbarBackground = const_Colors.Primary,

@@ -1,6 +1,3 @@
-using jaldeRia.Client.Model.Donate;
-using jaldeRia.Client.Services;
-
 namespace jaldeRia.Client.Const;
 /// <summary>
 /// Represents a set of available Postcard Routes/URL ending strings

@@ -5,8 +5,6 @@ using jaldeRia.Client.Components;
 using IVG.Libs.Extensions;
 using jaldeRia.Client.Components._Shared.MyVoterGuide;
 using jaldeRia.Client.Layout.Footer;
-using jaldeRia.Shared.Data.Models.Entities.Common;
-using jaldeRia.Shared.Services.Analytics;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Utilities;
 using Microsoft.Extensions.Logging;

@@ -2,8 +2,6 @@ using jaldeRia.Client.Components;
 using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.AppState;
 using jaldeRia.Client.Config;
-using jaldeRia.Shared.Data.Models.Entities.Common;
-using jaldeRia.Shared.ExtensionMethods;
 using jaldeRia.Shared.Services.BrowserInfo;
 using jaldeRia.Shared.Services.Content;
 using jaldeRia.Shared.Utilities;

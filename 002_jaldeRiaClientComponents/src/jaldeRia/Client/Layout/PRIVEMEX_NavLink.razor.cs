@@ -73,7 +73,7 @@ namespace jaldeRia.Client.Layout
             // happen.
             builder.AddComponentParameter(6, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleClick));
             builder.AddComponentParameter(7, "Disabled", Disabled);
-            builder.AddComponentParameter(8, "DisableRipple", DisableRipple);
+            builder.AddComponentParameter(8, "Ripple", !DisableRipple);
             builder.AddComponentParameter(9, "ForceLoad", ForceLoad);
             builder.AddComponentParameter(10, "Class", CalculateClass);
             builder.AddAttribute(11, "rel", Rel);

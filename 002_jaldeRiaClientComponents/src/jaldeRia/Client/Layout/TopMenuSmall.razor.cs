@@ -54,7 +54,7 @@ public class TopMenuSmall : IVG_ComponentBase
             __builder2.AddAttribute(15, "class", "d-flex");
             // Wrapping the search button in a nav link lets it take the active style while the
             // current route is /search.
-            __builder2.OpenComponent<IVG_NavLink>(16);
+            __builder2.OpenComponent<PRIVEMEX_NavLink>(16);
             __builder2.AddComponentParameter(17, "ActiveClass", (object)"active-nav-item");
             __builder2.AddComponentParameter(18, "Href", (object)("/search"));
             __builder2.AddAttribute(19, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
@@ -124,7 +124,7 @@ public class TopMenuSmall : IVG_ComponentBase
                 __builder3.OpenComponent<jaldeRia.Client.Components._Shared.ToggleVisibilityWithPartner>(55);
                 __builder3.AddComponentParameter(56, "Visibility", (object)(jaldeRia.Client.Const.Visibility)(jaldeRia.Client.Const.Visibility.Show));
                 __builder3.AddAttribute(57, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
-                    __builder4.OpenComponent<IVG_NavLink>(58);
+                    __builder4.OpenComponent<PRIVEMEX_NavLink>(58);
                     __builder4.AddComponentParameter(59, "ActiveClass", (object)"active-nav-item");
                     // Exact match keeps Home from lighting up on every page that shares its
                     // prefix.
@@ -147,7 +147,7 @@ public class TopMenuSmall : IVG_ComponentBase
                 ));
                 __builder3.CloseComponent();
                 __builder3.AddMarkupContent(66, "\r\n\r\n        ");
-                __builder3.OpenComponent<IVG_NavLink>(67);
+                __builder3.OpenComponent<PRIVEMEX_NavLink>(67);
                 __builder3.AddComponentParameter(68, "ActiveClass", (object)"active-nav-item");
                 // Prefix match keeps the guide link active on nested routes such as a teltanix
                 // subpage.
@@ -168,7 +168,7 @@ public class TopMenuSmall : IVG_ComponentBase
                 ));
                 __builder3.CloseComponent();
                 __builder3.AddMarkupContent(75, "\r\n\r\n        ");
-                __builder3.OpenComponent<IVG_NavLink>(76);
+                __builder3.OpenComponent<PRIVEMEX_NavLink>(76);
                 __builder3.AddComponentParameter(77, "ActiveClass", (object)"active-nav-item");
                 __builder3.AddComponentParameter(78, "Match", (object)(Microsoft.AspNetCore.Components.Routing.NavLinkMatch)(Microsoft.AspNetCore.Components.Routing.NavLinkMatch.Prefix));
                 __builder3.AddComponentParameter(79, "OnClick", (object)(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, OnLinkClick)));
@@ -185,7 +185,7 @@ public class TopMenuSmall : IVG_ComponentBase
                 ));
                 __builder3.CloseComponent();
                 __builder3.AddMarkupContent(84, "\r\n\r\n        ");
-                __builder3.OpenComponent<IVG_NavLink>(85);
+                __builder3.OpenComponent<PRIVEMEX_NavLink>(85);
                 __builder3.AddComponentParameter(86, "ActiveClass", (object)"active-nav-item");
                 __builder3.AddComponentParameter(87, "Match", (object)(Microsoft.AspNetCore.Components.Routing.NavLinkMatch)(Microsoft.AspNetCore.Components.Routing.NavLinkMatch.Prefix));
                 __builder3.AddComponentParameter(88, "OnClick", (object)(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, OnLinkClick)));
@@ -207,7 +207,7 @@ public class TopMenuSmall : IVG_ComponentBase
                 __builder3.OpenComponent<jaldeRia.Client.Components._Shared.ToggleVisibilityWithPartner>(94);
                 __builder3.AddComponentParameter(95, "Visibility", (object)(jaldeRia.Client.Const.Visibility)(jaldeRia.Client.Const.Visibility.Hide));
                 __builder3.AddAttribute(96, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
-                    __builder4.OpenComponent<IVG_NavLink>(97);
+                    __builder4.OpenComponent<PRIVEMEX_NavLink>(97);
                     __builder4.AddComponentParameter(98, "ActiveClass", (object)"active-nav-item");
                     __builder4.AddComponentParameter(99, "OnClick", (object)(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, OnLinkClick)));
                     __builder4.AddComponentParameter(100, "Match", (object)(Microsoft.AspNetCore.Components.Routing.NavLinkMatch)(Microsoft.AspNetCore.Components.Routing.NavLinkMatch.Prefix));
@@ -218,7 +218,7 @@ public class TopMenuSmall : IVG_ComponentBase
                     ));
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(104, "\r\n\r\n            ");
-                    __builder4.OpenComponent<IVG_NavLink>(105);
+                    __builder4.OpenComponent<PRIVEMEX_NavLink>(105);
                     __builder4.AddComponentParameter(106, "ActiveClass", (object)"active-nav-item");
                     __builder4.AddComponentParameter(107, "OnClick", (object)(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, OnLinkClick)));
                     // No Match is set here, so the nav link's default match rule applies to /give,

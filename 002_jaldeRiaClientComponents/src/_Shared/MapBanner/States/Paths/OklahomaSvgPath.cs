@@ -33,5 +33,5 @@ public class OklahomaSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.Oklahoma;
+    public override UsState State => UsState.OK;
 }

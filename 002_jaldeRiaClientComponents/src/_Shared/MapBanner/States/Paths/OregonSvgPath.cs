@@ -32,5 +32,5 @@ public class OregonSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.Oregon;
+    public override UsState State => UsState.OR;
 }

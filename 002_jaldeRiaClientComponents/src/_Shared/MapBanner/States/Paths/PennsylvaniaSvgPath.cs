@@ -30,5 +30,5 @@ public class PennsylvaniaSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.Pennsylvania;
+    public override UsState State => UsState.PA;
 }

@@ -29,5 +29,5 @@ public class RhodeIslandSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.RhodeIsland;
+    public override UsState State => UsState.RI;
 }

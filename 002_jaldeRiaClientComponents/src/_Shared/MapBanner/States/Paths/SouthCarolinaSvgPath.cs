@@ -30,5 +30,5 @@ public class SouthCarolinaSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.SouthCarolina;
+    public override UsState State => UsState.SC;
 }

@@ -30,5 +30,5 @@ public class SouthDakotaSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.SouthDakota;
+    public override UsState State => UsState.SD;
 }

@@ -30,5 +30,5 @@ public class TennesseeSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.Tennessee;
+    public override UsState State => UsState.TN;
 }

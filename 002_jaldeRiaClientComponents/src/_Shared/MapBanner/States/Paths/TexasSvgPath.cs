@@ -34,5 +34,5 @@ public class TexasSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.Texas;
+    public override UsState State => UsState.TX;
 }

@@ -28,5 +28,5 @@ public class UtahSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.Utah;
+    public override UsState State => UsState.UT;
 }

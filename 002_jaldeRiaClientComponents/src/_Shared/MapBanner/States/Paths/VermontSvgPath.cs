@@ -28,5 +28,5 @@ public class VermontSvgPath : StatePathBase
         __builder.CloseComponent();
     }
 
-    public override UsState State => UsState.Vermont;
+    public override UsState State => UsState.VT;
 }

@@ -1,5 +1,4 @@
 using jaldeRia.Client.Components._Shared.BaseClasses;
-using jaldeRia.Client.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;

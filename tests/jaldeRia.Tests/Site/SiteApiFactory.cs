@@ -1,0 +1,63 @@
+using jaldeRia.Shared.Services;
+using jaldeRia.Stubs;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace jaldeRia.Tests.Site;
+
+/// <summary>
+/// The server, started from its own Program with its own store and a mail folder of its own, whose
+/// shared HttpClient calls the test server; the tests call the routes through the site's own API
+/// services.
+/// </summary>
+public class SiteApiFactory : WebApplicationFactory<Program>
+{
+    public string MailFolder { get; } = Path.Combine(Path.GetTempPath(), "jaldeRia-site-mail-" + Guid.NewGuid().ToString("N"));
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        builder.UseSetting("Stubs:MailFolder", MailFolder);
+        builder.ConfigureTestServices(services => services.AddScoped(_ => Server.CreateClient()));
+    }
+
+    public DataStore Store => Services.GetRequiredService<DataStore>();
+
+    /// <summary>A service of a new scope.</summary>
+    public T Get<T>() where T : notnull => Services.CreateScope().ServiceProvider.GetRequiredService<T>();
+
+    public IIVG_ApiService Api => Get<IIVG_ApiService>();
+
+    /// <summary>The text of the newest message written to the recipient, waiting for it (the
+    /// services send their mail in the background) up to a few seconds.</summary>
+    public async Task<string> WaitForMail(string recipient, int count = 1)
+    {
+        for (var i = 0; i < 100; i++)
+        {
+            var files = Directory.Exists(MailFolder)
+                ? Directory.GetFiles(MailFolder, "*_" + recipient + ".eml").OrderBy(x => x).ToList()
+                : new List<string>();
+            if (files.Count >= count)
+            {
+                return await File.ReadAllTextAsync(files[count - 1]);
+            }
+
+            await Task.Delay(50);
+        }
+
+        throw new TimeoutException($"No mail number {count} to {recipient} in {MailFolder}.");
+    }
+
+    /// <summary>An address no other test uses.</summary>
+    public static string NewEmail(string name) => $"{name}.{Guid.NewGuid():N}@example.org";
+
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        if (disposing && Directory.Exists(MailFolder))
+        {
+            Directory.Delete(MailFolder, true);
+        }
+    }
+}
