@@ -48,8 +48,9 @@ public static partial class ApiEndpoints
         app.MapPost(ApiRoute.VisitRace, async (VisitRaceModel visitRace, IVisitRepository repository) =>
             Results.Ok(await repository.InsertAsync(visitRace)));
 
-        // Page texts
+        // Page texts and the cultures they are read in
         app.MapPost(ApiRoute.Content, (ContentRequest request, IContentService service) => service.GetContents(request));
+        app.MapGet(ApiRoute.CultureInfo, (ICultureInfoRepository repository) => repository.GetAsync());
 
         // Health and maintenance
         app.MapGet(ApiRoute.Healthz, (IAppSettings settings, IHostEnvironment environment, StubOptions stubs) => new IVG_HealthInfo

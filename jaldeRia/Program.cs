@@ -6,6 +6,9 @@ using jaldeRia.Stubs;
 using MudBlazor.Services;
 
 var builder = WebApplication.CreateBuilder(args);
+// The client's files (its wwwroot, the framework files, MudBlazor's) are served from the build
+// output in every environment, not only in Development.
+builder.WebHost.UseStaticWebAssets();
 
 builder.Services.AddRazorComponents()
     .AddInteractiveWebAssemblyComponents();

@@ -1,7 +1,7 @@
 // Registers the stand-ins of the site's own data (content, FAQs, articles, issue articles,
-// partners, store items, sign-up forms, email templates, postcards, voters, visits, subscribers)
-// and of the outside services the site's forms reach (email, email verification, the CRM, the
-// shared cache).
+// partners, store items, cultures, sign-up forms, email templates, postcards, voters, visits,
+// subscribers) and of the outside services the site's forms reach (email, email verification,
+// the CRM, the shared cache).
 
 using IVG.Data.Repositories.VG;
 using IVG.Data.Repositories.VgHistory;
@@ -24,6 +24,7 @@ public static partial class StubServiceCollectionExtensions
         services.AddScoped<IIssueArticleRepository, IssueArticleRepository>();
         services.AddScoped<IPartnerRepository, PartnerRepository>();
         services.AddScoped<IStoreItemRepository, StoreItemRepository>();
+        services.AddScoped<ICultureInfoRepository, CultureInfoRepository>();
         services.AddScoped<IPostCardMailingRepository, PostCardMailingRepository>();
         services.AddScoped<IEmailTemplateRepository, EmailTemplateRepository>();
         services.AddScoped<ISignupFormRepository, SignupFormRepository>();

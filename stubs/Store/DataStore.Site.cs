@@ -33,6 +33,9 @@ public partial class DataStore
 
     public List<StoreItemModel> StoreItems { get; set; } = new();
 
+    /// <summary>The cultures the site can be read in.</summary>
+    public List<CultureInfoModel> Cultures { get; set; } = new();
+
     // --- sign-up forms, email and postcards -------------------------------------------------
 
     public List<SignupFormModel> SignupForms { get; set; } = new();

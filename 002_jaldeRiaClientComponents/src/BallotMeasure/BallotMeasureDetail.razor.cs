@@ -5,6 +5,26 @@ using jaldeRia.Shared.Services.Content;
 
 namespace jaldeRia.Client.Components.BallotMeasure
 {
+    // An earlier set of section kinds under the same name as the enum in
+    // BallotMeasureDetailSectionTypes.cs, which the detail page uses; this one stays out of the build.
+#if BALLOT_MEASURE_DETAIL_SECTION_TYPES_EARLIER
+    #region Enums
+    /// <summary>
+    /// Kinds of ballot measure detail sections; each value names a section a model entry can stand
+    /// for.
+    /// </summary>
+    public enum BallotMeasureDetailSectionTypes {
+        WhatItMeans,
+        ArgumentsForAndAgainst,
+        Endorsments,
+        FinancialBacking,
+        FinancialBackingDisclaimer,
+        OtherInformation,
+        Example,
+        Templates
+    }
+    #endregion
+#endif
 
     /// <summary>
     /// Pairs a section kind with its display text; both members must be set when the object is

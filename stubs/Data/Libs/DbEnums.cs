@@ -89,8 +89,9 @@ public enum ElecDisplayType
 /// <summary>The kind of a candidate's contact link.</summary>
 public enum LinkType
 {
-    Website = 1,
-    Url = 2,
+    // A link given no type is a web address: the components treat the default as one.
+    Website = 0,
+    Url = Website,
     Email = 3,
     Phone = 4,
 }

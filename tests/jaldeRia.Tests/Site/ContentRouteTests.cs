@@ -2,6 +2,7 @@ using jaldeRia.Client.Components.AboutUs.ContactUs;
 using jaldeRia.Client.Layout;
 using jaldeRia.Shared.Services.Cache;
 using jaldeRia.Shared.Services.Content;
+using jaldeRia.Shared.Services.Lookup;
 using jaldeRia.Shared.Services.Maintenance;
 
 namespace jaldeRia.Tests.Site;
@@ -31,6 +32,14 @@ public class ContentRouteTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
         Assert.Equal("Voter Insights", layout.VoterInsights);
         Assert.Equal("Copyright © 2019-2023 - tordeVik", layout.Copyright);
         Assert.Empty(await Get<Dictionary<string, string>>("NoSuchComponent", "en-US"));
+    }
+
+    [Fact]
+    public async Task TheSiteIsReadInEnglishAndSpanish()
+    {
+        var cultures = await new ApiLookupService(factory.Api).GetCultureInfo("");
+
+        Assert.Equal(new[] { ("en-US", "en"), ("es-US", "es") }, cultures.Select(x => (x.CultureInfoK, x.TwoLetterAbbreviation)));
     }
 
     [Fact]

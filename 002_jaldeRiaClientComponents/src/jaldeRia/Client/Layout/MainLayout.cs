@@ -93,6 +93,10 @@ public class MainLayout : LayoutComponentBase
         builder.AddComponentParameter(3, "Theme", IVG_Theme.Theme);
         builder.CloseComponent();
 
+        // MudBlazor 7 draws every popover (menus, selects, tooltips) through this provider.
+        builder.OpenComponent<MudPopoverProvider>(4);
+        builder.CloseComponent();
+
         builder.OpenComponent<MudSnackbarProvider>(5);
         builder.CloseComponent();
 
