@@ -609,7 +609,7 @@ public class SignupBanner : IVG_ComponentBase, IDisposable
             itemBuilder.AddComponentParameter(81, "CoerceText", false);
             itemBuilder.AddComponentParameter(82, "ResetValueOnEmptyText", true);
             itemBuilder.AddComponentParameter(83, "Placeholder", GetStringToUse(content.VotingAddressLabel, VotingAddress));
-            itemBuilder.AddComponentParameter(84, "SearchFunc", new Func<string, Task<IEnumerable<string>>>(OnAddressLookup));
+            itemBuilder.AddComponentParameter(84, "SearchFunc", new Func<string, CancellationToken, Task<IEnumerable<string>>>((value, _) => OnAddressLookup(value)));
             itemBuilder.AddComponentParameter(85, "Variant", FieldVariant);
             itemBuilder.AddComponentParameter(86, "MinCharacters", 5);
             itemBuilder.AddComponentParameter(87, "DebounceInterval", 250);
