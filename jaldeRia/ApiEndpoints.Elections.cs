@@ -56,8 +56,9 @@ public static partial class ApiEndpoints
         // A catch-all, since the client puts the address in the path as typed (it may hold '/').
         app.MapGet(ApiRoute.NormalizedAddress.Replace("{address}", "{**address}"), (string address, IAddressService addresses) =>
             addresses.GetNormalizedAddress(address) is { } normalized ? Results.Ok(normalized) : Results.NotFound());
+        // The guide pages pass what follows "/state/" in their route, a key or a state's name.
         app.MapGet(ApiRoute.USState, (string statek) =>
-            LookupStatic.GetUsStateFromStateK(statek) is { } state ? Results.Ok(state) : Results.NotFound());
+            LookupStatic.GetUsStateFromStateName(statek) is { } state ? Results.Ok(state) : Results.NotFound());
 
         // Search and stats
         app.MapPost(ApiRoute.SearchCandidates, (SearchRequest<SearchCandidatesFilters> request, ISearchService service) => service.SearchCandidates(request));

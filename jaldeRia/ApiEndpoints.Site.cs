@@ -42,7 +42,18 @@ public static partial class ApiEndpoints
         app.MapPost(ApiRoute.VoterK, (int voterk, VoterRequestModel request, IVoterService service) =>
             service.CreateOrGetVoter(request));
         app.MapGet(ApiRoute.VoterK, (int voterk, IVoterService service) => service.GetVoter(voterk));
-        app.MapPost(ApiRoute.Voter, (VoterRequestModel request, IVoterService service) => service.UpsertVoter(request));
+        // Two client calls post here: ApiVoterService.UpsertVoter sends a VoterRequestModel, and
+        // the guide's UpdateVoter (new address, new language) sends an UpdateVoterRequest, which
+        // carries "voter" and "request".
+        app.MapPost(ApiRoute.Voter, async (System.Text.Json.JsonElement body, IVoterService service,
+            jaldeRia.Shared.Services.VoterGuide.TordeVikService tordeVikService) =>
+        {
+            var options = System.Text.Json.JsonSerializerOptions.Web;
+            bool Has(string name) => body.EnumerateObject().Any(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
+            return Has("voter") && Has("request")
+                ? await tordeVikService.UpdateVoter(System.Text.Json.JsonSerializer.Deserialize<UpdateVoterRequest>(body, options)!)
+                : await service.UpsertVoter(System.Text.Json.JsonSerializer.Deserialize<VoterRequestModel>(body, options));
+        });
         app.MapPost(ApiRoute.VisitPage, async (VisitPageModel visitPage, IVisitRepository repository) =>
             Results.Ok(await repository.InsertAsync(visitPage)));
         app.MapPost(ApiRoute.VisitRace, async (VisitRaceModel visitRace, IVisitRepository repository) =>

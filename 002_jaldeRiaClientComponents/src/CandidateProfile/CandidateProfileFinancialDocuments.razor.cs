@@ -53,11 +53,15 @@ public partial class CandidateProfileFinancialDocuments : IVG_ComponentBase
 
         try // api request
         {
-            // Mutates the request passed in, so the caller's request object keeps this section
-            // value afterwards.
-            request.NoteSectionK = 13;
+            // The request is shared with the other sections (whose notes fetch sets its own
+            // section on it), so this section's notes are asked for with a copy.
+            var notesRequest = new GetCandidateRequest {
+                CanK = request.CanK, RaceK = request.RaceK, ElecK = request.ElecK, NoteSectionK = 13,
+                ClearCache = request.ClearCache, PublishedOrCreated = request.PublishedOrCreated,
+                IncludeProperties = request.IncludeProperties, CultureInfoK = request.CultureInfoK
+            };
 
-            response = (await ApiElectionService.GetCandidateNotesAsync(request)).FirstOrDefault();
+            response = (await ApiElectionService.GetCandidateNotesAsync(notesRequest)).FirstOrDefault();
             if (response is not null && response.HaveNotes) // good response
             {
                 section.HasData = true;

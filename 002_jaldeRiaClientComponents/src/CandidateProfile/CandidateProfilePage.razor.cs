@@ -34,7 +34,7 @@ using MudBlazor;
 namespace jaldeRia.Client.Components.CandidateProfile;
 
 [Route("/candidate")]
-[Route("/candidate/{CanK}")]
+[Route("/candidate/{CanK:int}")]
 [Route("/candidate/{CanK:int}/race/{RaceK:int}/election/{eleck:int}")]
 [Route("/candidate/preview/{CanK:int}/race/{RaceK:int}/election/{eleck:int}")]
 [Route("/preview/candidate")]
@@ -318,6 +318,12 @@ public class CandidateProfilePage : IVG_ComponentBase {
 
         // Only run this if we're on /candidate/* pages
         if (!uri.AbsolutePath.ToLower().Contains("/candidate".ToLower())) {
+            return;
+        }
+
+        // The sections are built from the page content: a parameter set that comes while the
+        // content is still loading leaves the key alone for the one that follows the load.
+        if (_pageContent == null) {
             return;
         }
 

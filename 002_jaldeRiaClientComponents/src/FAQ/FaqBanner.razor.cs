@@ -39,6 +39,7 @@ namespace jaldeRia.Client.Components.FAQ
         private PaginationContents? _paginationContents;
         private GetFaqsRequest? _getFaqsRequest;
         private string _search { get; set; } = null;
+        private int? _appliedStartingFilterTagId;
 
         /// <summary>
         /// A new request is built on each access, so it always carries the current culture and
@@ -301,10 +302,12 @@ namespace jaldeRia.Client.Components.FAQ
         {
             await base.OnParametersSetAsync();
 
-            // Only a positive tag id is applied. The selection goes through the same toggle path
-            // as a button click.
-            if (StartingFilterTagId.HasValue && StartingFilterTagId > 0)
+            // Only a positive tag id is applied, and only once for each value given: a later
+            // parameter set (a parent re-rendering) would otherwise toggle it off again. The
+            // selection goes through the same toggle path as a button click.
+            if (StartingFilterTagId.HasValue && StartingFilterTagId > 0 && StartingFilterTagId != _appliedStartingFilterTagId)
             {
+                _appliedStartingFilterTagId = StartingFilterTagId;
                 await HandleFilterSelection(StartingFilterTagId.Value);
             }
         }

@@ -74,7 +74,7 @@ public class PageNotFoundBanner : ComponentBase
                         // Message goes through AsMarkupString. The default message contains a
                         // <br/> and an anchor, which only work when rendered as markup, so the
                         // fetched Message must be well-formed HTML.
-                        __builder5.AddContent(28, (object) pageContentContext.Message.AsMarkupString());
+                        __builder5.AddContent(28, pageContentContext.Message.AsMarkupString());
                     }));
                     __builder4.CloseComponent();
                     // The two empty divs are extra stack items. Each adds a Spacing gap below the

@@ -34,7 +34,7 @@ public class CandidateRouteTests(ElectionApiFactory factory) : IClassFixture<Ele
         Assert.Contains("Rotary Club", background.BgAffilOrgs);
         Assert.True(scorecards.HaveScorecards);
         Assert.Equal((2, 1, 1), (endorsements.EndorseConsCount, endorsements.EndorseOtherCount, endorsements.EndorseFrCanCount));
-        Assert.Equal((2, 1, 1), (contributions.DonFrLib, contributions.DonFrCons, contributions.DonToLib));
+        Assert.Equal((2, 1, 1), (contributions.DonToLib, contributions.DonToCons, contributions.DonFrLib));
         Assert.False(withoutResearch.HaveEndorsements);
     }
 

@@ -37,7 +37,7 @@ public class FaqAndInsightRouteTests(SiteApiFactory factory) : IClassFixture<Sit
     {
         Assert.Equal("Can I vote early?", (await _faqs.GetFaq(new GetFaqRequest { FaqId = "4" })).Question("es-US"));
         Assert.Equal(0, (await _faqs.GetFaq(new GetFaqRequest { FaqId = "four" })).QAK);
-        Assert.Equal(new[] { 1, 2, 3, 4 }, (await _faqs.GetFilterableTags(new GetFaqTagsRequest())).Select(x => x.QuestionAnswerTagK));
+        Assert.Equal(new[] { 1, 2, 3, 4, 9 }, (await _faqs.GetFilterableTags(new GetFaqTagsRequest())).Select(x => x.QuestionAnswerTagK));
     }
 
     [Fact]

@@ -9,8 +9,8 @@ namespace jaldeRia.Shared.Services.FAQ;
 public partial class FaqsServiceDecorator
 {
     /// <summary>
-    /// Only unfiltered pages are cached, one entry per page number; a request with tags or search
-    /// text always goes to the inner service.
+    /// Only unfiltered pages are cached, one entry per page, page size and culture; a request with
+    /// tags or search text always goes to the inner service.
     /// </summary>
     public async Task<PagedResults<QuestionAnswerModel>> QueryFaqs(GetFaqsRequest request)
     {
@@ -36,10 +36,9 @@ public partial class FaqsServiceDecorator
             var absoluteExpirationRelativeToNow = TimeSpan.FromHours(24);
             var slidingExpiration = TimeSpan.FromMinutes(60);
 
-            // The key holds only the page number, so PageSize and CultureInfoK do not split the
-            // cache: page 2 at size 9 and page 2 at size 20 share one entry, and whichever is
-            // stored first is returned for both.
-            string key = $"FAQ:Page:{request.Page}";
+            // The key holds the page number, the page size and the culture, since each of them
+            // changes which entries the page holds.
+            string key = $"FAQ:Page:{request.Page}:{request.PageSize}:{request.CultureInfoK}";
             // This instance-prefixed form is used only in log messages; the cache calls use the
             // bare key.
             string instanceKey = _appSettings.InstanceName + key;

@@ -47,9 +47,9 @@ public partial class PartnerAttributionBanner : IVG_ComponentBase
     private string GetTitle()
     {
         var partner = string.Empty;
-        // The partner name is shown only when the voter has no partner key or the key is PRIVEMEX
+        // The partner name is shown only when the voter has no partner key or the key is IVG
         // in any letter case; any other partner gets an empty title.
-        if (AppState.Voter.mrPartnerK.Trim().IsNullOrEmpty() || AppState.Voter.mrPartnerK.ToUpper().Trim() == "PRIVEMEX")
+        if (AppState.Voter.mrPartnerK.Trim().IsNullOrEmpty() || AppState.Voter.mrPartnerK.ToUpper().Trim() == "IVG")
         {
             partner = _voterGuide?.StatePartner?.Text ?? "";
         }

@@ -29,7 +29,7 @@ namespace jaldeRia.Client.Components._Shared.AppState;
 
 /// <summary>
 /// The partner who created this coded URL will have their k appear under partner @code. Otherwise this @code
-/// should be 'priveMex'.
+/// should be 'iVG'.
 /// </summary>
 public class AppStateProvider : ComponentBase
 {
@@ -271,17 +271,17 @@ public class AppStateProvider : ComponentBase
     }
 
     /// <summary>
-    /// Any empty, default, inactive or unknown partner, or a lookup failure, yields "priveMex". A
+    /// Any empty, default, inactive or unknown partner, or a lookup failure, yields "iVG". A
     /// partner is accepted only when active and with a type key of 60 or more.
     /// </summary>
     private async Task<string> GetValidPartnerK(string partnerQueryParam)
     {
-        const string defaultValue = "priveMex";
+        const string defaultValue = "iVG";
 
         if (partnerQueryParam.IsNullOrEmpty()) return defaultValue;
         try
         {
-            // The comparison ignores case, so "PRIVEMEX" also maps to the default without a server
+            // The comparison ignores case, so "IVG" also maps to the default without a server
             // call.
             if (partnerQueryParam.IsNullOrEmpty() || partnerQueryParam.ToLower() == defaultValue.ToLower()) return defaultValue;
 
@@ -369,7 +369,7 @@ public class AppStateProvider : ComponentBase
             voterRequest.Email = voterRequest.Email.IsNullOrEmpty() ? null : voterRequest.Email;
 
             // If this stupid error happens, just take care of it. There is always a partner.
-            voterRequest.PartnerK ??= "priveMex";
+            voterRequest.PartnerK ??= "iVG";
             voterRequest.Address ??= "";
             voterRequest.CultureInfoK ??= "en-US";
 
@@ -387,8 +387,8 @@ public class AppStateProvider : ComponentBase
     }
 
     /// <summary>
-    /// Does nothing before startup completes or without local storage; the in-memory voter is also
-    /// replaced only when its key differs from the stored one.
+    /// Does nothing before startup completes or without local storage; the stored voter key is
+    /// rewritten only when it differs from the voter's.
     /// </summary>
     public async Task UpdateVoter(VoterResponseModel voter)
     {
@@ -398,9 +398,10 @@ public class AppStateProvider : ComponentBase
         }
 
         var storage = await GetStorage();
+        // The same voter comes back with what the server now holds (an address just found, say).
+        AppState.Voter = voter;
         if (storage.VoterK != voter.VoterK)
         {
-            AppState.Voter = voter;
             await UpsertStorage(storage, voter.VoterK, storage.SubscriberK);
         }
     }

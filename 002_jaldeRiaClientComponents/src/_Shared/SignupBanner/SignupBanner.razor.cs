@@ -31,7 +31,6 @@ namespace jaldeRia.Client.Components._Shared.SignupBanner;
 /// </summary>
 public class SignupBanner : IVG_ComponentBase, IDisposable
 {
-    private string[] _errors = Array.Empty<string>();
     private SignupBannerContent? _bannerContent = null!;
     SubscribeFormDataModel _signupFormData = new();
     private bool _success = false;
@@ -112,20 +111,22 @@ public class SignupBanner : IVG_ComponentBase, IDisposable
 
         await base.OnParametersSetAsync();
 
-        // This skips the reload when the loaded form's key already matches _key, so a parent
-        // re-render does not wipe what the visitor has typed.
-        if (_signupForm != null && _key == _signupForm.SignupFormK)
+        // This skips the reload when the form for this location, culture and address is already
+        // loaded, so a parent re-render does not wipe what the visitor has typed.
+        var key = $"{BannerLocation}-{AppState.MrCulture}-{NavigationManager.Uri}";
+        if (_signupForm != null && _key == key)
         {
             return;
         }
+        _key = key;
 
         if (NavigationManager.TryGetQueryString<string>("event", out var marketingEventK))
         {
             _marketingEventK = marketingEventK;
         }
 
-        // The form data is rebuilt before the new form is fetched, so SignUpFormK carries the
-        // previous form's key, or "Default" on the first load.
+        // The form data is rebuilt before the new form is fetched, so SignUpFormK is set again once
+        // the form has loaded.
         _signupFormData = new()
         {
             SignUpFormK = _signupForm?.SignupFormK ?? "Default",
@@ -139,6 +140,7 @@ public class SignupBanner : IVG_ComponentBase, IDisposable
         };
 
         _signupForm = await GetSignUpForm();
+        _signupFormData.SignUpFormK = _signupForm?.SignupFormK ?? _signupFormData.SignUpFormK;
     }
 
     #endregion Load Data
@@ -519,8 +521,9 @@ public class SignupBanner : IVG_ComponentBase, IDisposable
         builder.AddComponentParameter(32, "Class", "full-width mt-2");
         builder.AddComponentParameter(33, "IsValid", _success);
         builder.AddComponentParameter(34, "IsValidChanged", EventCallback.Factory.Create<bool>(this, value => _success = value));
-        builder.AddComponentParameter(35, "Errors", _errors);
-        builder.AddComponentParameter(36, "ErrorsChanged", EventCallback.Factory.Create<string[]>(this, value => _errors = value));
+        // The error list is not bound: the form reports it after every field change, and the
+        // re-render that followed reset the address field to the text its debounce had last passed
+        // on, so letters typed in between were lost.
         builder.AddAttribute(37, "ChildContent", (RenderFragment)(formBuilder =>
         {
             formBuilder.OpenComponent<MudGrid>(38);

@@ -58,7 +58,15 @@ public class Routes : ComponentBase
         builder.AddAttribute(13, "ChildContent", (RenderFragment)(title => title.AddContent(14, "Not found")));
         builder.CloseComponent();
 
-        builder.OpenComponent<PageNotFoundBanner>(16);
+        // The banner reads its text through the app state, so like a page it is drawn inside
+        // MainLayout.
+        builder.OpenComponent<LayoutView>(15);
+        builder.AddComponentParameter(17, "Layout", typeof(MainLayout));
+        builder.AddAttribute(18, "ChildContent", (RenderFragment)(body =>
+        {
+            body.OpenComponent<PageNotFoundBanner>(16);
+            body.CloseComponent();
+        }));
         builder.CloseComponent();
     }
 

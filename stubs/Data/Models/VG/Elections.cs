@@ -112,9 +112,10 @@ public class USStateElectionDataLiteModel : LocalizedModel
 
     /// <summary>
     /// The text about the state's coverage in the given culture, or the English text when that
-    /// culture has none.
+    /// culture has none; null when the state has no such text (the map then words the coverage
+    /// itself).
     /// </summary>
-    public string StateCoverageBlurb(string? cultureInfoK) => Localize(cultureInfoK, nameof(StateCoverageBlurb), CoverageBlurb) ?? string.Empty;
+    public string? StateCoverageBlurb(string? cultureInfoK) => Localize(cultureInfoK, nameof(StateCoverageBlurb), CoverageBlurb);
 }
 
 /// <summary>

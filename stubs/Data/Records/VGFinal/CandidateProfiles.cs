@@ -70,28 +70,28 @@ public class CandidateProfileContributionModel
     public int ElecK { get; set; }
 
     /// <summary>
-    /// Gifts received from conservative donors.
+    /// Gifts from the candidate to conservative recipients.
     /// </summary>
     public int DonFrCons { get; set; }
 
     public string? DonFrConsDet { get; set; }
 
     /// <summary>
-    /// Gifts received from liberal donors.
+    /// Gifts from the candidate to liberal recipients.
     /// </summary>
     public int DonFrLib { get; set; }
 
     public string? DonFrLibDet { get; set; }
 
     /// <summary>
-    /// Gifts made to conservative recipients.
+    /// Gifts to the candidate from conservative donors.
     /// </summary>
     public int DonToCons { get; set; }
 
     public string? DonToConsDet { get; set; }
 
     /// <summary>
-    /// Gifts made to liberal recipients.
+    /// Gifts to the candidate from liberal donors.
     /// </summary>
     public int DonToLib { get; set; }
 

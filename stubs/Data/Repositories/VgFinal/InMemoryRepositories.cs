@@ -205,12 +205,16 @@ public class InMemoryCandidateRepository : ICandidateRepository
         {
             List<ContributionRow> Of(bool received, bool conservative) =>
                 row.Contributions.Where(x => x.Received == received && x.Conservative == conservative).ToList();
-            string? Lines(List<ContributionRow> gifts) => gifts.Count == 0 ? null : string.Join("\n", gifts.Select(x => x.Name));
+            // A leaning's block on the profile lists both sides, so a side without gifts is empty
+            // text rather than null.
+            string Lines(List<ContributionRow> gifts) => string.Join("\n", gifts.Select(x => x.Name));
 
-            var fromCons = Of(true, true);
-            var fromLib = Of(true, false);
-            var toCons = Of(false, true);
-            var toLib = Of(false, false);
+            // DonFr* are the gifts from the candidate, DonTo* the gifts to the candidate (the profile
+            // lists DonFr* as given by the candidate and DonTo* as received by the candidate).
+            var fromCons = Of(false, true);
+            var fromLib = Of(false, false);
+            var toCons = Of(true, true);
+            var toLib = Of(true, false);
             return new CandidateProfileContributionModel
             {
                 CanK = row.CanK,

@@ -1,0 +1,42 @@
+using Bunit;
+using jaldeRia.Tests.Site;
+
+namespace jaldeRia.Tests.Content;
+
+public class HomePageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
+{
+    [Fact]
+    public async Task TheHomePageDrawsItsBannersFromTheContentAndTheData()
+    {
+        await using var site = ContentSite.Visitor(factory);
+        var cut = site.Page("/");
+
+        cut.WaitForAssertion(() => Assert.Contains("Neighborhood outreach", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("How early voting works", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Choose your state", cut.Markup), ContentSite.Wait);
+        Assert.Contains("Vote your values", cut.Markup);
+        Assert.Contains("candidates researched", cut.Markup);
+        // The presidential banner has no rows: its contents class gives the text.
+        Assert.Contains("Presidential Primaries and Caucuses", cut.Markup);
+        Assert.Contains("Religious liberty", cut.Markup);
+        Assert.Contains("STATE PARTNER", cut.Markup);
+    }
+
+    [Fact]
+    public async Task TheMapDrawsEveryStateAndAClickedStateOpensItsDialog()
+    {
+        await using var site = ContentSite.Visitor(factory);
+        var cut = site.Page("/");
+        cut.WaitForAssertion(() => Assert.Contains("Choose your state", cut.Markup), ContentSite.Wait);
+        Assert.Equal(50, cut.FindAll("path.state").Count);
+
+        cut.Find("path#AL").ParentElement!.Click();
+        // Alabama has no coverage text of its own, so the dialog words its (federal) coverage.
+        cut.WaitForAssertion(() => Assert.Contains("We cover federal races in Alabama.", cut.Markup), ContentSite.Wait);
+        cut.Find(".mud-dialog button[aria-label='Close dialog']").Click();
+
+        cut.Find("path#WI").ParentElement!.Click();
+        cut.WaitForAssertion(() => Assert.Contains("Register to vote", cut.Markup), ContentSite.Wait);
+        Assert.Contains("many local races in Wisconsin", cut.Markup);
+    }
+}
