@@ -303,9 +303,11 @@ namespace jaldeRia.Client.Components.FAQ
             await base.OnParametersSetAsync();
 
             // Only a positive tag id is applied, and only once for each value given: a later
-            // parameter set (a parent re-rendering) would otherwise toggle it off again. The
-            // selection goes through the same toggle path as a button click.
-            if (StartingFilterTagId.HasValue && StartingFilterTagId > 0 && StartingFilterTagId != _appliedStartingFilterTagId)
+            // parameter set (a parent re-rendering) would otherwise toggle it off again. Nor is it
+            // applied while the first load runs, whose results would then replace the filtered
+            // ones; the parameter set that follows that load applies it. The selection goes
+            // through the same toggle path as a button click.
+            if (!_isInitiallyLoading && StartingFilterTagId.HasValue && StartingFilterTagId > 0 && StartingFilterTagId != _appliedStartingFilterTagId)
             {
                 _appliedStartingFilterTagId = StartingFilterTagId;
                 await HandleFilterSelection(StartingFilterTagId.Value);

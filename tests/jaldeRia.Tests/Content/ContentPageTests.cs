@@ -12,6 +12,7 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
     [InlineData("/act", "Compare the party platforms")]
     [InlineData("/demo/gauges", "Leans Conservative")]
     [InlineData("/demo/hero", "Title of image: Utah_cap")]
+    [InlineData("/issue/3?culture=es-US", "Impuestos y gasto")]
     public async Task APageShowsItsContent(string uri, string text)
     {
         await using var site = ContentSite.Visitor(factory);
@@ -39,7 +40,7 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
         cut.WaitForAssertion(() => Assert.Contains("BANNER CAMPAIGN PARTNER", cut.Markup), ContentSite.Wait);
         Assert.Contains("MEDIA PARTNER", cut.Markup);
 
-        cut.Find("img[alt='Wisconsin Family Alliance']").Click();
+        await cut.InvokeAsync(() => cut.Find("img[alt='Wisconsin Family Alliance']").Click());
         cut.WaitForAssertion(() => Assert.Contains("Strengthening Wisconsin families since 1986.", cut.Markup), ContentSite.Wait);
     }
 
@@ -49,7 +50,7 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/insights/what-a-state-supreme-court-does");
 
-        cut.WaitForAssertion(() => Assert.Contains("Judicial retention elections", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Reading a ballot measure", cut.Markup), ContentSite.Wait);
         Assert.Contains("State supreme courts have the last word on state law.", cut.Markup);
         // The related list leaves the article itself out.
         Assert.Single(cut.FindAll("h1, h2, h3, h4, h5, h6"), x => x.TextContent.Trim() == "What a state supreme court does");

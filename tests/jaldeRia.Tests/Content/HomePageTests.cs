@@ -11,15 +11,15 @@ public class HomePageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactor
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/");
 
-        cut.WaitForAssertion(() => Assert.Contains("Neighborhood outreach", cut.Markup), ContentSite.Wait);
-        cut.WaitForAssertion(() => Assert.Contains("How early voting works", cut.Markup), ContentSite.Wait);
-        cut.WaitForAssertion(() => Assert.Contains("Choose your state", cut.Markup), ContentSite.Wait);
-        Assert.Contains("Vote your values", cut.Markup);
-        Assert.Contains("candidates researched", cut.Markup);
-        // The presidential banner has no rows: its contents class gives the text.
-        Assert.Contains("Presidential Primaries and Caucuses", cut.Markup);
-        Assert.Contains("Religious liberty", cut.Markup);
-        Assert.Contains("STATE PARTNER", cut.Markup);
+        // Each banner fetches its own texts and data, so they fill in one by one.
+        foreach (var text in new[]
+                 {
+                     "Vote your values", "Choose your state", "candidates researched",
+                     // The presidential banner has no rows: its contents class gives the text.
+                     "Presidential Primaries and Caucuses",
+                     "How early voting works", "Religious liberty", "Neighborhood outreach", "STATE PARTNER",
+                 })
+            cut.WaitForAssertion(() => Assert.Contains(text, cut.Markup), ContentSite.Wait);
     }
 
     [Fact]

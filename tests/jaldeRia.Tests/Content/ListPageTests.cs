@@ -35,11 +35,11 @@ public class ListPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactor
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/candidate-evaluations");
 
-        cut.WaitForAssertion(() => Assert.Contains("Do you endorse candidates?", cut.Markup), ContentSite.Wait);
+        var tagged = new[] { "How do you research the candidates?", "Do you endorse candidates?" };
+        cut.WaitForAssertion(() => Assert.Equal(tagged, cut.FindAll("h6").Select(x => x.TextContent.Trim())), ContentSite.Wait);
         // The page's later renders (the layout filling in) must not switch the tag off again.
         await Task.Delay(2000);
-        Assert.Equal(new[] { "How do you research the candidates?", "Do you endorse candidates?" },
-            cut.FindAll("h6").Select(x => x.TextContent.Trim()));
+        Assert.Equal(tagged, cut.FindAll("h6").Select(x => x.TextContent.Trim()));
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 using Bunit;
-using jaldeRia.Client.Components.PostcardMailing;
+using jaldeRia.Client;
 using jaldeRia.Shared.Services.Subscriber;
 using jaldeRia.Shared.Services.SubscriberForm;
 using jaldeRia.Tests.Site;
@@ -10,9 +10,16 @@ namespace jaldeRia.Tests.Forms;
 
 public class PostcardMailingTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
+    /// <summary>The site as the browser starts it at the address (its router and layout), which
+    /// opens the postcard popup.</summary>
     private static IRenderedComponent<IComponent> OpenPopup(FormSite site, string uri, string button)
     {
-        var cut = site.Open<PostcardMailingPage>(uri);
+        site.Navigation.NavigateTo(uri);
+        var cut = site.Render(builder =>
+        {
+            builder.OpenComponent<Routes>(0);
+            builder.CloseComponent();
+        });
         cut.WaitForAssertion(() => cut.Button(button), FormSite.Wait);
         return cut;
     }

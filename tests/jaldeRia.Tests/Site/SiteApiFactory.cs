@@ -19,7 +19,15 @@ public class SiteApiFactory : WebApplicationFactory<Program>
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
         builder.UseSetting("Stubs:MailFolder", MailFolder);
-        builder.ConfigureTestServices(services => services.AddScoped(_ => Server.CreateClient()));
+        builder.ConfigureTestServices(services =>
+        {
+            services.AddScoped(_ => Server.CreateClient());
+            // The server's cache keeps a memory of its own: a CachingService made without one
+            // shares a single memory with every other server and client in this process, and a
+            // client's decorator can make the very key the server's decorator then waits on.
+            services.AddSingleton<LazyCache.IAppCache>(_ => new LazyCache.CachingService(
+                new LazyCache.Providers.MemoryCacheProvider(new Microsoft.Extensions.Caching.Memory.MemoryCache(new Microsoft.Extensions.Caching.Memory.MemoryCacheOptions()))));
+        });
     }
 
     public DataStore Store => Services.GetRequiredService<DataStore>();

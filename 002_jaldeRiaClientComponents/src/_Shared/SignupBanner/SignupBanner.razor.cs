@@ -112,9 +112,9 @@ public class SignupBanner : IVG_ComponentBase, IDisposable
         await base.OnParametersSetAsync();
 
         // This skips the reload when the form for this location, culture and address is already
-        // loaded, so a parent re-render does not wipe what the visitor has typed.
+        // loaded or loading, so a parent re-render does not wipe what the visitor has typed.
         var key = $"{BannerLocation}-{AppState.MrCulture}-{NavigationManager.Uri}";
-        if (_signupForm != null && _key == key)
+        if (_key == key)
         {
             return;
         }
