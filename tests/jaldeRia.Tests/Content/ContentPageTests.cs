@@ -18,7 +18,7 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page(uri);
 
-        cut.WaitForAssertion(() => Assert.Contains(text, cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains(text, cut.Markup), TestSite.Wait);
     }
 
     [Fact]
@@ -26,10 +26,10 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
     {
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/about");
-        cut.WaitForAssertion(() => Assert.Contains("volunteer panelists", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("volunteer panelists", cut.Markup), TestSite.Wait);
 
         cut.FindAll("button").First(x => x.TextContent.Trim() == "Read bio").Click();
-        cut.WaitForAssertion(() => Assert.Contains("Alex leads the organization and its partnerships.", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Alex leads the organization and its partnerships.", cut.Markup), TestSite.Wait);
     }
 
     [Fact]
@@ -37,11 +37,11 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
     {
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/impact-network");
-        cut.WaitForAssertion(() => Assert.Contains("BANNER CAMPAIGN PARTNER", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("BANNER CAMPAIGN PARTNER", cut.Markup), TestSite.Wait);
         Assert.Contains("MEDIA PARTNER", cut.Markup);
 
         await cut.InvokeAsync(() => cut.Find("img[alt='Wisconsin Family Alliance']").Click());
-        cut.WaitForAssertion(() => Assert.Contains("Strengthening Wisconsin families since 1986.", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Strengthening Wisconsin families since 1986.", cut.Markup), TestSite.Wait);
     }
 
     [Fact]
@@ -50,7 +50,7 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/insights/what-a-state-supreme-court-does");
 
-        cut.WaitForAssertion(() => Assert.Contains("Reading a ballot measure", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Reading a ballot measure", cut.Markup), TestSite.Wait);
         Assert.Contains("State supreme courts have the last word on state law.", cut.Markup);
         // The related list leaves the article itself out.
         Assert.Single(cut.FindAll("h1, h2, h3, h4, h5, h6"), x => x.TextContent.Trim() == "What a state supreme court does");
@@ -62,7 +62,7 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/issue/2");
 
-        cut.WaitForAssertion(() => Assert.Contains("Acts 5:29", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Acts 5:29", cut.Markup), TestSite.Wait);
         Assert.Contains("DEMOCRATIC PARTY PLATFORM", cut.Markup);
         Assert.Contains("The Republican platform pledges to defend religious freedom.", cut.Markup);
     }
@@ -73,6 +73,6 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/issue/40");
 
-        cut.WaitForAssertion(() => Assert.Contains("Psalm 139:13", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Psalm 139:13", cut.Markup), TestSite.Wait);
     }
 }

@@ -19,7 +19,7 @@ public class HomePageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactor
                      "Presidential Primaries and Caucuses",
                      "How early voting works", "Religious liberty", "Neighborhood outreach", "STATE PARTNER",
                  })
-            cut.WaitForAssertion(() => Assert.Contains(text, cut.Markup), ContentSite.Wait);
+            cut.WaitForAssertion(() => Assert.Contains(text, cut.Markup), TestSite.Wait);
     }
 
     [Fact]
@@ -27,16 +27,16 @@ public class HomePageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactor
     {
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/");
-        cut.WaitForAssertion(() => Assert.Contains("Choose your state", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Choose your state", cut.Markup), TestSite.Wait);
         Assert.Equal(50, cut.FindAll("path.state").Count);
 
         cut.Find("path#AL").ParentElement!.Click();
         // Alabama has no coverage text of its own, so the dialog words its (federal) coverage.
-        cut.WaitForAssertion(() => Assert.Contains("We cover federal races in Alabama.", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("We cover federal races in Alabama.", cut.Markup), TestSite.Wait);
         cut.Find(".mud-dialog button[aria-label='Close dialog']").Click();
 
         cut.Find("path#WI").ParentElement!.Click();
-        cut.WaitForAssertion(() => Assert.Contains("Register to vote", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Register to vote", cut.Markup), TestSite.Wait);
         Assert.Contains("many local races in Wisconsin", cut.Markup);
     }
 }

@@ -15,17 +15,17 @@ public class ListPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactor
     {
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/faq");
-        cut.WaitForAssertion(() => Assert.Contains("How do I find my voter guide?", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("How do I find my voter guide?", cut.Markup), TestSite.Wait);
 
         ClickButton(cut, "Registration");
-        cut.WaitForAssertion(() => Assert.DoesNotContain("How do I find my voter guide?", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.DoesNotContain("How do I find my voter guide?", cut.Markup), TestSite.Wait);
         Assert.Equal(new[] { "How do I register to vote?", "What is the deadline to register?", "What if I moved recently?" },
             cut.FindAll("h6").Select(x => x.TextContent.Trim()));
 
         ClickButton(cut, "Registration");
-        cut.WaitForAssertion(() => Assert.Contains("How do I find my voter guide?", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("How do I find my voter guide?", cut.Markup), TestSite.Wait);
         ClickButton(cut, "Next");
-        cut.WaitForAssertion(() => Assert.Contains("Who writes the answers on this page?", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Who writes the answers on this page?", cut.Markup), TestSite.Wait);
         Assert.Equal(3, cut.FindAll("h6").Count);
     }
 
@@ -36,7 +36,7 @@ public class ListPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactor
         var cut = site.Page("/candidate-evaluations");
 
         var tagged = new[] { "How do you research the candidates?", "Do you endorse candidates?" };
-        cut.WaitForAssertion(() => Assert.Equal(tagged, cut.FindAll("h6").Select(x => x.TextContent.Trim())), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Equal(tagged, cut.FindAll("h6").Select(x => x.TextContent.Trim())), TestSite.Wait);
         // The page's later renders (the layout filling in) must not switch the tag off again.
         await Task.Delay(2000);
         Assert.Equal(tagged, cut.FindAll("h6").Select(x => x.TextContent.Trim()));
@@ -60,20 +60,20 @@ public class ListPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactor
     {
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page("/insights");
-        cut.WaitForAssertion(() => Assert.Contains("How early voting works", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("How early voting works", cut.Markup), TestSite.Wait);
 
         ClickButton(cut, "Courts");
-        cut.WaitForAssertion(() => Assert.DoesNotContain("How early voting works", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.DoesNotContain("How early voting works", cut.Markup), TestSite.Wait);
         Assert.Contains("What a state supreme court does", cut.Markup);
         Assert.Contains("Judicial retention elections", cut.Markup);
         Assert.DoesNotContain("Taxes on your ballot", cut.Markup);
 
         ClickButton(cut, "Courts");
-        cut.WaitForAssertion(() => Assert.Contains("How early voting works", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("How early voting works", cut.Markup), TestSite.Wait);
         // The pager's buttons show only at a known screen width, which a test has not got.
         var pager = cut.FindComponent<Pagination>().Instance;
         await cut.InvokeAsync(() => pager.SelectedChanged.InvokeAsync(pager.CurrentPage + 1));
-        cut.WaitForAssertion(() => Assert.Contains("Primary elections explained", cut.Markup), ContentSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("Primary elections explained", cut.Markup), TestSite.Wait);
         Assert.DoesNotContain("How early voting works", cut.Markup);
     }
 }

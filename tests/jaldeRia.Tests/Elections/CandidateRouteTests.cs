@@ -1,10 +1,11 @@
+using jaldeRia.Tests.Site;
 using jaldeRia.Shared.Services.CandidateGrades;
 using jaldeRia.Shared.Services.Election;
 using jaldeRia.Shared.Services.Lookup;
 
 namespace jaldeRia.Tests.Elections;
 
-public class CandidateRouteTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class CandidateRouteTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private readonly IApiElectionService _elections = factory.Get<IApiElectionService>();
 

@@ -1,9 +1,10 @@
+using jaldeRia.Tests.Site;
 using jaldeRia.Shared.Services.Election;
 using jaldeRia.Shared.Services.OfficeLevel;
 
 namespace jaldeRia.Tests.Elections;
 
-public class ElectionRouteTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class ElectionRouteTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private readonly IApiElectionService _elections = factory.Get<IApiElectionService>();
 

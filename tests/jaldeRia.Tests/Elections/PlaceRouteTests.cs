@@ -1,3 +1,4 @@
+using jaldeRia.Tests.Site;
 using IVG.Data.Libs.DbEnums;
 using IVG.Data.Models;
 using IVG.Data.Models.VgCache;
@@ -7,7 +8,7 @@ using jaldeRia.Shared.Services.USState;
 
 namespace jaldeRia.Tests.Elections;
 
-public class PlaceRouteTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class PlaceRouteTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     [Fact]
     public async Task AddressesAreNormalizedAndSuggestedFromTheStoresStreets()

@@ -1,3 +1,4 @@
+using jaldeRia.Tests.Site;
 using jaldeRia.Shared.Services.Search;
 using jaldeRia.Shared.Services.Search.Models;
 using jaldeRia.Shared.Services.Stats;
@@ -5,7 +6,7 @@ using jaldeRia.Shared.Utilities.Const;
 
 namespace jaldeRia.Tests.Elections;
 
-public class SearchAndStatsRouteTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class SearchAndStatsRouteTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private readonly IApiSearchService _search = factory.Get<IApiSearchService>();
 

@@ -1,3 +1,4 @@
+using jaldeRia.Tests.Site;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Services.Election;
 using jaldeRia.Shared.Services.VoterGuide;
@@ -5,7 +6,7 @@ using Microsoft.Extensions.Logging.Abstractions;
 
 namespace jaldeRia.Tests.Elections;
 
-public class VoterGuideRouteTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class VoterGuideRouteTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private readonly AptordeVikService _guides = new(factory.Api, NullLogger<AptordeVikService>.Instance);
 

@@ -12,7 +12,7 @@ public class PostcardMailingTests(SiteApiFactory factory) : IClassFixture<SiteAp
 {
     /// <summary>The site as the browser starts it at the address (its router and layout), which
     /// opens the postcard popup.</summary>
-    private static IRenderedComponent<IComponent> OpenPopup(FormSite site, string uri, string button)
+    private static IRenderedComponent<IComponent> OpenPopup(TestSite site, string uri, string button)
     {
         site.Navigation.NavigateTo(uri);
         var cut = site.Render(builder =>
@@ -20,7 +20,7 @@ public class PostcardMailingTests(SiteApiFactory factory) : IClassFixture<SiteAp
             builder.OpenComponent<Routes>(0);
             builder.CloseComponent();
         });
-        cut.WaitForAssertion(() => cut.Button(button), FormSite.Wait);
+        cut.WaitForAssertion(() => cut.Button(button), TestSite.Wait);
         return cut;
     }
 
@@ -35,17 +35,17 @@ public class PostcardMailingTests(SiteApiFactory factory) : IClassFixture<SiteAp
     public async Task AClaimFromAPostcardSignsUpAtTheCardsAddressAndRecordsTheMailing()
     {
         var email = SiteApiFactory.NewEmail("max");
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var cut = OpenPopup(site, "/Constitution/3", "Claim my copy");
 
         Fill(cut, "Max", email);
         cut.Button("Claim my copy").Click();
 
-        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".mud-dialog")), FormSite.Wait);
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".mud-dialog")), TestSite.Wait);
         var stored = factory.Store.Subscribers.Single(x => x.EmailAddress == email);
         Assert.Equal(("500 CONGRESS AVE", "TX", 1), (stored.Address, stored.StateK, stored.CrmSyncStatusK));
-        await FormSite.Eventually(() => factory.Store.SubscriberPostcardMailings.Any(x => x is { PostCardCreativeK: 2, PostCardMailingAddressK: 3, IsNewSubscriber: true } && x.EmailListSubscriberK == stored.EmailListSubscriberK));
-        Assert.Null(await FormSite.MailWith(factory, email, 500));
+        await TestSite.Eventually(() => factory.Store.SubscriberPostcardMailings.Any(x => x is { PostCardCreativeK: 2, PostCardMailingAddressK: 3, IsNewSubscriber: true } && x.EmailListSubscriberK == stored.EmailListSubscriberK));
+        Assert.Null(await TestSite.MailWith(factory, email, 500));
     }
 
     [Fact]
@@ -58,15 +58,15 @@ public class PostcardMailingTests(SiteApiFactory factory) : IClassFixture<SiteAp
             BaseUrl = "http://localhost/", Reference = "r", PartnerK = "iVG", VisitK = 1, SignupForm = await forms.GetSignupForm("Default"),
             SubscribeFormData = new() { SignUpFormK = "Default", FirstName = "Nia", LastName = "Moore", EmailAddress = email, VotingAddress = "" },
         })).Subscriber;
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var cut = OpenPopup(site, "/Engagement", "Remind me");
 
         Fill(cut, "Nia", email);
         cut.Choose("State where you vote", "WI");
         cut.Button("Remind me").Click();
 
-        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".mud-dialog")), FormSite.Wait);
-        await FormSite.Eventually(() => factory.Store.SubscriberPostcardMailings.Any(x => x is { PostCardMailingAddressK: 0, IsNewSubscriber: false } && x.EmailListSubscriberK == known.EmailListSubscriberK));
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".mud-dialog")), TestSite.Wait);
+        await TestSite.Eventually(() => factory.Store.SubscriberPostcardMailings.Any(x => x is { PostCardMailingAddressK: 0, IsNewSubscriber: false } && x.EmailListSubscriberK == known.EmailListSubscriberK));
         Assert.Single(factory.Store.Subscribers, x => x.EmailAddress == email);
     }
 
@@ -74,13 +74,13 @@ public class PostcardMailingTests(SiteApiFactory factory) : IClassFixture<SiteAp
     public async Task AMalformedEmailKeepsThePopupOpenWithItsMessage()
     {
         var email = SiteApiFactory.NewEmail("ole").Replace("@", "@@");
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var cut = OpenPopup(site, "/postcard", "Remind me");
 
         Fill(cut, "Ole", email);
         cut.Button("Remind me").Click();
 
-        cut.WaitForAssertion(() => Assert.Contains("That does not look like an email address.", cut.Find(".mud-dialog").TextContent), FormSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("That does not look like an email address.", cut.Find(".mud-dialog").TextContent), TestSite.Wait);
         Assert.DoesNotContain(factory.Store.Subscribers, x => x.EmailAddress == email);
     }
 }

@@ -12,14 +12,14 @@ namespace jaldeRia.Tests.Forms;
 
 public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
-    private static IRenderedComponent<IComponent> OpenBanner(FormSite site, SignupFormLocation location = SignupFormLocation.Body, string uri = "/signup") =>
+    private static IRenderedComponent<IComponent> OpenBanner(TestSite site, SignupFormLocation location = SignupFormLocation.Body, string uri = "/signup") =>
         site.Open<SignupBanner>(uri, ("BannerLocation", location), ("Reference", "Forms"));
 
     /// <summary>Types into the banner's fields as a visitor does (names left out when null); the
     /// address is typed and its first suggestion picked.</summary>
     private static void Fill(IRenderedComponent<IComponent> cut, string? first, string? last, string address, string email)
     {
-        cut.WaitForAssertion(() => cut.Find("input[placeholder='First Name']"), FormSite.Wait);
+        cut.WaitForAssertion(() => cut.Find("input[placeholder='First Name']"), TestSite.Wait);
         if (first != null)
         {
             cut.Find("input[placeholder='First Name']").Change(first);
@@ -28,7 +28,7 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
 
         cut.Find("input[placeholder='Home address (not a P.O. box)']").Focus();
         cut.Find("input[placeholder='Home address (not a P.O. box)']").Input(address);
-        cut.WaitForAssertion(() => cut.Find(".mud-popover-open .mud-list-item"), FormSite.Wait);
+        cut.WaitForAssertion(() => cut.Find(".mud-popover-open .mud-list-item"), TestSite.Wait);
         cut.Find(".mud-popover-open .mud-list-item").Click();
         cut.Find("input[placeholder='Email address']").Change(email);
     }
@@ -36,7 +36,7 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
     private static string Submit(IRenderedComponent<IComponent> cut, string expected)
     {
         cut.Button("Keep me informed").Click();
-        cut.WaitForAssertion(() => Assert.Contains(expected, cut.Find("#signup_banner_container").TextContent), FormSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains(expected, cut.Find("#signup_banner_container").TextContent), TestSite.Wait);
         return cut.Find("#signup_banner_container").TextContent;
     }
 
@@ -44,14 +44,14 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
         WebUtility.HtmlDecode(Regex.Match(await factory.WaitForMail(email, count), "href=\"([^\"]*\\?" + query + "=[^\"]*)\"").Groups[1].Value);
 
     /// <summary>Opens the home page at the mailed link's address.</summary>
-    private static IRenderedComponent<IComponent> OpenLink(FormSite site, string link) =>
+    private static IRenderedComponent<IComponent> OpenLink(TestSite site, string link) =>
         site.Open<HomePage>(new Uri(link).PathAndQuery);
 
     [Fact]
     public async Task ABannerSignupStoresTheSubscriberAndMailsTheConfirmLink()
     {
         var email = SiteApiFactory.NewEmail("ann");
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var cut = OpenBanner(site);
 
         Fill(cut, "Ann", "Lee", "120 State St", email);
@@ -66,22 +66,22 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
     public async Task TheMailedLinkOpensTheHomePageWhichConfirmsTheSubscription()
     {
         var email = SiteApiFactory.NewEmail("bea");
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var banner = OpenBanner(site);
         Fill(banner, "Bea", "Lund", "2100 Monroe St", email);
         Submit(banner, "Thank you, Bea!");
 
         var home = OpenLink(site, await MailedLink(email, "s"));
 
-        home.WaitForAssertion(() => Assert.Contains("Welcome, Bea!", home.Find(".mud-dialog").TextContent), FormSite.Wait);
-        await FormSite.Eventually(() => factory.Store.Subscribers.Single(x => x.EmailAddress == email).CrmSyncStatusK == 1);
+        home.WaitForAssertion(() => Assert.Contains("Welcome, Bea!", home.Find(".mud-dialog").TextContent), TestSite.Wait);
+        await TestSite.Eventually(() => factory.Store.Subscribers.Single(x => x.EmailAddress == email).CrmSyncStatusK == 1);
     }
 
     [Fact]
     public async Task ChangedDetailsWaitForTheMailedUpdateLinkAndUnchangedOnesAreWelcomedBack()
     {
         var email = SiteApiFactory.NewEmail("cal");
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var first = OpenBanner(site);
         Fill(first, "Cal", "Moss", "120 State St", email);
         Submit(first, "Thank you, Cal!");
@@ -90,8 +90,8 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
         Fill(changed, "Calvin", "Moss", "2100 Monroe St", email);
         Submit(changed, "Click the link in it to confirm the changes");
         var home = OpenLink(site, await MailedLink(email, "u", 2));
-        home.WaitForAssertion(() => Assert.Contains("Thank you, Calvin. Your details are updated.", home.Find(".mud-dialog").TextContent), FormSite.Wait);
-        await FormSite.Eventually(() => factory.Store.Subscribers.Single(x => x.EmailAddress == email) is { FirstName: "Calvin", Zip: "53711" });
+        home.WaitForAssertion(() => Assert.Contains("Thank you, Calvin. Your details are updated.", home.Find(".mud-dialog").TextContent), TestSite.Wait);
+        await TestSite.Eventually(() => factory.Store.Subscribers.Single(x => x.EmailAddress == email) is { FirstName: "Calvin", Zip: "53711" });
 
         var again = OpenBanner(site);
         Fill(again, "Calvin", "Moss", "2100 Monroe St", email);
@@ -102,7 +102,7 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
     public async Task AnActPageBannerSignsUpWithItsOwnFormWhoseLinkLeadsToItsKit()
     {
         var email = SiteApiFactory.NewEmail("dot");
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var cut = OpenBanner(site, SignupFormLocation.ChurchOutreach, "/act/church-outreach");
         Fill(cut, "Dot", "Nash", "120 State St", email);
         Submit(cut, "to get the church outreach kit");
@@ -111,16 +111,16 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
 
         Assert.Equal("Church", factory.Store.Subscribers.Single(x => x.EmailAddress == email).SignupFormK);
         Assert.Contains("Subject: Your church outreach kit", await factory.WaitForMail(email));
-        await FormSite.Eventually(() => site.Navigation.Uri == "http://localhost/act/church-outreach?kit=1");
+        await TestSite.Eventually(() => site.Navigation.Uri == "http://localhost/act/church-outreach?kit=1");
     }
 
     [Fact]
     public async Task WhatTheVisitorTypedSurvivesARedrawOfTheAppState()
     {
         var email = SiteApiFactory.NewEmail("eli");
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var cut = OpenBanner(site);
-        cut.WaitForAssertion(() => cut.Find("input[placeholder='First Name']"), FormSite.Wait);
+        cut.WaitForAssertion(() => cut.Find("input[placeholder='First Name']"), TestSite.Wait);
         cut.Find("input[placeholder='First Name']").Change("Eli");
         cut.Find("input[placeholder='Last Name']").Change("Ortega");
 
@@ -136,15 +136,15 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
     public async Task AMistypedEmailIsToldAndNothingIsStored()
     {
         var email = "fay@gmial.com";
-        await using var site = new FormSite(factory);
+        await using var site = new TestSite(factory);
         var cut = OpenBanner(site);
         Fill(cut, "Fay", "Park", "120 State St", "fay@@example");
-        cut.WaitForAssertion(() => Assert.Contains("That does not look like an email address.", cut.Markup), FormSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("That does not look like an email address.", cut.Markup), TestSite.Wait);
 
         cut.Find("input[placeholder='Email address']").Change(email);
         cut.Button("Keep me informed").Click();
 
-        cut.WaitForAssertion(() => Assert.Contains("The address fay@gmial.com cannot receive mail. Did you mean fay@gmail.com?", cut.Markup), FormSite.Wait);
+        cut.WaitForAssertion(() => Assert.Contains("The address fay@gmial.com cannot receive mail. Did you mean fay@gmail.com?", cut.Markup), TestSite.Wait);
         Assert.Contains("Keep me informed", cut.Markup);
         Assert.DoesNotContain(factory.Store.Subscribers, x => x.EmailAddress == email);
     }

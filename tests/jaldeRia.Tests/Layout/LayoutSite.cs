@@ -1,38 +1,28 @@
-using Blazored.LocalStorage;
 using Bunit;
 using jaldeRia.Client.Components._Shared.AppState;
-using jaldeRia.Shared.Services;
 using jaldeRia.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
-using MudBlazor.Services;
 
 namespace jaldeRia.Tests.Layout;
 
 /// <summary>
-/// The client as its Program starts it (MudBlazor, local storage, the shared and client-only
-/// services), rendered by bunit with an HttpClient that calls the test server. The browser's local
+/// The client as its Program starts it (see <see cref="TestSite"/>), at an address. The browser's local
 /// storage is bunit's JS interop: what the site writes is in its invocations, and a stored value is
 /// handed back by setting up "localStorage.getItem". The host environment, which the WebAssembly
 /// host supplies in the browser, is a production one.
 /// </summary>
-public sealed class LayoutSite : BunitContext
+public sealed class LayoutSite : TestSite
 {
     public LayoutSite(WebApplicationFactory<Program> factory, string uri, string? storedAppState = null)
+        : base(factory)
     {
-        JSInterop.Mode = JSRuntimeMode.Loose;
         if (storedAppState != null)
             JSInterop.Setup<string>("localStorage.getItem", StorageKey.AppState.ToString()).SetResult(storedAppState);
-        Services.AddScoped(_ => factory.Server.CreateClient());
-        Services.AddMudServices();
-        Services.AddBlazoredLocalStorage();
-        Services.AddSingleton<LazyCache.IAppCache>(_ => new LazyCache.CachingService());
         Services.AddSingleton<IWebAssemblyHostEnvironment>(new BrowserEnvironment());
-        Services.AddSharedServices();
-        Services.AddClientOnlyServices();
-        Services.GetRequiredService<NavigationManager>().NavigateTo(uri);
+        Navigation.NavigateTo(uri);
     }
 
     /// <summary>The app state provider alone, waited for until it has made the visitor.</summary>

@@ -1,16 +1,15 @@
+using Microsoft.AspNetCore.Components;
 using Bunit;
-using jaldeRia.Client.Components._Shared.AppState;
 using jaldeRia.Client.Components.BallotMeasure;
-using jaldeRia.Tests.Elections;
-using jaldeRia.Tests.VoterGuide;
+using jaldeRia.Tests.Site;
 
 namespace jaldeRia.Tests.Profiles;
 
-public class BallotMeasureDetailPageTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class BallotMeasureDetailPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
-    private static IRenderedComponent<AppStateProvider> Measure(GuideSite site, int ballotMeasureK, int elecK)
+    private static IRenderedComponent<IComponent> Measure(TestSite site, int ballotMeasureK, int elecK)
     {
         // The visitor has dismissed the timed teltanix popup before (its status in local storage).
         site.JSInterop.Setup<string>("localStorage.getItem", "MyVoterGuidePopup").SetResult("{\"shouldNotShowAgain\":true}");
@@ -21,7 +20,7 @@ public class BallotMeasureDetailPageTests(ElectionApiFactory factory) : IClassFi
     [Fact]
     public async Task DetailShowsTheLanguageMeaningRatingArgumentsBackingAndNotes()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Measure(site, 2011, 101);
 
         cut.WaitForAssertion(() => Assert.Contains("Question 1: Photo identification to vote", cut.Markup), Wait);
@@ -37,7 +36,7 @@ public class BallotMeasureDetailPageTests(ElectionApiFactory factory) : IClassFi
     [Fact]
     public async Task AMeasureWhereNoIsConservativeListsOnlyTheSectionsItHas()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Measure(site, 2013, 101);
 
         cut.WaitForAssertion(() => Assert.Contains("NO represents a conservative position", cut.Markup), Wait);
@@ -49,7 +48,7 @@ public class BallotMeasureDetailPageTests(ElectionApiFactory factory) : IClassFi
     [Fact]
     public async Task AMeasureKeyNotInTheDataShowsTheEmptyView()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Measure(site, 9999, 101);
 
         cut.WaitForAssertion(() => Assert.Contains("There wasn't any associated data", cut.Markup), Wait);

@@ -1,16 +1,15 @@
+using Microsoft.AspNetCore.Components;
 using Bunit;
-using jaldeRia.Client.Components._Shared.AppState;
 using jaldeRia.Client.Components.CandidateProfile;
-using jaldeRia.Tests.Elections;
-using jaldeRia.Tests.VoterGuide;
+using jaldeRia.Tests.Site;
 
 namespace jaldeRia.Tests.Profiles;
 
-public class CandidateProfilePageTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class CandidateProfilePageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
-    private static IRenderedComponent<AppStateProvider> Profile(GuideSite site, int canK, int raceK, int elecK, string query = "")
+    private static IRenderedComponent<IComponent> Profile(TestSite site, int canK, int raceK, int elecK, string query = "")
     {
         // The visitor has dismissed the timed teltanix popup before (its status in local storage).
         site.JSInterop.Setup<string>("localStorage.getItem", "MyVoterGuidePopup").SetResult("{\"shouldNotShowAgain\":true}");
@@ -21,7 +20,7 @@ public class CandidateProfilePageTests(ElectionApiFactory factory) : IClassFixtu
     [Fact]
     public async Task ProfileShowsTheRatingAndEachSectionOfTheResearch()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Profile(site, 10034, 1032, 103);
 
         // Each section is fetched on its own, so the page is read once all of them are in.
@@ -45,7 +44,7 @@ public class CandidateProfilePageTests(ElectionApiFactory factory) : IClassFixtu
     [Fact]
     public async Task ACandidateThePartnerEndorsesCarriesThePartnersIcon()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Profile(site, 10011, 1011, 101, "?partner=WFA");
 
         cut.WaitForAssertion(() => Assert.Contains("thumbs-up-bright-red.png", cut.Markup), Wait);
@@ -57,7 +56,7 @@ public class CandidateProfilePageTests(ElectionApiFactory factory) : IClassFixtu
         var store = factory.Store;
         var candidate = store.PublishedCandidates.First(c => c.SurveyAnswers.Count > 0 && c.ElecK < 10000
             && store.PublishedElections.Single(e => e.ElecK == c.ElecK).ElecPublishTypeK != 30);
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Profile(site, candidate.CanK, candidate.RaceK, candidate.ElecK);
 
         // The section banner drops the questionnaire button once that section came back without data.
@@ -71,7 +70,7 @@ public class CandidateProfilePageTests(ElectionApiFactory factory) : IClassFixtu
     [Fact]
     public async Task ALeaningWithGiftsOneWayStillListsTheOtherSide()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Profile(site, 10012, 1011, 101);
 
         cut.WaitForAssertion(() => Assert.Contains("Main Street Business Fund", cut.Markup), Wait);
@@ -81,7 +80,7 @@ public class CandidateProfilePageTests(ElectionApiFactory factory) : IClassFixtu
     [Fact]
     public async Task ACandidateKeyNotInTheDataShowsTheEmptyView()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Profile(site, 99999, 1011, 101);
 
         cut.WaitForAssertion(() => Assert.Contains("No information is available for this candidate.", cut.Markup), Wait);

@@ -1,18 +1,17 @@
+using Microsoft.AspNetCore.Components;
 using Bunit;
-using jaldeRia.Client.Components._Shared.AppState;
 using jaldeRia.Client.Components._Shared.Pagination;
 using jaldeRia.Client.Components.Search;
-using jaldeRia.Tests.Elections;
-using jaldeRia.Tests.VoterGuide;
+using jaldeRia.Tests.Site;
 using MudBlazor;
 
 namespace jaldeRia.Tests.Profiles;
 
-public class SearchPageTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class SearchPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
-    private static IRenderedComponent<AppStateProvider> Search(GuideSite site)
+    private static IRenderedComponent<IComponent> Search(TestSite site)
     {
         var cut = site.Open<SearchPage>("/search");
         cut.WaitForElement("input[maxlength='30']", Wait);
@@ -20,7 +19,7 @@ public class SearchPageTests(ElectionApiFactory factory) : IClassFixture<Electio
     }
 
     /// <summary>Asks the page's pagination for the next page, as its Next button does.</summary>
-    private static Task Next(IRenderedComponent<AppStateProvider> cut)
+    private static Task Next(IRenderedComponent<IComponent> cut)
     {
         var pagination = cut.FindComponent<Pagination>().Instance;
         return cut.InvokeAsync(() => pagination.SelectedChanged.InvokeAsync(pagination.CurrentPage + 1));
@@ -29,7 +28,7 @@ public class SearchPageTests(ElectionApiFactory factory) : IClassFixture<Electio
     [Fact]
     public async Task ANameSearchPagesThroughTheCandidatesItMatches()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Search(site);
 
         cut.Find("input[maxlength='30']").Input("an");
@@ -43,7 +42,7 @@ public class SearchPageTests(ElectionApiFactory factory) : IClassFixture<Electio
     [Fact]
     public async Task AStateFilterPagesThroughThatStatesCandidates()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Search(site);
 
         cut.WaitForState(() => cut.FindComponents<MudSelect<string>>().Count > 0, Wait);
@@ -61,7 +60,7 @@ public class SearchPageTests(ElectionApiFactory factory) : IClassFixture<Electio
     [Fact]
     public async Task ASearchThatFindsNothingShowsTheEmptyView()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = Search(site);
 
         cut.Find("input[maxlength='30']").Input("zzqx");

@@ -1,22 +1,23 @@
+using jaldeRia.Client.Components._Shared.AppState;
 using Bunit;
 using IVG.Data.Libs.DbEnums;
 using IVG.Data.Libs.Extensions;
 using jaldeRia.Client.Components.VoterGuide;
-using jaldeRia.Tests.Elections;
+using jaldeRia.Tests.Site;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace jaldeRia.Tests.VoterGuide;
 
 /// <summary>The guide page at its routes, drawn from the seed data through the site's API.</summary>
-public class GuidePageTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class GuidePageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task AnAddressOnAnElectionRouteShowsTheRacesCandidatesAndMeasuresOfThatBallot()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = site.Open<VoterGuidePage>("/teltanix/eleck/103?address=2000 Monroe St, Madison, WI 53711", ("ElecK", 103));
 
         cut.WaitForAssertion(() => Assert.Contains("Bethany Kleinfeld", cut.Markup), Wait);
@@ -28,7 +29,7 @@ public class GuidePageTests(ElectionApiFactory factory) : IClassFixture<Election
     [Fact]
     public async Task AStateNamedInTheRouteShowsWhenItsComingGuideIsDue()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = site.Open<VoterGuidePage>("/teltanix/state/texas", ("StateK", "texas"));
 
         // The created election's day and estimated publication fill the coming-soon title.
@@ -43,13 +44,13 @@ public class GuidePageTests(ElectionApiFactory factory) : IClassFixture<Election
         const string email = "staff@tordevik.example";
         var p = $"Staff10105Preview{email}-today".GetDeterministicHashCode();
 
-        await using (var site = new GuideSite(factory))
+        await using (var site = new TestSite(factory))
         {
             var cut = site.Open<VoterGuidePage>($"/teltanix/preview/eleck/10105?p={p}&Email={email}", ("ElecK", 10105));
             cut.WaitForAssertion(() => Assert.Contains("Proposition 2: Water infrastructure fund", cut.Markup), Wait);
         }
 
-        await using (var site = new GuideSite(factory))
+        await using (var site = new TestSite(factory))
         {
             var cut = site.Open<VoterGuidePage>($"/teltanix/preview/eleck/10105?p={p + 1}&Email={email}", ("ElecK", 10105));
             var navigation = site.Services.GetRequiredService<NavigationManager>();
@@ -60,11 +61,11 @@ public class GuidePageTests(ElectionApiFactory factory) : IClassFixture<Election
     [Fact]
     public async Task TheGuideLogsItsPageAndRacesForTheVisit()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var cut = site.Open<VoterGuidePage>("/teltanix/presidential/year/2024", ("Year", 2024));
 
         cut.WaitForAssertion(() => Assert.Contains("Robert Hale", cut.Markup), Wait);
-        var visitK = cut.Instance.AppState!.Voter.mrVisitK;
+        var visitK = cut.FindComponent<AppStateProvider>().Instance.AppState!.Voter.mrVisitK;
         var store = factory.Store;
         cut.WaitForAssertion(() =>
         {

@@ -1,13 +1,13 @@
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Services.Voter;
 using jaldeRia.Shared.Services.VoterGuide;
-using jaldeRia.Tests.Elections;
+using jaldeRia.Tests.Site;
 using Microsoft.Extensions.Logging.Abstractions;
 
 namespace jaldeRia.Tests.VoterGuide;
 
 /// <summary>The rules of the teltanix route that the guide pages rest on.</summary>
-public class GuideRuleTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class GuideRuleTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     private readonly AptordeVikService _guides = new(factory.Api, NullLogger<AptordeVikService>.Instance);
     private readonly ApiVoterService _voters = new(NullLogger<ApiVoterService>.Instance, factory.Api);

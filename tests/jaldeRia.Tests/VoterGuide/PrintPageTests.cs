@@ -5,17 +5,17 @@ using jaldeRia.Client.Components.Print;
 using jaldeRia.Shared.Models;
 using jaldeRia.Shared.Services.ShareOptions;
 using jaldeRia.Shared.Services.VoterGuide;
-using jaldeRia.Tests.Elections;
+using jaldeRia.Tests.Site;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace jaldeRia.Tests.VoterGuide;
 
-public class PrintPageTests(ElectionApiFactory factory) : IClassFixture<ElectionApiFactory>
+public class PrintPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
 {
     [Fact]
     public async Task ThePrintPageShowsOnlyTheChosenCandidatesAndMeasuresOfTheSharedBallot()
     {
-        await using var site = new GuideSite(factory);
+        await using var site = new TestSite(factory);
         var guides = site.Services.GetRequiredService<TordeVikService>();
         var guide = await guides.GetVoterGuide(new VoterGuideRequestModel
             { VoterGuideRequestType = VoterGuideRequestType.AddressSearch, SearchAddress = "2000 Monroe St, Madison, WI 53711", ElecK = 103 });

@@ -1,41 +1,45 @@
-using AngleSharp.Dom;
 using Blazored.LocalStorage;
 using Bunit;
 using jaldeRia.Client.Components._Shared.AppState;
 using jaldeRia.Shared.Services;
 using jaldeRia.Tests.Site;
+using LazyCache;
+using LazyCache.Providers;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
 using MudBlazor.Services;
 
-namespace jaldeRia.Tests.Forms;
+namespace jaldeRia.Tests;
 
 /// <summary>
 /// The client as its Program starts it (MudBlazor, local storage, the shared and client-only
-/// services), rendered by bunit with an HttpClient that calls the test server. Forms open inside
-/// the site's own AppStateProvider, under MudBlazor's popover and dialog providers as in the
-/// layout.
+/// services), rendered by bunit with an HttpClient that calls the test server. Pages and forms open
+/// inside the site's own AppStateProvider, which makes the visitor's voter as the site does, under
+/// MudBlazor's popover and dialog providers as in the layout.
 /// </summary>
-public sealed class FormSite : BunitContext
+public class TestSite : BunitContext
 {
     public static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
-    public FormSite(SiteApiFactory factory)
+    public TestSite(WebApplicationFactory<Program> factory)
     {
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddScoped(_ => factory.Server.CreateClient());
         Services.AddMudServices();
         Services.AddBlazoredLocalStorage();
-        Services.AddSingleton<LazyCache.IAppCache>(_ => new LazyCache.CachingService());
+        // A memory of its own: a CachingService made without one shares a single memory with every
+        // server and client in this process.
+        Services.AddSingleton<IAppCache>(_ =>
+            new CachingService(new MemoryCacheProvider(new MemoryCache(new MemoryCacheOptions()))));
         Services.AddSharedServices();
         Services.AddClientOnlyServices();
     }
 
     public NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
 
-    /// <summary>Navigates to the address and renders the component there, under the app state; the
-    /// result holds the popovers and dialogs too.</summary>
     public IRenderedComponent<IComponent> Open<TComponent>(string uri, params (string Name, object? Value)[] parameters)
         where TComponent : IComponent
     {
@@ -59,8 +63,6 @@ public sealed class FormSite : BunitContext
         });
     }
 
-    /// <summary>The message in the mail folder whose text holds the words, waiting for it (the
-    /// services send their mail in the background); null when none comes within a few seconds.</summary>
     public static async Task<string?> MailWith(SiteApiFactory factory, string words, int waitMs = 5000)
     {
         for (var waited = 0; ; waited += 50)
@@ -74,32 +76,10 @@ public sealed class FormSite : BunitContext
         }
     }
 
-    /// <summary>Waits until the condition holds (the services store some rows in the background).</summary>
     public static async Task Eventually(Func<bool> condition)
     {
         for (var i = 0; i < 100 && !condition(); i++)
             await Task.Delay(50);
         Assert.True(condition());
     }
-}
-
-/// <summary>What a visitor does to the forms' MudBlazor fields.</summary>
-public static class FormInput
-{
-    /// <summary>Enters the text in the text field with that label or placeholder.</summary>
-    public static void Enter(this IRenderedComponent<IComponent> cut, string labelOrPlaceholder, string text) =>
-        cut.FindComponents<MudTextField<string>>()
-            .First(x => x.Instance.Label == labelOrPlaceholder || x.Instance.Placeholder == labelOrPlaceholder)
-            .Find("input, textarea").Change(text);
-
-    /// <summary>Picks the value in the select with that label.</summary>
-    public static void Choose<T>(this IRenderedComponent<IComponent> cut, string label, T value)
-    {
-        var select = cut.FindComponents<MudSelect<T>>().First(x => x.Instance.Label == label);
-        cut.InvokeAsync(() => select.Instance.ValueChanged.InvokeAsync(value)).Wait();
-    }
-
-    /// <summary>The button with that text.</summary>
-    public static IElement Button(this IRenderedComponent<IComponent> cut, string text) =>
-        cut.FindAll("button").Last(x => x.TextContent.Trim() == text);
 }
