@@ -84,7 +84,7 @@ public class FormRouteTests(SiteApiFactory factory) : IClassFixture<SiteApiFacto
         Assert.Equal(("Church", "/act/church-outreach?kit=1"), (byEvent.SignupFormK, byEvent.PremiumUrl));
         Assert.Equal("", eventWithoutForm.SignupFormK);
         Assert.Equal(3, spanish.NewSubscriberEmailTemplateK);
-        Assert.Equal(0, (await _forms.GetSignupFormLocation(9)).SignupFormLocationK);
+        Assert.Equal(0, (await _forms.GetSignupFormLocation(99)).SignupFormLocationK);
     }
 
     [Fact]
