@@ -15,7 +15,7 @@ public static class IVG_Icons
     public static string IVG_Logo(int size, string? cssClass = null)
     {
         var classAttribute = string.IsNullOrWhiteSpace(cssClass) ? "" : $" class=\"{cssClass}\"";
-        return $"<img src=\"/images/ivg-logo.svg\" alt=\"iVoterGuide\" style=\"height: {size}px; width: auto;\"{classAttribute} />";
+        return $"<img src=\"/images/ivg-logo.svg\" alt=\"iVG\" style=\"height: {size}px; width: auto;\"{classAttribute} />";
     }
 
     /// <summary>
