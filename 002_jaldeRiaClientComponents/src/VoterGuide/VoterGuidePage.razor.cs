@@ -232,7 +232,7 @@ public partial class VoterGuidePage
         
         request.VoterK = AppState.Voter.VoterK;
 
-        var voterGuide = await AptordeVikService.GetTeltaNix(request);
+        var voterGuide = await AptordeVikService.GetVoterGuide(request);
         
         
         await UpdateAppStateVoter(request);
