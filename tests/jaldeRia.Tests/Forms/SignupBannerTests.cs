@@ -40,8 +40,12 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
         return cut.Find("#signup_banner_container").TextContent;
     }
 
-    private async Task<string> MailedLink(string email, string query, int count = 1) =>
-        WebUtility.HtmlDecode(Regex.Match(await factory.WaitForMail(email, count), "href=\"([^\"]*\\?" + query + "=[^\"]*)\"").Groups[1].Value);
+    /// <summary>The link with the query key from the first mail to the address that holds it whole.</summary>
+    private async Task<string> MailedLink(string email, string query)
+    {
+        var link = new Regex("href=\"([^\"]*\\?" + query + "=[^\"]*)\"");
+        return WebUtility.HtmlDecode(link.Match(await factory.WaitForMail(email, link)).Groups[1].Value);
+    }
 
     /// <summary>Opens the home page at the mailed link's address.</summary>
     private static IRenderedComponent<IComponent> OpenLink(TestSite site, string link) =>
@@ -89,7 +93,7 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
         var changed = OpenBanner(site);
         Fill(changed, "Calvin", "Moss", "2100 Monroe St", email);
         Submit(changed, "Click the link in it to confirm the changes");
-        var home = OpenLink(site, await MailedLink(email, "u", 2));
+        var home = OpenLink(site, await MailedLink(email, "u"));
         home.WaitForAssertion(() => Assert.Contains("Thank you, Calvin. Your details are updated.", home.Find(".mud-dialog").TextContent), TestSite.Wait);
         await TestSite.Eventually(() => factory.Store.Subscribers.Single(x => x.EmailAddress == email) is { FirstName: "Calvin", Zip: "53711" });
 

@@ -48,7 +48,13 @@ public class SearchPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFact
         cut.WaitForState(() => cut.FindComponents<MudSelect<string>>().Count > 0, Wait);
         var state = cut.FindComponents<MudSelect<string>>().First();
         await cut.InvokeAsync(() => state.Instance.ValueChanged.InvokeAsync("TX"));
-        cut.WaitForAssertion(() => Assert.Contains("Texas 2026 Primary Election", cut.Markup), Wait);
+        // The state's own first page, with its pagination ready to move on.
+        cut.WaitForAssertion(() =>
+        {
+            Assert.Contains("Texas 2026 Primary Election", cut.Markup);
+            Assert.DoesNotContain("Wisconsin", cut.Markup);
+            Assert.False(cut.FindComponent<Pagination>().Instance.Disabled);
+        }, Wait);
         var firstPage = cut.Markup;
         await Next(cut);
 

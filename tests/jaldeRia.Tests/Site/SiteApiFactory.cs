@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using jaldeRia.Shared.Services;
 using jaldeRia.Stubs;
 using Microsoft.AspNetCore.Hosting;
@@ -55,6 +56,34 @@ public class SiteApiFactory : WebApplicationFactory<Program>
         }
 
         throw new TimeoutException($"No mail number {count} to {recipient} in {MailFolder}.");
+    }
+
+    /// <summary>The text of the first message to the recipient that <paramref name="holds"/>
+    /// matches, waiting up to a few seconds for it to be written in full.</summary>
+    public async Task<string> WaitForMail(string recipient, Regex holds)
+    {
+        for (var i = 0; i < 100; i++)
+        {
+            foreach (var file in Directory.Exists(MailFolder) ? Directory.GetFiles(MailFolder, "*_" + recipient + ".eml") : [])
+            {
+                try
+                {
+                    var text = await File.ReadAllTextAsync(file);
+                    if (holds.IsMatch(text))
+                    {
+                        return text;
+                    }
+                }
+                catch (IOException)
+                {
+                    // Still being written.
+                }
+            }
+
+            await Task.Delay(50);
+        }
+
+        throw new TimeoutException($"No mail to {recipient} that holds {holds} in {MailFolder}.");
     }
 
     /// <summary>An address no other test uses.</summary>
