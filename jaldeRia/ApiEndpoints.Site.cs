@@ -175,7 +175,8 @@ public static partial class ApiEndpoints
                 HowFoundK = form.HowFound?.HowFoundK ?? form.HowFoundK,
                 AdditionalInformation = form.AdditionalInformation,
             }))));
-        app.MapDelete(ApiRoute.PrayForLeaderEmail, async (string emailAddress, IPflRepository repository) =>
+        // The rest of the path, since the client puts the address in it unencoded (it may hold '/').
+        app.MapDelete(ApiRoute.PrayForLeaderEmail.Replace("{emailAddress}", "{*emailAddress}"), async (string emailAddress, IPflRepository repository) =>
             Results.Ok(await repository.UnsubscribeAsync(emailAddress)));
         app.MapGet(ApiRoute.HowFound, (IPflRepository repository) => repository.GetHowFoundAsync());
 

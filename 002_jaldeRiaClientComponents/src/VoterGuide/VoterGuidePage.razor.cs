@@ -110,6 +110,14 @@ public partial class VoterGuidePage
             //check to see if the stateK was done.
             if ((newRequestRequest.StateK??"").Trim().IsNullOrEmpty())
             {
+                // Every state route gives a StateK. Without one, this pass comes from the app
+                // state's cascade on navigation, before the router hands over the new route's
+                // parameters: wait for them.
+                if (StateK == null)
+                {
+                    return;
+                }
+
                 //then push that url back to /home.
                 NavigationManager.NavigateTo("/home", forceLoad: false);
             }

@@ -1,5 +1,8 @@
 using Bunit;
+using jaldeRia.Client.Components.Demo;
+using jaldeRia.Client.Components.Issues;
 using jaldeRia.Tests.Site;
+using Microsoft.AspNetCore.Components;
 
 namespace jaldeRia.Tests.Content;
 
@@ -13,12 +16,26 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
     [InlineData("/demo/gauges", "Leans Conservative")]
     [InlineData("/demo/hero", "Title of image: Utah_cap")]
     [InlineData("/issue/3?culture=es-US", "Impuestos y gasto")]
+    [InlineData("/act/become-panelist", "13,000+")]
     public async Task APageShowsItsContent(string uri, string text)
     {
         await using var site = ContentSite.Visitor(factory);
         var cut = site.Page(uri);
 
         cut.WaitForAssertion(() => Assert.Contains(text, cut.Markup), TestSite.Wait);
+    }
+
+    [Fact]
+    public async Task TheSiteMapsIssueAndStyleLinksLeadToThosePages()
+    {
+        await using var site = ContentSite.Visitor(factory);
+        var map = site.Page("/sitemap");
+        map.WaitForAssertion(() => map.Find("a[href='/demo/styles']"), TestSite.Wait);
+        var links = map.FindAll("a").Where(x => x.TextContent.StartsWith("Issue - ") || x.TextContent == "Demo - Styles").ToList();
+
+        Assert.Equal(7, links.Count);
+        Assert.All(links, link => Assert.Equal(link.TextContent == "Demo - Styles" ? typeof(StylesPage) : typeof(IssueLandingPage),
+            site.Page(link.GetAttribute("href")!).FindComponent<RouteView>().Instance.RouteData.PageType));
     }
 
     [Fact]

@@ -55,7 +55,8 @@ public class PrayForLeadersFormTests(SiteApiFactory factory) : IClassFixture<Sit
     [Fact]
     public async Task TheUnsubscribeLinkTakesTheAddressOffTheListAndNamesIt()
     {
-        var email = SiteApiFactory.NewEmail("lyn");
+        // The address holds a '/', which the unsubscribe route carries in its path.
+        var email = SiteApiFactory.NewEmail("ly/n");
         await using var site = new TestSite(factory);
         var form = Fill(site, "120 State St, Madison, WI 53703", email, "Social media");
         form.Button("Sign me up").Click();

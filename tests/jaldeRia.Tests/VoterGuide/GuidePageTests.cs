@@ -3,6 +3,7 @@ using Bunit;
 using IVG.Data.Libs.DbEnums;
 using IVG.Data.Libs.Extensions;
 using jaldeRia.Client.Components.VoterGuide;
+using jaldeRia.Tests.Content;
 using jaldeRia.Tests.Site;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
@@ -36,6 +37,19 @@ public class GuidePageTests(SiteApiFactory factory) : IClassFixture<SiteApiFacto
         cut.WaitForAssertion(() => Assert.Contains("May 06, 2028", cut.Markup), Wait);
         Assert.Contains("Apr 01, 2028", cut.Markup);
         Assert.EndsWith("/teltanix/state/texas", site.Services.GetRequiredService<NavigationManager>().Uri);
+    }
+
+    [Fact]
+    public async Task AStateLinkFollowedFromTheGuideWithoutAnAddressOpensThatStatesGuide()
+    {
+        await using var site = ContentSite.Visitor(factory);
+        var cut = site.Page("/teltanix");
+        cut.WaitForAssertion(() => cut.Find("path#OH"), Wait);
+
+        site.Navigation.NavigateTo("/teltanix/state/oh");
+
+        cut.WaitForAssertion(() => Assert.Contains("We are working on the Ohio voter guides.", cut.Markup), Wait);
+        Assert.EndsWith("/teltanix/state/oh", site.Navigation.Uri);
     }
 
     [Fact]

@@ -191,6 +191,19 @@ public class PlansBanner : IVG_ComponentBase
     private static readonly QueryResearchStatsRequest _request = new() {Years = [2024]};
 
     /// <summary>
+    /// Fetches the stats with the request and shows them in StatsView, which uses sequence
+    /// numbers 4–29.
+    /// </summary>
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<Fetch<IEnumerable<IVG_ResearchStats>?, QueryResearchStatsRequest>>(0);
+        builder.AddComponentParameter(1, "Args", _request);
+        builder.AddComponentParameter(2, "FetchFunc", new Func<QueryResearchStatsRequest, Task<IEnumerable<IVG_ResearchStats>?>>(ApiStatsService.GetResearchStats));
+        builder.AddAttribute(3, "OkView", (RenderFragment<IEnumerable<IVG_ResearchStats>?>)(stats => StatsView(stats!)));
+        builder.CloseComponent();
+    }
+
+    /// <summary>
     /// A missing figure shows as "N/A". Otherwise the number is grouped with no decimals in the
     /// voter's culture: 12345 renders as "12,345" under en-US.
     /// </summary>
