@@ -15,7 +15,7 @@ public class ContentPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFac
     [InlineData("/act", "Compare the party platforms")]
     [InlineData("/demo/gauges", "Leans Conservative")]
     [InlineData("/demo/hero", "Title of image: Utah_cap")]
-    [InlineData("/issue/3?culture=es-US", "Impuestos y gasto")]
+    [InlineData("/issue/6?culture=es-US", "Seguridad fronteriza")]
     [InlineData("/act/become-panelist", "13,000+")]
     public async Task APageShowsItsContent(string uri, string text)
     {

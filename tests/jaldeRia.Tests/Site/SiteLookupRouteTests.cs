@@ -49,11 +49,11 @@ public class SiteLookupRouteTests(SiteApiFactory factory) : IClassFixture<SiteAp
         var issues = new ApiIssueArticleService(factory.Api);
 
         var all = await issues.GetIssueArticlesAsync(new GetIssueArticleRequest());
-        var education = await issues.GetIssueArticleAsync(new GetIssueArticleRequest { IssueArticleK = 4 });
+        var healthcare = await issues.GetIssueArticleAsync(new GetIssueArticleRequest { IssueArticleK = 4 });
 
-        Assert.Equal(new[] { 1, 2, 3, 4 }, all.Select(x => x.IssueArticleK));
-        Assert.Equal("Educación", education.SpanishLanguage!.TranslationTitleData.Value);
-        Assert.Contains("school choice", education.EnglishLanguage!.TranslationRepublicanPartyPlatformData.Value);
+        Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, all.Select(x => x.IssueArticleK));
+        Assert.Equal("Salud", healthcare.SpanishLanguage!.TranslationTitleData.Value);
+        Assert.Contains("market-based care", healthcare.EnglishLanguage!.TranslationRepublicanPartyPlatformData.Value);
         Assert.Equal(0, (await issues.GetIssueArticleAsync(new GetIssueArticleRequest { IssueArticleK = 40 })).IssueArticleK);
     }
 
