@@ -63,9 +63,8 @@ public class ClientBrowserInfoService : IBrowserInfoService
 
     public async Task<bool> HasQueryStringParameter(string name)
     {
-        // The name is built into the identifier string, so a name containing a quote changes what
-        // gets invoked.
-        return await _jsRuntime.InvokeAsync<bool>("hasQueryStringParameter('" + name + "')", []);
+        // The name is passed as an argument to the JavaScript function.
+        return await _jsRuntime.InvokeAsync<bool>("hasQueryStringParameter", [name]);
     }
 
 }
