@@ -16,12 +16,13 @@ public interface IClearableLazyCache : IAppCache
 
 /// <summary>
 /// Wraps the cache so callers always get deep clones and never mutate the stored object; it also
-/// records keys so Clear can remove them. The key list is a plain List with no locking.
+/// records keys so Clear can remove them. The key list is a plain List guarded by a lock.
 /// </summary>
 public class VG_Cache : IClearableLazyCache
 {
 	private readonly IAppCache _appCache;
 	private List<string> _cacheKeys = new();
+	private readonly object _keysLock = new();
 
 	public VG_Cache(IAppCache appCache)
 	{
@@ -30,6 +31,7 @@ public class VG_Cache : IClearableLazyCache
 
 	public void Add<T>(string key, T item, MemoryCacheEntryOptions policy)
 	{
+		lock (_keysLock)
 		if(_cacheKeys.Contains(key) == false)
 			_cacheKeys.Add(key);
 		
@@ -38,6 +40,7 @@ public class VG_Cache : IClearableLazyCache
 
 	public T Get<T>(string key)
 	{
+		lock (_keysLock)
 		if(_cacheKeys.Contains(key) == false)
 			_cacheKeys.Add(key);
 		
@@ -47,6 +50,7 @@ public class VG_Cache : IClearableLazyCache
 
 	public async Task<T> GetAsync<T>(string key)
 	{
+		lock (_keysLock)
 		if(_cacheKeys.Contains(key) == false)
 			_cacheKeys.Add(key);
 		
@@ -66,6 +70,7 @@ public class VG_Cache : IClearableLazyCache
 
 	public T GetOrAdd<T>(string key, Func<ICacheEntry, T> addItemFactory)
 	{
+		lock (_keysLock)
 		if(_cacheKeys.Contains(key) == false)
 			_cacheKeys.Add(key);
 		
@@ -80,17 +85,19 @@ public class VG_Cache : IClearableLazyCache
 
 	public T GetOrAdd<T>(string key, Func<ICacheEntry, T> addItemFactory, MemoryCacheEntryOptions policy)
 	{
+		lock (_keysLock)
 		if(_cacheKeys.Contains(key) == false)
 			_cacheKeys.Add(key);
 		
 		var result = _appCache.GetOrAdd(key, addItemFactory, policy);
-		_appCache.Add(key, result.DeepClone());
+		_appCache.Add(key, result.DeepClone(), policy);
 
 		return result.DeepClone();
 	}
 
 	public async Task<T> GetOrAddAsync<T>(string key, Func<ICacheEntry, Task<T>> addItemFactory)
 	{
+		lock (_keysLock)
 		if(_cacheKeys.Contains(key) == false)
 			_cacheKeys.Add(key);
 		
@@ -102,13 +109,13 @@ public class VG_Cache : IClearableLazyCache
 
 	public async Task<T> GetOrAddAsync<T>(string key, Func<ICacheEntry, Task<T>> addItemFactory, MemoryCacheEntryOptions policy)
 	{
+		lock (_keysLock)
 		if(_cacheKeys.Contains(key) == false)
 			_cacheKeys.Add(key);
 		
 		var result = await _appCache.GetOrAddAsync(key, addItemFactory, policy);
-		// On a hit this also re-adds with default expiry, so the decorators' one-day offset is
-		// replaced by the default policy on every call.
-		_appCache.Add(key, result.DeepClone());
+		// On a hit this also re-adds the entry, keeping the policy it was requested with.
+		_appCache.Add(key, result.DeepClone(), policy);
 
 		return result.DeepClone();
 	}
@@ -123,13 +130,16 @@ public class VG_Cache : IClearableLazyCache
 
 	public void Clear()
 	{
-		foreach (var cacheKey in _cacheKeys)
+		lock (_keysLock)
 		{
-			_appCache.Remove(cacheKey);
-		}
+			foreach (var cacheKey in _cacheKeys)
+			{
+				_appCache.Remove(cacheKey);
+			}
 
-		// Reset after the loop, since the list cannot change while it is enumerated.
-		_cacheKeys = new List<string>();
+			// Reset after the loop, since the list cannot change while it is enumerated.
+			_cacheKeys = new List<string>();
+		}
 
 	}
 
