@@ -35,10 +35,10 @@ public class ContentService : IContentService
 		return contents.GroupBy(p => p.Label.ToLower())
 			.ToDictionary(grouping => grouping.Key, grouping =>
 			{
-				// Prefers a non-blank value in the requested culture; a null CultureInfoK throws
-				// here.
+				// Prefers a non-blank value in the requested culture; a null CultureInfoK matches
+				// nothing here.
 				var value = grouping
-					.FirstOrDefault(pairModel =>pairModel.CultureInfoK.ToLower() == contentRequest.CultureInfoK.ToLower() && !pairModel.Value.IsNullOrWhiteSpace())?.Value;
+					.FirstOrDefault(pairModel =>pairModel.CultureInfoK.ToLower() == contentRequest.CultureInfoK?.ToLower() && !pairModel.Value.IsNullOrWhiteSpace())?.Value;
 				if (!value.IsNullOrWhiteSpace())
 					return value!;
 
