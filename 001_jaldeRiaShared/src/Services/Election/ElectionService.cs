@@ -310,7 +310,7 @@ namespace jaldeRia.Shared.Services.Election
             }
             if (request.ElecK != null)
             {
-                filterList.Add(x => x.ElecK > request.ElecK);
+                filterList.Add(x => x.ElecK == request.ElecK);
             }
 
             string includeProperties = request.IncludeProperties;
