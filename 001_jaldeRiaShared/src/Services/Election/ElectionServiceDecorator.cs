@@ -103,8 +103,8 @@ public class ElectionServiceDecorator(
 		using var logger = _logger.LogEntryExit(this, LogLevel.Trace, nameof(GetElectionLinks), request);
 		try
 		{
-			//Fetch from the DB if the cache is not being passed a StateK
-			if (request.StateK.IsNullOrEmpty())
+			//Fetch from the DB if the cache is not being passed a StateK, or an election is excluded
+			if (request.StateK.IsNullOrEmpty() || request.ExcludeElecK.HasValue)
 			{
 				_logger.LogDebug(
 					"Cache:ElectionLinks: The cache is not being used for the request of [{@Request}].", request);
@@ -116,8 +116,8 @@ public class ElectionServiceDecorator(
 			var absoluteExpirationRelativeToNow = TimeSpan.FromHours(24);
 			var slidingExpiration = TimeSpan.FromMinutes(60);
 
-			// The key depends only on StateK; ExcludeElecK is not part of it, so a cached result
-			// stored for one ExcludeElecK is returned for requests with any other value.
+			// The key depends only on StateK; requests with an ExcludeElecK were routed away above,
+			// so only results without an exclusion are cached here.
 			var key = DistributedCacheKeys.GetElectionLinksForStateKKey(request.StateK);
 			var instanceKey = _appSettings.InstanceName + key;
 
