@@ -102,10 +102,10 @@ public static partial class ApiEndpoints
                 ? Results.Ok(await service.GetIssueArticlesAsync(request))
                 : OkOrNotFound(await service.GetIssueArticleAsync(request)));
 
-        // Store items ("api/store-item/" lists them; the client asks for one as "api/store-item//{k}")
+        // Store items ("api/store-item/" lists them, "api/store-item/{k}" is one)
         app.MapGet(ApiRoute.StoreItem, (IStoreItemRepository repository) => repository.GetAsync());
-        app.MapGet(ApiRoute.StoreItem + "{*storeItemK}", async (string storeItemK, IStoreItemRepository repository) =>
-            int.TryParse(storeItemK.Trim('/'), out var key) ? OkOrNotFound(await repository.GetByIDAsync(key)) : Results.NotFound());
+        app.MapGet(ApiRoute.StoreItemStoreItemK, async (int storeItemK, IStoreItemRepository repository) =>
+            OkOrNotFound(await repository.GetByIDAsync(storeItemK)));
 
         // Partners
         app.MapPost(ApiRoute.Partners, (GetPartnersRequest request, IPartnerService service) => service.GetActivePartners(request));

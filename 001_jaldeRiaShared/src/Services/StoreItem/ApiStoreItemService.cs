@@ -37,9 +37,9 @@ public class ApiStoreItemService : IApiStoreItemService
     /// <returns></returns>
     public async Task<StoreItemModel> GetAsync(GetStoreItemRequest request)
     {
-        // A null StoreItemK produces a URL ending in "//" with no key, and the call falls back to
+        // A null StoreItemK produces a URL ending in "/" with no key, and the call falls back to
         // an empty model when it does not succeed.
-        var url = $"api/store-item//{request.StoreItemK}";
+        var url = $"api/store-item/{request.StoreItemK}";
         IVG_EntityResponse<StoreItemModel> response = await _apiService.GetAsync<StoreItemModel>(url);
         if (response.HttpResponse != null && response.HttpResponse.IsSuccessStatusCode && response.Data != null)
         {
