@@ -130,14 +130,14 @@ public class VoterGuideService : TordeVikService
 							   .Length == 2))
 						{
 							request.VoterGuideRequestType = VoterGuideRequestType.AllInState;
-							// mrState is preferred. Otherwise mrAddress is used as the state, even
-							// though the two-character test above was made on mrMatchedAddr.
+							// mrState is preferred. Otherwise the two-character mrMatchedAddr is
+							// used as the state.
 							request.StateK
 								= !(voter.mrState ?? ""
 								   ).Trim()
 								   .IsNullOrEmpty()
 									? voter.mrState.Trim()
-									: voter.mrAddress
+									: voter.mrMatchedAddr
 										   .Trim();
 							rtn = await GetVoterGuideAllInState(request);
 						}
@@ -486,9 +486,9 @@ public class VoterGuideService : TordeVikService
 				// measures that match the voter's districts.
 				FilterForVotingDistricts(electionPublished, votingDistricts);
 
-				// An election with no races for this address is dropped. That lets the created
-				// election and the "coming soon" display take over instead.
-				if (electionPublished.Races.Count == 0)
+				// An election with no races or measures for this address is dropped. That lets the
+				// created election and the "coming soon" display take over instead.
+				if (electionPublished.Races.Count == 0 && electionPublished.BallotMeasures.Count == 0)
 					electionPublished = null;
 			}
 		}
@@ -562,7 +562,7 @@ public class VoterGuideService : TordeVikService
 	private void FilterOfficeLevels(VgFinalElectionRecord electionFinalPublished)
 	{
 		// The office levels are rebuilt from the filtered races and measures. A level shared by
-		// races and measures can be added twice, and a key missing from the dictionary throws.
+		// races and measures is added once, and a key missing from the dictionary throws.
 		electionFinalPublished.OfficeLevels = new List<PoliticalOfficeLevelModel>();
 
 		var officeLevelK = electionFinalPublished.Races
@@ -586,7 +586,7 @@ public class VoterGuideService : TordeVikService
 		{
 			var officeLevel = _lookupService.DictPoliticalOfficeLevels[val];
 
-			if (officeLevel != null)
+			if (officeLevel != null && !electionFinalPublished.OfficeLevels.Contains(officeLevel))
 				electionFinalPublished.OfficeLevels.Add(officeLevel);
 		}
 	}
