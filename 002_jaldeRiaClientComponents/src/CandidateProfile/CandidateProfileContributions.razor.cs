@@ -28,9 +28,11 @@ public class CandidateProfileContributions : IVG_ComponentBase
 
     /// <summary>
     /// Guard for the one-shot fetch. It starts at -1 and FetchCandidateData sets it to 3. Any later
-    /// call then returns null without calling the service again.
+    /// call for the same Request then returns null without calling the service again.
     /// </summary>
     private int _key = -1;
+
+    private GetCandidateRequest _fetchedRequest;
 
     [Parameter]
     public Action<CandidateProfileSectionModel> OnLoaded { get; set; }
@@ -193,7 +195,7 @@ public class CandidateProfileContributions : IVG_ComponentBase
         }
 
         // Key has been fetched, just return (Don't want an infinite loop on failure)
-        if (_key == 3)
+        if (_key == 3 && ReferenceEquals(request, _fetchedRequest))
         {
             // This also stops retries after a failed call, because the key was already set before
             // the service was called.
@@ -202,6 +204,7 @@ public class CandidateProfileContributions : IVG_ComponentBase
 
         // Mark key as resolved
         _key = 3;
+        _fetchedRequest = request;
 
 
         CandidateProfileContributionModel response = null;
