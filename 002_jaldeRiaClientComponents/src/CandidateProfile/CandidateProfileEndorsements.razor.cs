@@ -29,9 +29,11 @@ public class CandidateProfileEndorsements : IVG_ComponentBase
 
     /// <summary>
     /// Guard for the one-shot fetch. It starts at -1 and FetchCandidateData sets it to 2. Any later
-    /// call then returns null without calling the service again.
+    /// call with the same Request then returns null without calling the service again.
     /// </summary>
     private int _key = -1;
+
+    private GetCandidateRequest _fetchedRequest;
 
     [Parameter]
     public Action<CandidateProfileSectionModel> OnLoaded { get; set; }
@@ -213,7 +215,7 @@ public class CandidateProfileEndorsements : IVG_ComponentBase
         }
 
         // Key has been fetched, just return (Don't want an infinite loop on failure)
-        if (_key == 2)
+        if (_key == 2 && ReferenceEquals(_fetchedRequest, request))
         {
             // This also stops retries after a failed call, because the key was already set before
             // the service was called.
@@ -222,6 +224,7 @@ public class CandidateProfileEndorsements : IVG_ComponentBase
 
         // Mark key as resolved
         _key = 2;
+        _fetchedRequest = request;
 
 
         CandidateProfileEndorsementModel response = null;
