@@ -35,6 +35,8 @@ public class CandidateProfileQuestionnaire : IVG_ComponentBase
 
     private int _key = -1;
 
+    private GetCandidateRequest _fetchedRequest;
+
     bool ShowDisclaimer(CandidateProfileQuestionnaireModel candidateQuestionnaire) => candidateQuestionnaire?.ShowSurveyDisclaimer ?? false;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -209,12 +211,13 @@ public class CandidateProfileQuestionnaire : IVG_ComponentBase
         }
 
         // If this Component is rebuilt with the same parameters, then don't refresh data.
-        if (_key == 6)
+        if (_key == 6 && ReferenceEquals(request, _fetchedRequest))
         {
             return null;
         }
 
         _key = 6;
+        _fetchedRequest = request;
 
         var response = default(CandidateProfileQuestionnaireModel);
         var section = _candidateProfileSections[CandidateProfileSectionTypes.Questionnaire];
