@@ -229,7 +229,7 @@ public class CandidateProfileScoreCards : IVG_ComponentBase
         }
         ));
         // Keying the Fetch component on the Request instance makes a new instance replace the
-        // component instead of updating it. Because _key is already 1, the new fetch returns null.
+        // component instead of updating it, so the new fetch loads for the new request.
         __builder.SetKey(Request);
         __builder.CloseComponent();
     }
@@ -254,6 +254,11 @@ public class CandidateProfileScoreCards : IVG_ComponentBase
     /// A value of -1 means no load has started and 1 means one has. No other values are used.
     /// </summary>
     int _key = -1;
+
+    /// <summary>
+    /// The request that the last load was started for.
+    /// </summary>
+    GetCandidateRequest? _keyRequest;
 
     /// <summary>
     /// Opens a dialog showing the organization name and its description for the clicked scorecard.
@@ -304,8 +309,8 @@ public class CandidateProfileScoreCards : IVG_ComponentBase
 
     /// <summary>
     /// Loads the scorecards for one request and records the outcome on the shared Scorecards
-    /// section model. It returns null when the cascaded sections are missing, on every call after
-    /// the first, when there are no scorecards, and when the request throws.
+    /// section model. It returns null when the cascaded sections are missing, on a repeated call
+    /// for the same request, when there are no scorecards, and when the request throws.
     /// </summary>
     async Task<CandidateProfileScorecardModel?> FetchCandidateData(GetCandidateRequest request)
     {
@@ -316,15 +321,16 @@ public class CandidateProfileScoreCards : IVG_ComponentBase
             return null;
         }
 
-        // _key limits the load to one run per component instance. Later calls, including one for a
-        // new Request, return null without calling the API or OnLoaded.
-        if (_key == 1)
+        // _key limits the load to one run per request. Later calls for the same Request return
+        // null without calling the API or OnLoaded.
+        if (_key == 1 && ReferenceEquals(request, _keyRequest))
         {
             return null;
         }
         else
         {
             _key = 1;
+            _keyRequest = request;
         }
 
         CandidateProfileScorecardModel? response = null;
