@@ -278,7 +278,8 @@ public class PostcardMailingPopup : IVG_ComponentBase
 
         if (validatedEmail.IsNullOrEmpty() &&
             validatedFirstname.IsNullOrEmpty() &&
-            validatedLastname.IsNullOrEmpty()
+            validatedLastname.IsNullOrEmpty() &&
+            (PostCardMailingAddress is not null || !string.IsNullOrEmpty(_signupFormData.VotingState))
         )
         {
             // A known mailing address replaces what the voter typed for state and fills the voting

@@ -62,6 +62,9 @@ public class PostcardMailingTests(SiteApiFactory factory) : IClassFixture<SiteAp
         var cut = OpenPopup(site, "/Engagement", "Remind me");
 
         Fill(cut, "Nia", email);
+        // Without a card the state is asked for: a claim without it is not taken.
+        await cut.Button("Remind me").ClickAsync(new());
+        Assert.Single(cut.FindAll(".mud-dialog"));
         cut.Choose("State where you vote", "WI");
         cut.Button("Remind me").Click();
 
