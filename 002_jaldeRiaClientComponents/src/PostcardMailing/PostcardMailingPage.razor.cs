@@ -257,9 +257,10 @@ namespace jaldeRia.Client.Components.PostcardMailing
                 // stays open until the user submits, so otherwise the page would wait on it.
                 await InvokeAsync(StateHasChanged);
 
-                if (_creative is null)
+                if (_creative is null || _pageContents is null)
                 {
                     NavigationManager.NavigateTo("/", forceLoad: false, replace: false);
+                    return;
                 }
 
                 // ShowPopup's own flag keeps repeated parameter sets from opening a second dialog.
