@@ -127,10 +127,8 @@ public class ElectionSearchResult : IVG_ComponentBase
 
             if (billCountsList.Any())
             {
-                var bill = billCountsList[0];
-                // Only the first ballot measure entry is shown in Spanish; any further levels are
-                // dropped, unlike the English branch, which lists them all.
-                billCounts = $"{bill.Count}  {bill.OfficeLevelText}";
+                // Every ballot measure level is listed in Spanish, as in the English branch.
+                billCounts = string.Join(", ", billCountsList.Select(bill => $"{bill.Count}  {bill.OfficeLevelText}"));
             }
         }
         else
