@@ -133,14 +133,15 @@ where TFiltersType : ISearchFilters, new()
         {
             try
             {
+                _hasError = false;
                 _searchRequest.CultureInfoK = AppState.MrCulture;
 
                 _pagedSearchResults = await SearchFunc(_searchRequest);
             }
             catch (Exception e)
             {
-                // _hasError is never reset in this component, so after one failure the error view
-                // stays for later searches.
+                // _hasError is reset at the start of each search, so the error view only reflects
+                // the latest search.
                 _hasError = true;
                 Logger.LogError(e, "An error occurred while trying to perform the search.");
             }
