@@ -33,10 +33,6 @@ public class SearchPage : IVG_ComponentBase
         builder.AddComponentParameter(6, "SignupWaitTime", 30);
         builder.CloseComponent();
 
-        builder.OpenComponent<LogVisit>(7);
-        builder.AddComponentParameter(8, "WebPageK", WebPage.Search);
-        builder.CloseComponent();
-
         builder.OpenComponent<FetchContent<SearchPageContents>>(9);
         // The key matches the contents class name, the same convention as PrintPageContents.Id.
         builder.AddComponentParameter(10, "ComponentK", "SearchPageContents");

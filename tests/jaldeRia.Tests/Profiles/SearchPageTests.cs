@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Bunit;
+using jaldeRia.Client.Components._Shared;
 using jaldeRia.Client.Components._Shared.Pagination;
 using jaldeRia.Client.Components.Search;
 using jaldeRia.Tests.Site;
@@ -30,6 +31,8 @@ public class SearchPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFact
     {
         await using var site = new TestSite(factory);
         var cut = Search(site);
+        // The page logs its visit once.
+        Assert.Single(cut.FindComponents<LogVisit>());
 
         cut.Find("input[maxlength='30']").Input("an");
         cut.WaitForAssertion(() => Assert.Contains("THOMAS BRANDT (REP)", cut.Markup), Wait);
