@@ -169,7 +169,7 @@ public class CandidateProfilePage : IVG_ComponentBase {
     private void BuildCandidateHeader(RenderTreeBuilder builder, PublishedCandidateModel candidateModel) {
         var candidate = candidateModel.Candidate;
 
-        if (!candidate.WinnerStatus.WinnerStatusCode.Trim().IsNullOrEmpty()) {
+        if (!string.IsNullOrEmpty(candidate.WinnerStatus.WinnerStatusCode?.Trim())) {
             builder.OpenComponent<MudChip<string>>(0);
             builder.AddComponentParameter(1, "Style", CandidateHelper.GetWinnerStatusChipStyle(candidate.WinnerStatus.Color));
             builder.AddComponentParameter(2, "ChildContent", (RenderFragment)(chipBuilder =>

@@ -112,9 +112,8 @@ public class CandidateProfileLandscapeCard : IVG_ComponentBase
 
     private void BuildCandidateStatus(RenderTreeBuilder builder)
     {
-        // Trim is called before the empty check, so a null status code throws here rather than
-        // skipping the chip; a code of only spaces shows no chip.
-        if (!Candidate.WinnerStatus.WinnerStatusCode.Trim().IsNullOrEmpty())
+        // A null status code skips the chip; a code of only spaces shows no chip.
+        if (!string.IsNullOrEmpty(Candidate.WinnerStatus.WinnerStatusCode?.Trim()))
         {
             builder.OpenComponent<MudChip<string>>(40);
             builder.AddComponentParameter(41, "Style", GetWinnerStatusChipStyle());

@@ -21,10 +21,9 @@ namespace jaldeRia.Client.Components.VoterGuide.Candidate
 			__builder.AddComponentParameter(4, "Justify", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Nullable<global::MudBlazor.Justify>>(new global::System.Nullable<global::MudBlazor.Justify>(global::MudBlazor.Justify.Center)));
 			__builder.AddAttribute(5, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
 			{
-				// The chip shows only when the status code has non-whitespace text. The code is
-				// trimmed before the check, so a null WinnerStatus or WinnerStatusCode throws here
-				// rather than hiding the chip.
-				if (!Candidate.WinnerStatus.WinnerStatusCode.Trim().IsNullOrEmpty())
+				// The chip shows only when the status code has non-whitespace text; a null code
+				// hides it.
+				if (!string.IsNullOrEmpty(Candidate.WinnerStatus.WinnerStatusCode?.Trim()))
 				{
 					__builder2.OpenElement(6, "div");
 					__builder2.OpenComponent<global::MudBlazor.MudChip<string>>(7);
