@@ -86,9 +86,9 @@ namespace jaldeRia.Client.Components.VoterGuide.Candidate
 				__builder2.AddComponentParameter(34, "PartnerK", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(AppState.Voter.mrPartnerK));
 				__builder2.AddComponentParameter(35, "Candidate", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::IVG.Data.Records.VGFinal.ICandidateBasic>(Candidate));
 				__builder2.CloseComponent();
-				// GradeK.Value throws when the candidate has no grade. The same rule gates the
+				// The link is omitted when the candidate has no grade. The same rule gates the
 				// research banner, so the link text and the banner link appear together.
-				if (IVG.Data.Models.VgFinal.CandidateModel.GetShouldShowDetailsLink(Candidate.GradeK.Value, _race, _election))
+				if (Candidate.GradeK.HasValue && IVG.Data.Models.VgFinal.CandidateModel.GetShouldShowDetailsLink(Candidate.GradeK.Value, _race, _election))
 				{
 					__builder2.OpenComponent<global::MudBlazor.MudText>(36);
 					__builder2.AddComponentParameter(37, "Typo", (object)global::MudBlazor.Typo.body2);
