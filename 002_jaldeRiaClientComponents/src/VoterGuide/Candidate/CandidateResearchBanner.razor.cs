@@ -12,9 +12,9 @@ namespace jaldeRia.Client.Components.VoterGuide.Candidate
 	{
 		protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
 		{
-			// GradeK.Value throws for an ungraded candidate; the same rule gates the profile link
+			// An ungraded candidate gets no link; the same rule gates the profile link
 			// in the portrait.
-			if (IVG.Data.Models.VgFinal.CandidateModel.GetShouldShowDetailsLink(_candidate.GradeK.Value, _race, _election))
+			if (_candidate.GradeK.HasValue && IVG.Data.Models.VgFinal.CandidateModel.GetShouldShowDetailsLink(_candidate.GradeK.Value, _race, _election))
 			{
 				__builder.OpenComponent<IVG_Link>(0);
 				__builder.AddComponentParameter(1, "Href", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Client.Components.VoterGuide.Candidate.CandidateHelper.GetCandidateProfileURL(_candidate, _race, _election, _qsSuffix)));

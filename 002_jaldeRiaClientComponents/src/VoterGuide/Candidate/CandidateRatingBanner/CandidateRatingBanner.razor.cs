@@ -54,9 +54,8 @@ namespace jaldeRia.Client.Components.VoterGuide.Candidate.CandidateRatingBanner
                 __builder.CloseComponent();
             }
 
-            // GradeK.Value throws when GradeK is null, so a candidate without it cannot render
-            // this banner.
-            if (CandidateModel.GetShouldShowDetailsLink(Candidate.GradeK.Value, _race, _election))
+            // A candidate without a GradeK gets no link.
+            if (Candidate.GradeK.HasValue && CandidateModel.GetShouldShowDetailsLink(Candidate.GradeK.Value, _race, _election))
             {
                 RenderFragment linkContent = linkBuilder =>
                 {
