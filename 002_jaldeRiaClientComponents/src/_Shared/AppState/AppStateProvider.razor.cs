@@ -407,8 +407,8 @@ public class AppStateProvider : ComponentBase
     }
 
     /// <summary>
-    /// A failure returns a placeholder with key 0 rather than throwing, so voter creation can still
-    /// proceed.
+    /// A failure returns a placeholder with the stored key (0 without one) rather than throwing, so
+    /// voter creation can still proceed.
     /// </summary>
     private async Task<EmailSubscriberResponse> GetOrInitSubscriber(string email, string address,
         AppStateStorage storage)
@@ -437,7 +437,7 @@ public class AppStateProvider : ComponentBase
         return new EmailSubscriberResponse
         {
             CrmSyncStatusK = 0,
-            EmailListSubscriberK = 0
+            EmailListSubscriberK = storage?.SubscriberK ?? 0
         };
     }
 
