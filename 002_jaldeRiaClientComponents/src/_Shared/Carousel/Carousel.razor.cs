@@ -44,6 +44,12 @@ public class Carousel : IVG_ComponentBase, IAsyncDisposable
         StateHasChanged();
     }
 
+    public void RemoveItem(CarouselItem item)
+    {
+        if (_items.Remove(item))
+            StateHasChanged();
+    }
+
     private async Task Next()
     {
         await JsRuntime.InvokeAsync<string>("nextSlide", _carouselRef);
@@ -150,7 +156,7 @@ public class Carousel : IVG_ComponentBase, IAsyncDisposable
     }
 }
 
-public class CarouselItem : ComponentBase
+public class CarouselItem : ComponentBase, IDisposable
 {
     [CascadingParameter] public Carousel? Carousel { get; set; }
     [Parameter] public RenderFragment ChildContent { get; set; }
@@ -159,5 +165,10 @@ public class CarouselItem : ComponentBase
     {
         // Without a surrounding Carousel, the cascading value is null and the item is never shown.
         Carousel?.AddItem(this);
+    }
+
+    public void Dispose()
+    {
+        Carousel?.RemoveItem(this);
     }
 }
