@@ -132,10 +132,11 @@ public class MapBanner : IVG_ComponentBase
                 !s.DoCoverStateLegislatureRaces)
             .ToList();
 
-        // Federal-only is every remaining state, including null entries and states without federal
+        // Federal-only is every remaining non-null state, including states without federal
         // coverage, since the other two groups are removed by reference equality on the same list
         // items.
         var federalOnlyStates = researchStats.StateStats
+            .Where(s => s != null)
             .Except(fullCoverageStates)
             .Except(statewideOnlyStates)
             .ToList();
