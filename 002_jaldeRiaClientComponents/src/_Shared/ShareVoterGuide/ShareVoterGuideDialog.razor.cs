@@ -120,6 +120,11 @@ namespace jaldeRia.Client.Components._Shared.ShareVoterGuide
             // if we've already loaded in the candidates for this ballot,
             // we should not repeat the process again
             if (VoterGuide.BallotInfo.ElecK is null || _key == VoterGuide.BallotInfo.ElecK) return;
+            if (VoterGuide.BallotInfo.PublishedElection is null)
+            {
+                _hasError = true;
+                return;
+            }
             _key = VoterGuide.BallotInfo.ElecK.Value;
             await GetCandidates(VoterGuide.BallotInfo.PublishedElection.Races);
         }
