@@ -45,6 +45,7 @@ public class CandidateMediaContentModelMaker(IElectionService electionService, I
         if (can == null)
         {
             logger.LogWarning("When trying to make CandidateMediaContentModelMaker with this input: @{request}, it had , it had @{responses} responses, when it should have had one", request, candidate.Count);
+            return await new DefaultSocialMediaContentModelMaker().MakeModel(routeData, cultureInfoK, resetCache);
         }
         
         var raceTitle = DisplayRules.FormatRaceTitle(can.Race?.Text ?? "");
