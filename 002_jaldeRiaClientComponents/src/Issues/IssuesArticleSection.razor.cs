@@ -88,9 +88,8 @@ public partial class IssuesArticleSection : IVG_ComponentBase
         }
 
 
-        // Every article needs a language whose CultureInfoK matches the current culture (ignoring
-        // case); otherwise First throws.
-        _articleOptions = _articles.Select(a => (a.IssueArticleK, a.Languages.First(x => x.CultureInfoK.ToLower() == AppState.MrCulture.ToLower()).TranslationTitleData.Value));
+        // Each option takes the title in the current culture (ignoring case), else the English one.
+        _articleOptions = _articles.Select(a => (a.IssueArticleK, (a.Languages.FirstOrDefault(x => x.CultureInfoK.ToLower() == AppState.MrCulture.ToLower()) ?? a.EnglishLanguage).TranslationTitleData.Value));
     }
 
     /// <summary>

@@ -71,9 +71,11 @@ public class IssuesSocialMediaContentModelMaker : IVoterSiteSocialMediaContentMo
 
         int limit;
 
-        // First throws when the article has no translation for the requested culture; the match
-        // ignores case.
-        var languageIndex = issueArticleModel.Languages.First(x => x.CultureInfoK.ToLower() == cultureInfoK.ToLower());
+        // Falls back to the default content when the article has no translation for the requested
+        // culture; the match ignores case.
+        var languageIndex = issueArticleModel.Languages.FirstOrDefault(x => x.CultureInfoK.ToLower() == cultureInfoK.ToLower());
+        if (languageIndex is null)
+            return await new DefaultSocialMediaContentModelMaker().MakeModel(routeData, cultureInfoK, resetCache);
 
         // Caps the teaser at 150 characters, so a 400-character body gives its first 150 and a
         // 90-character body is kept whole.

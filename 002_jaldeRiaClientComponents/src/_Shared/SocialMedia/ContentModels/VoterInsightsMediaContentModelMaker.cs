@@ -65,9 +65,11 @@ public class VoterInsightsMediaContentModelMaker : IVoterSiteSocialMediaContentM
             Port = request.Host.Port ?? (request.Scheme == "https" ? 443 : 80)
         };
 
-        // First throws when the article has no translation for the requested culture; the match
-        // ignores case.
-        var translation = visModel.Languages.First(x => x.CultureInfoK.ToLower() == cultureInfoK.ToLower());
+        // Falls back to the default content when the article has no translation for the requested
+        // culture; the match ignores case.
+        var translation = visModel.Languages.FirstOrDefault(x => x.CultureInfoK.ToLower() == cultureInfoK.ToLower());
+        if (translation is null)
+            return await new DefaultSocialMediaContentModelMaker().MakeModel(routeData, cultureInfoK, resetCache);
 
         return new SocialMediaContentModel
         {
