@@ -33,7 +33,7 @@ public class VoterInsightsMediaContentModelMaker : IVoterSiteSocialMediaContentM
     public async Task<SocialMediaContentModel> MakeModel(RouteData routeData, string cultureInfoK, bool resetCache = false)
     {
         // Retrieve the articleId from RouteData
-        var articleId = routeData.RouteValues["articleK"]?.ToString() ?? routeData.RouteValues["pagename"]?.ToString();
+        var articleId = routeData.RouteValues.GetValueOrDefault("articleK")?.ToString() ?? routeData.RouteValues.GetValueOrDefault("pagename")?.ToString();
 
         var pageContent = await _apiContentService.GetContents<ArticlePageContents>(new ContentRequest { ComponentK = "ArticlePageContents" });
 
