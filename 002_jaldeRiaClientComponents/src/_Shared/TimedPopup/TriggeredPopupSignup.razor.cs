@@ -56,6 +56,8 @@ public class TriggeredPopupSignup : IVG_ComponentBase, IDisposable
 
     private bool isLocalStorageAvailable = false;
 
+    private readonly TaskCompletionSource _initializationDone = new TaskCompletionSource();
+
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
     }
@@ -65,12 +67,14 @@ public class TriggeredPopupSignup : IVG_ComponentBase, IDisposable
         await base.OnInitializedAsync();
         var localStorageCapabilities = await localStorageCapabilitiesService.GetLocalStorageCapabilities();
         isLocalStorageAvailable = localStorageCapabilities.IsAvailable;
+        _initializationDone.TrySetResult();
     }
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
         if (firstRender)
         {
+            await _initializationDone.Task;
             var data = isLocalStorageAvailable ? await localStorage.GetItemAsync<TimedPopupStatus>(_localStorageKey) : null;
             if (data != null) _popupStatus = data;
             if (shouldShowDialog)
