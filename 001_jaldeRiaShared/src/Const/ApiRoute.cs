@@ -2,7 +2,8 @@ namespace jaldeRia.Shared.Const;
 
 /// <summary>
 /// Route templates shared by client and server so both build the same URLs. Placeholders in braces
-/// are swapped in by the Get helpers below, which insert values as given without URL-encoding.
+/// are swapped in by the Get helpers below, which insert values as given without URL-encoding,
+/// except GetAddress, which encodes the address.
 /// </summary>
 public record ApiRoute
 {
@@ -119,11 +120,11 @@ public record ApiRoute
     /// </summary>
     public static string GetNormalizedAddress(string address) => NormalizedAddress.Replace("{address}", address);
     /// <summary>
-    /// An empty latlong drops the parameter entirely, e.g. ("12 Main", "") gives
-    /// "api/address?address=12 Main".
+    /// The address is URL encoded, and an empty latlong drops the parameter entirely, e.g.
+    /// ("12 Main", "") gives "api/address?address=12%20Main".
     /// </summary>
     public static string GetAddress(string partialAddress, string latlong="") => 
-        $"{Address}?address={partialAddress}" + (string.IsNullOrEmpty(latlong) ? "" : $"&latlong={latlong}");
+        $"{Address}?address={Uri.EscapeDataString(partialAddress ?? "")}" + (string.IsNullOrEmpty(latlong) ? "" : $"&latlong={latlong}");
     /// <summary>
     /// Integer keys are formatted with ToString, so 42 yields "api/voter/42".
     /// </summary>

@@ -395,11 +395,11 @@ public record PageRoute
     /// <returns></returns>
     public static string? GetElectionVoterGuideForAddressRoute(int eleck, string address)
     {
-        // The address is added as it is, with no URL encoding. An address with spaces, '&' or '#'
-        // will change the query the page receives. For example, 7 and "x" give
+        // The address is URL encoded, so spaces, '&' or '#' stay part of the value the page
+        // receives. For example, 7 and "x" give
         // "/teltanix/eleck/7?address=x".
         string route = VoterGuideElection.Replace("{eleck:int}", eleck.ToString());
-        string query = "?address="+address;
+        string query = "?address="+System.Uri.EscapeDataString(address);
         return route+query;
     }
     /// <summary>
