@@ -20,7 +20,7 @@ namespace jaldeRia.Client.Layout
         [Parameter] public string? Icon { get; set; }
         [Parameter] public Color IconColor { get; set; }
         [Parameter] public NavLinkMatch Match { get; set; }
-        [Parameter] public string Class { get; set; } = "active";
+        [Parameter] public string Class { get; set; } = "";
         [Parameter] public EventCallback<MouseEventArgs> OnClick { get; set; }
         [Parameter] public string? Target { get; set; }
         [Parameter] public RenderFragment? ChildContent { get; set; }
@@ -107,7 +107,7 @@ namespace jaldeRia.Client.Layout
             await JsRuntime.InvokeVoidAsync("dimPage");
 
             // Navigate to the Href URL
-            NavManager.NavigateTo(Href ?? "/");
+            NavManager.NavigateTo(Href ?? "/", ForceLoad);
         }
     }
 }
