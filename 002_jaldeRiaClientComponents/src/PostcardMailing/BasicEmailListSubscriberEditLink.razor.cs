@@ -279,7 +279,7 @@ public class PostcardMailingPopup : IVG_ComponentBase
         if (validatedEmail.IsNullOrEmpty() &&
             validatedFirstname.IsNullOrEmpty() &&
             validatedLastname.IsNullOrEmpty() &&
-            (PostCardMailingAddress is not null || !string.IsNullOrEmpty(_signupFormData.VotingState))
+            (PostCardMailingAddress is not null || !_signupFormData.VotingState.IsNullOrEmpty())
         )
         {
             // A known mailing address replaces what the voter typed for state and fills the voting
