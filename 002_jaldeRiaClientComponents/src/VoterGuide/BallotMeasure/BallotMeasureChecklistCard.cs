@@ -39,7 +39,7 @@ public class BallotMeasureChecklistCard : IVG_ComponentBase
     /// </summary>
     [CascadingParameter] private VoterGuidePageContent _pageContent { get; set; }
     /// <summary>
-    /// May be null while rendering; GetIconUrl then shows the grey cross for every row. OnClick
+    /// May be null while rendering; GetIconSvg then shows the grey cross for every row. OnClick
     /// does not check it and would throw.
     /// </summary>
     [CascadingParameter] private VgFinalBallotMeasureRecord _ballotMeasure { get; set; }
@@ -71,7 +71,7 @@ public class BallotMeasureChecklistCard : IVG_ComponentBase
                     // The Icon parameter gets raw SVG markup rather than a named icon, which
                     // MudIcon renders inline. Rows appear in the order arguments, endorsements,
                     // financial data, other information, which differs from the enum order.
-                    __builder4.AddComponentParameter(12, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetIconUrl(checkListType.Arguments)));
+                    __builder4.AddComponentParameter(12, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetIconSvg(checkListType.Arguments)));
                     __builder4.AddComponentParameter(13, "Class", (object)"mr-3");
                     __builder4.AddComponentParameter(14, "Style", (object)"width: 30px; height: 30px;");
                     __builder4.CloseComponent();
@@ -95,7 +95,7 @@ public class BallotMeasureChecklistCard : IVG_ComponentBase
                 __builder3.AddComponentParameter(24, "Class", (object)"d-flex align-center");
                 __builder3.AddAttribute(25, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                     __builder4.OpenComponent<MudBlazor.MudIcon>(26);
-                    __builder4.AddComponentParameter(27, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetIconUrl(checkListType.Endorsements)));
+                    __builder4.AddComponentParameter(27, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetIconSvg(checkListType.Endorsements)));
                     __builder4.AddComponentParameter(28, "Class", (object)"mr-3");
                     __builder4.AddComponentParameter(29, "Style", (object)"width: 30px; height: 30px;");
                     __builder4.CloseComponent();
@@ -117,7 +117,7 @@ public class BallotMeasureChecklistCard : IVG_ComponentBase
                 __builder3.AddComponentParameter(39, "Class", (object)"d-flex align-center");
                 __builder3.AddAttribute(40, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                     __builder4.OpenComponent<MudBlazor.MudIcon>(41);
-                    __builder4.AddComponentParameter(42, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetIconUrl(checkListType.FinancialData)));
+                    __builder4.AddComponentParameter(42, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetIconSvg(checkListType.FinancialData)));
                     __builder4.AddComponentParameter(43, "Class", (object)"mr-3");
                     __builder4.AddComponentParameter(44, "Style", (object)"width: 30px; height: 30px;");
                     __builder4.CloseComponent();
@@ -139,7 +139,7 @@ public class BallotMeasureChecklistCard : IVG_ComponentBase
                 __builder3.AddComponentParameter(54, "Class", (object)"d-flex align-center");
                 __builder3.AddAttribute(55, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                     __builder4.OpenComponent<MudBlazor.MudIcon>(56);
-                    __builder4.AddComponentParameter(57, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetIconUrl(checkListType.OtherInformation)));
+                    __builder4.AddComponentParameter(57, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(GetIconSvg(checkListType.OtherInformation)));
                     __builder4.AddComponentParameter(58, "Class", (object)"mr-3");
                     __builder4.AddComponentParameter(59, "Style", (object)"width: 30px; height: 30px;");
                     __builder4.CloseComponent();
@@ -183,11 +183,11 @@ public class BallotMeasureChecklistCard : IVG_ComponentBase
     }
 
     /// <summary>
-    /// Returns inline SVG markup for a row, not a URL despite the name. It gives a teal (#36AFA9)
-    /// check circle when the matching flag on the measure is true, and a grey (#D7D7D7) cross
-    /// circle when the flag is false or no measure is set yet.
+    /// Returns inline SVG markup for a row. It gives a teal (#36AFA9) check circle when the
+    /// matching flag on the measure is true, and a grey (#D7D7D7) cross circle when the flag is
+    /// false or no measure is set yet.
     /// </summary>
-    private string GetIconUrl(checkListType value)
+    private string GetIconSvg(checkListType value)
     {
         // With no measure there is no flag to read, so every row falls back to the "unavailable"
         // cross instead of throwing.

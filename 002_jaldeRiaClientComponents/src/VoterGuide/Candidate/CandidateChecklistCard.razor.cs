@@ -118,7 +118,7 @@ public class CandidateChecklistCard : IVG_ComponentBase
     {
         builder.OpenComponent<MudIcon>(10);
         // The value passed as Icon is inline SVG markup, not a URL. MudIcon renders it directly.
-        builder.AddComponentParameter(11, "Icon", GetIconUrl(type));
+        builder.AddComponentParameter(11, "Icon", GetIconSvg(type));
         builder.AddComponentParameter(12, "Class", "mr-3");
         builder.AddComponentParameter(13, "Style", "width: 30px; height: 30px;");
         builder.CloseComponent();
@@ -158,7 +158,7 @@ public class CandidateChecklistCard : IVG_ComponentBase
     /// otherwise. Candidate must be set, because every listed case reads from it. A type not listed
     /// returns an empty string, so no icon is drawn.
     /// </summary>
-    private string GetIconUrl(checkListType value)
+    private string GetIconSvg(checkListType value)
     {
         switch (value)
         {
