@@ -71,17 +71,17 @@ public partial class VoterGuidePage
             return;
         }
 
-        VoterGuideRequestModel newRequestRequest = new VoterGuideRequestModel()
+        VoterGuideRequestModel newRequest = new VoterGuideRequestModel()
         {
             VoterGuideRequestType = VoterGuideRequestType.None
         };
 
-        newRequestRequest.StateK = await GetStateAbbreviation(StateK);
+        newRequest.StateK = await GetStateAbbreviation(StateK);
 
-        newRequestRequest.ElecK = ElecK;
-        newRequestRequest.Year = Year;
-        newRequestRequest.SearchAddress = null;
-        newRequestRequest.CultureInfoK = AppState.MrCulture;
+        newRequest.ElecK = ElecK;
+        newRequest.Year = Year;
+        newRequest.SearchAddress = null;
+        newRequest.CultureInfoK = AppState.MrCulture;
 
 
         //read query strings.
@@ -98,8 +98,8 @@ public partial class VoterGuidePage
         
         if (!address.IsNullOrEmpty())
         {
-            newRequestRequest.VoterGuideRequestType = VoterGuideRequestType.AddressSearch;
-            newRequestRequest.SearchAddress = address;
+            newRequest.VoterGuideRequestType = VoterGuideRequestType.AddressSearch;
+            newRequest.SearchAddress = address;
         }
 
 
@@ -108,7 +108,7 @@ public partial class VoterGuidePage
         else if ((uri.AbsolutePath.Contains("state")) || (uri.AbsolutePath.Contains("all-in-state")))
         {
             //check to see if the stateK was done.
-            if ((newRequestRequest.StateK??"").Trim().IsNullOrEmpty())
+            if ((newRequest.StateK??"").Trim().IsNullOrEmpty())
             {
                 // Every state route gives a StateK. Without one, this pass comes from the app
                 // state's cascade on navigation, before the router hands over the new route's
@@ -123,7 +123,7 @@ public partial class VoterGuidePage
             }
             else
             {
-                newRequestRequest.VoterGuideRequestType = VoterGuideRequestType.State;
+                newRequest.VoterGuideRequestType = VoterGuideRequestType.State;
             }
         }
         
@@ -131,7 +131,7 @@ public partial class VoterGuidePage
         {
 
             
-            newRequestRequest.VoterGuideRequestType = VoterGuideRequestType.Preview;
+            newRequest.VoterGuideRequestType = VoterGuideRequestType.Preview;
 
             var p = string.Empty;
             var email = string.Empty;
@@ -162,21 +162,21 @@ public partial class VoterGuidePage
 
         else if (uri.AbsolutePath.Contains("presidential"))
         {
-            newRequestRequest.VoterGuideRequestType = VoterGuideRequestType.Presidential;
-            newRequestRequest.Year = Year ?? DateTime.Now.Year;
+            newRequest.VoterGuideRequestType = VoterGuideRequestType.Presidential;
+            newRequest.Year = Year ?? DateTime.Now.Year;
         }
         else if (uri.AbsolutePath.Contains("eleck") || ((ElecK ?? 0) > 0))
         {
         
         
-            newRequestRequest.VoterGuideRequestType = VoterGuideRequestType.Eleck;
+            newRequest.VoterGuideRequestType = VoterGuideRequestType.Eleck;
         }
 
         
         
         
         
-        if (_key == newRequestRequest)
+        if (_key == newRequest)
         {
             //Nothing has changed.  don't do anything.
             return;
@@ -185,11 +185,11 @@ public partial class VoterGuidePage
         
         _key = new VoterGuideRequestModel()
         {
-          VoterGuideRequestType  = newRequestRequest.VoterGuideRequestType,
-          StateK = newRequestRequest.StateK,
-          ElecK = newRequestRequest.ElecK,
-          Year = newRequestRequest.Year,
-          SearchAddress = newRequestRequest.SearchAddress,
+          VoterGuideRequestType  = newRequest.VoterGuideRequestType,
+          StateK = newRequest.StateK,
+          ElecK = newRequest.ElecK,
+          Year = newRequest.Year,
+          SearchAddress = newRequest.SearchAddress,
           ClearCache = _clearCache,
           CultureInfoK = AppState.MrCulture,
           VoterK = AppState.Voter.VoterK
@@ -197,11 +197,11 @@ public partial class VoterGuidePage
         
         Request = new VoterGuideRequestModel()
         {
-            VoterGuideRequestType  = newRequestRequest.VoterGuideRequestType,
-            StateK = newRequestRequest.StateK,
-            ElecK = newRequestRequest.ElecK,
-            Year = newRequestRequest.Year,
-            SearchAddress = newRequestRequest.SearchAddress,
+            VoterGuideRequestType  = newRequest.VoterGuideRequestType,
+            StateK = newRequest.StateK,
+            ElecK = newRequest.ElecK,
+            Year = newRequest.Year,
+            SearchAddress = newRequest.SearchAddress,
             ClearCache = _clearCache,
             CultureInfoK = AppState.MrCulture,
             VoterK = AppState.Voter.VoterK
