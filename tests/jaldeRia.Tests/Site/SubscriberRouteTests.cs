@@ -54,6 +54,8 @@ public class SubscriberRouteTests(SiteApiFactory factory) : IClassFixture<SiteAp
         var confirmed = await _subscribers.SubscribeConfirm(new PostSubscribeConfirmData { EmailListSubscriberK = found.EmailListSubscriberK, BaseUrl = BaseUrl });
 
         Assert.Equal(("120 STATE ST", "WI", 0), (stored.Address, stored.StateK, stored.CrmSyncStatusK));
+        // 53703 lies in state senate district 26 and assembly district 76.
+        Assert.Equal(("26", "76"), (stored.StateSenateDistrict, stored.StateHouseDistrict));
         Assert.Contains("Subject: Please confirm your tordeVik subscription", mail);
         Assert.StartsWith(BaseUrl + "?s=", link);
         Assert.Equal(stored.EmailListSubscriberK, found.EmailListSubscriberK);

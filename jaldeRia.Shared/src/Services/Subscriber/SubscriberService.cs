@@ -691,10 +691,10 @@ internal class SubscriberService : ISubscriberService
                     subscriber.FederalHouseDistrict = district.VotingDistrict;
                     break;
                 case OfficeType.WIAssemblyDistrict:
-                    subscriber.StateSenateDistrict = district.VotingDistrict;
+                    subscriber.StateHouseDistrict = district.VotingDistrict;
                     break;
                 case OfficeType.WISenateDistrict:
-                    subscriber.StateHouseDistrict = district.VotingDistrict;
+                    subscriber.StateSenateDistrict = district.VotingDistrict;
                     break;
                 case OfficeType.CountySchool:
                 case OfficeType.TownSchool:
