@@ -117,6 +117,31 @@ public class SubscriberRouteTests(SiteApiFactory factory) : IClassFixture<SiteAp
         Assert.False(Directory.Exists(factory.MailFolder) && Directory.GetFiles(factory.MailFolder, "*" + email + "*").Any());
     }
 
+    [Fact]
+    public async Task ASignupWhoseMailCannotBeWrittenLeavesTheSiteRunning()
+    {
+        await using var site = new SiteApiFactory();
+        // The mail folder's place is taken by a file, so the confirm mail cannot be written.
+        File.WriteAllText(site.MailFolder, "");
+        var subscribers = new ApiSubscriberService(NullLogger<ApiSubscriberService>.Instance, site.Api);
+        var forms = new ApiSignupFormService(site.Api);
+        var email = SiteApiFactory.NewEmail("ivy");
+
+        var response = await subscribers.Subscribe(new PostSubscribeData
+        {
+            BaseUrl = BaseUrl, Reference = "Signup Page", PartnerK = "WFA", VisitK = 7, SignupForm = await forms.GetSignupForm("Default"),
+            SubscribeFormData = new SubscribeFormDataModel
+            {
+                SignUpFormK = "Default", FirstName = "Ivy", LastName = "Nguyen", EmailAddress = email, VotingAddress = "120 State St, Madison, WI 53703",
+                NormalizedAddress = await forms.GetNormalizedAddress("120 State St, Madison, WI 53703"),
+            },
+        });
+        await Task.Delay(1000);
+
+        Assert.Equal(response.Subscriber.EmailListSubscriberK, (await subscribers.GetOrCreateSubscriber(new GetSubscriberRequest { EmailAddress = email })).EmailListSubscriberK);
+        File.Delete(site.MailFolder);
+    }
+
     private static async Task Eventually(Func<bool> condition)
     {
         for (var i = 0; i < 100 && !condition(); i++)

@@ -158,7 +158,7 @@ internal class SubscriberService : ISubscriberService
         var response = new SubscribeResponse { ResponseMessage = responseMessage, Subscriber = _mapper.Map<EmailSubscriberResponse>(subscriber) };
 
         // Trigger an async task to send the email and record the related data
-        Task.Run(SubscribeTask(subscriber, data));
+        Task.Run(SubscribeTask(subscriber, data)).ContinueWith(t => _logger.LogError(t.Exception, "SubscribeTask failed"), TaskContinuationOptions.OnlyOnFaulted);
 
         return response;
     }
@@ -185,12 +185,12 @@ internal class SubscriberService : ISubscriberService
         return subscriber;
     }
 
-    private Action SubscribeTask(EmailListSubscriberModel subscriber, PostSubscribeData data)
+    private Func<Task> SubscribeTask(EmailListSubscriberModel subscriber, PostSubscribeData data)
     {
         // If we got a subscriber we can return the task to send the email
         if (subscriber == null)
         {
-            return () => { };
+            return () => Task.CompletedTask;
         }
 
         return async () =>
@@ -313,17 +313,17 @@ internal class SubscriberService : ISubscriberService
             emailListSubscriberModel.CrmSyncStatusK = 1;
         }
 
-        Task.Run(SubscribeConfirmTask(emailListSubscriberModel));
+        Task.Run(SubscribeConfirmTask(emailListSubscriberModel)).ContinueWith(t => _logger.LogError(t.Exception, "SubscribeConfirmTask failed"), TaskContinuationOptions.OnlyOnFaulted);
 
         return new SubscribeConfirmResponse { SignupForm = signupForm, ConfirmPopupMessage = confirmationMessage };
     }
 
-    private Action SubscribeConfirmTask(EmailListSubscriberModel? emailListSubscriberModel)
+    private Func<Task> SubscribeConfirmTask(EmailListSubscriberModel? emailListSubscriberModel)
     {
         // If we didnt get a subscriber we can return the task to send the email
         if (emailListSubscriberModel == null)
         {
-            return () => { };
+            return () => Task.CompletedTask;
         }
 
         return async () =>
@@ -390,7 +390,7 @@ internal class SubscriberService : ISubscriberService
         var response = new SubscriberPendingUpdateResponse { ResponseMessage = responseMessage, SubscriberUpdatePending = subscriberPending };
 
         // Trigger an async task to send the email and record the related data
-        Task.Run(SubscribePendingUpdateTask(subscriberPending, data, subscriber));
+        Task.Run(SubscribePendingUpdateTask(subscriberPending, data, subscriber)).ContinueWith(t => _logger.LogError(t.Exception, "SubscribePendingUpdateTask failed"), TaskContinuationOptions.OnlyOnFaulted);
 
         return response;
     }
@@ -417,12 +417,12 @@ internal class SubscriberService : ISubscriberService
         return subscriber;
     }
 
-    private Action SubscribePendingUpdateTask(EmailListSubscriberUpdatePendingModel subscriberPending, PostSubscriberUpdateData data, EmailListSubscriberModel emailListSubscriberModel)
+    private Func<Task> SubscribePendingUpdateTask(EmailListSubscriberUpdatePendingModel subscriberPending, PostSubscriberUpdateData data, EmailListSubscriberModel emailListSubscriberModel)
     {
         // If we didnt get a subscriber we can return the task to send the email
         if (subscriberPending == null)
         {
-            return () => { };
+            return () => Task.CompletedTask;
         }
 
         return async () =>
@@ -518,17 +518,17 @@ internal class SubscriberService : ISubscriberService
         var confirmationMessage = await SubstitutionCodesUtil.Substitute(confirmationEmail, data.BaseUrl, emailListSubscriberModel, signupForm, data.SubscriberUpdatePending);
 
         // Schedule the task to update
-        Task.Run(SubscriberUpdateConfirmTask(data, emailListSubscriberModel));
+        Task.Run(SubscriberUpdateConfirmTask(data, emailListSubscriberModel)).ContinueWith(t => _logger.LogError(t.Exception, "SubscriberUpdateConfirmTask failed"), TaskContinuationOptions.OnlyOnFaulted);
 
         return new SubscriberUpdateConfirmResponse { SignupForm = signupForm, ConfirmPopupMessage = confirmationMessage };
     }
 
-    public Action SubscriberUpdateConfirmTask(PostSubscriberUpdateConfirmData data, EmailListSubscriberModel? subscriberModel)
+    public Func<Task> SubscriberUpdateConfirmTask(PostSubscriberUpdateConfirmData data, EmailListSubscriberModel? subscriberModel)
     {
         // If we didnt get a subscriber we can return the task to send the email
         if (subscriberModel == null)
         {
-            return () => { };
+            return () => Task.CompletedTask;
         }
 
         return async () =>
@@ -606,7 +606,7 @@ internal class SubscriberService : ISubscriberService
         }
 
         // Trigger an async task to do the actual subscribing
-        Task.Run(SubscribeOldTask(data, subscriber));
+        Task.Run(SubscribeOldTask(data, subscriber)).ContinueWith(t => _logger.LogError(t.Exception, "SubscribeOldTask failed"), TaskContinuationOptions.OnlyOnFaulted);
 
         return new SubscribeOldResponse { ResponseMessage = responseMessage };
     }
@@ -646,12 +646,12 @@ internal class SubscriberService : ISubscriberService
         }
     }
 
-    private Action SubscribeOldTask(PostSubscriberUpdateData data, EmailListSubscriberModel? subscriber)
+    private Func<Task> SubscribeOldTask(PostSubscriberUpdateData data, EmailListSubscriberModel? subscriber)
     {
         // If we didnt get a subscriber we can return the task to send the email
         if (data == null || subscriber == null)
         {
-            return () => { };
+            return () => Task.CompletedTask;
         }
 
         return async () =>
