@@ -6,6 +6,8 @@ using jaldeRia.Shared.Services.IssueArticle;
 using jaldeRia.Shared.Services.Partner;
 using jaldeRia.Shared.Services.StoreItem;
 using jaldeRia.Shared.Services.Voter;
+using jaldeRia.Stubs;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
 
 namespace jaldeRia.Tests.Site;
@@ -78,6 +80,22 @@ public class SiteLookupRouteTests(SiteApiFactory factory) : IClassFixture<SiteAp
         Assert.Equal("2025/spring/2", fall.ForwardToUrl);
         Assert.Equal(("VF-2025-SPRING-2", "W-2025-SPRING-2"), (spring2.FormID, spring2.WidgetID));
         Assert.Null((await crm.QueryCrmFormAsync(new GetCrmFormRequest { Title = "spring", Year = "1999" })).FormID);
+    }
+
+    [Fact]
+    public async Task ACrmFormNotFoundIsAskedForAgainByTheClient()
+    {
+        await using var site = new TestSite(factory);
+        var crm = site.Services.GetRequiredService<IApiCrmFormService>();
+        var winter = new GetCrmFormRequest { FormType = CrmFormType.CrmDonationForm, Title = "Winter", Year = "2026" };
+
+        Assert.Null((await crm.QueryCrmFormAsync(winter)).FormID);
+        lock (factory.Store.Sync)
+        {
+            factory.Store.CrmForms.Add(new CrmFormRow { FormType = CrmFormType.CrmDonationForm, Title = "Winter", Year = "2026", FormID = "VF-2026-WINTER" });
+        }
+
+        Assert.Equal("VF-2026-WINTER", (await crm.QueryCrmFormAsync(winter)).FormID);
     }
 
     [Fact]

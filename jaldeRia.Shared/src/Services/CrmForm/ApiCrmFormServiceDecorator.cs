@@ -32,14 +32,21 @@ public class ApiCrmFormServiceDecorator : IApiCrmFormService
 			// cached separately.
 			var cacheKey = CacheUtil.MakeCacheKey(this, nameof(QueryCrmFormAsync), request);
 
-			// An empty model returned on failure is cached too, for the full day.
-			return await _clearableLazyCache.GetOrAddAsync(cacheKey, () =>
+			var result = await _clearableLazyCache.GetOrAddAsync(cacheKey, () =>
 			{
 				_logger.LogDebug("Issue Article data was not in cache.  Fetching and inserting into cache");
 				return _apiCrmFormService.QueryCrmFormAsync(request);
 
 			}, DateTimeOffset.Now.AddDays(1));
-		
+
+			// The empty model that a failed call or a missing form gives is not kept, so the next
+			// request asks again.
+			if (string.IsNullOrEmpty(result.Title))
+			{
+				_clearableLazyCache.Remove(cacheKey);
+			}
+
+			return result;
 		}
 		catch (Exception e)
 		{
