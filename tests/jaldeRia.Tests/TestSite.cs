@@ -16,7 +16,8 @@ namespace jaldeRia.Tests;
 
 /// <summary>
 /// The client as its Program starts it (MudBlazor, local storage, the shared and client-only
-/// services), rendered by bunit with an HttpClient that calls the test server. Pages and forms open
+/// services), rendered by bunit with an HttpClient that calls the test server over a network that
+/// drops the requests <see cref="Drops"/> picks, as a failing connection does. Pages and forms open
 /// inside the site's own AppStateProvider, which makes the visitor's voter as the site does, under
 /// MudBlazor's popover and dialog providers as in the layout.
 /// </summary>
@@ -27,7 +28,7 @@ public class TestSite : BunitContext
     public TestSite(WebApplicationFactory<Program> factory)
     {
         JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddScoped(_ => factory.Server.CreateClient());
+        Services.AddScoped(_ => new HttpClient(new Network(this, factory.Server.CreateHandler())) { BaseAddress = factory.Server.BaseAddress });
         Services.AddMudServices();
         Services.AddBlazoredLocalStorage();
         // A memory of its own: a CachingService made without one shares a single memory with every
@@ -36,6 +37,14 @@ public class TestSite : BunitContext
             new CachingService(new MemoryCacheProvider(new MemoryCache(new MemoryCacheOptions()))));
         Services.AddSharedServices();
         Services.AddClientOnlyServices();
+    }
+
+    public Func<HttpRequestMessage, bool> Drops { get; set; } = _ => false;
+
+    private sealed class Network(TestSite site, HttpMessageHandler server) : DelegatingHandler(server)
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+            site.Drops(request) ? throw new HttpRequestException("The network dropped " + request.RequestUri) : base.SendAsync(request, cancellationToken);
     }
 
     public NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();

@@ -76,4 +76,22 @@ public class ListPageTests(SiteApiFactory factory) : IClassFixture<SiteApiFactor
         cut.WaitForAssertion(() => Assert.Contains("Primary elections explained", cut.Markup), TestSite.Wait);
         Assert.DoesNotContain("How early voting works", cut.Markup);
     }
+
+    [Fact]
+    public async Task AnInsightsFilterThatFailsShowsTheErrorAndCanBeTriedAgain()
+    {
+        await using var site = ContentSite.Visitor(factory);
+        var cut = site.Page("/insights");
+        cut.WaitForAssertion(() => Assert.Contains("How early voting works", cut.Markup), TestSite.Wait);
+
+        site.Drops = request => request.RequestUri!.AbsolutePath == "/api/article";
+        ClickButton(cut, "Courts");
+        cut.WaitForAssertion(() => Assert.DoesNotContain("How early voting works", cut.Markup), TestSite.Wait);
+        Assert.Contains("mud-alert", cut.Markup);
+
+        site.Drops = _ => false;
+        ClickButton(cut, "Courts");
+        cut.WaitForAssertion(() => Assert.Contains("How early voting works", cut.Markup), TestSite.Wait);
+        Assert.DoesNotContain("mud-alert", cut.Markup);
+    }
 }

@@ -26,11 +26,13 @@ namespace jaldeRia.Client.Components.VoterInsights.IndexPage;
 /// <summary>
 /// Component for the searchable, paginated article list. Render precedence: the initial-load view
 /// wins over the error view, which wins over the list, so a failed first load shows only the error
-/// view once loading ends.
+/// view once loading ends. A failed refresh shows the error view in place of the list only, so the
+/// search, tags and pager stay to try again.
 /// </summary>
 public class VoterInsightsArticlesSection : IVG_ComponentBase
 {
     private bool _hasError = false;
+    private bool _hasRefreshError = false;
     private bool _isInitiallyLoading = false;
     private bool _isRefreshing = false;
     private string _pageChangeScrollTarget = "paginationChangeScrollTarget";
@@ -98,13 +100,11 @@ public class VoterInsightsArticlesSection : IVG_ComponentBase
             // deselecting it clears the flag.
             _getVoterInsightsRequest.IncludeFeatured = _getVoterInsightsRequest.ArticleTagKs.Any(x => x == -1);
             _pagedArticles = await ApiVoterInsightsService.QueryArticles(_getVoterInsightsRequest);
+            _hasRefreshError = false;
         }
         catch (Exception e)
         {
-            // A failed refresh sets the same flag as a failed initial load, and nothing here
-            // clears it, so the section stays on the error view for the rest of the component's
-            // life.
-            _hasError = true;
+            _hasRefreshError = true;
             Logger.LogError(e, "An error occurred while trying to load new articles");
         }
         _isRefreshing = false;
@@ -301,6 +301,14 @@ public class VoterInsightsArticlesSection : IVG_ComponentBase
             content.AddComponentParameter(61, "UserAttributes", new Dictionary<string, object> { ["id"] = _pageChangeScrollTarget });
             content.AddAttribute(62, "ChildContent", (RenderFragment)(articles =>
             {
+                if (_hasRefreshError)
+                {
+                    articles.OpenComponent<DefaultErrorView>(88);
+                    articles.AddComponentParameter(89, "Height", (int?)500);
+                    articles.CloseComponent();
+                    return;
+                }
+
                 articles.OpenComponent<ArticlesList>(63);
                 // Sequence numbers are reused across loop iterations. That is allowed because each
                 // tag sits inside its own MudItem frame.
@@ -340,7 +348,7 @@ public class VoterInsightsArticlesSection : IVG_ComponentBase
             content.CloseElement();
         }));
         // Only exceptions thrown while rendering child content reach this. Load failures are
-        // caught above and set _hasError instead.
+        // caught above and set _hasError or _hasRefreshError instead.
         builder.AddAttribute(83, "ErrorContent", (RenderFragment<Exception>)(error => errorContent =>
         {
             errorContent.OpenComponent<DefaultErrorView>(84);
