@@ -93,8 +93,6 @@ public class Fetch<TReturnType, TArgsType> : ComponentBase, IAsyncDisposable
 		}
 		else if (_hasError)
 		{
-			// Once set, _hasError is never cleared, so a refresh that succeeds still shows the
-			// error view.
 			OpenContainer(builder, 24);
 			if (ErrorView == null)
 			{
@@ -181,6 +179,11 @@ public class Fetch<TReturnType, TArgsType> : ComponentBase, IAsyncDisposable
 		{
 			await DoInitialLoad();
 		}
+		else
+		{
+			// Set before the first render, so the container carries the id the script looks for.
+			_listenerId = Guid.NewGuid().ToString();
+		}
 	}
 
 	private DotNetObjectReference<Fetch<TReturnType, TArgsType>>? objRef;
@@ -193,7 +196,6 @@ public class Fetch<TReturnType, TArgsType> : ComponentBase, IAsyncDisposable
 		if (firstRender && LazyLoad)
 		{
 			objRef = DotNetObjectReference.Create(this);
-			_listenerId = Guid.NewGuid().ToString();
 
 			// The id is passed twice because the script signature takes both an element id and a
 			// listener key.
@@ -226,6 +228,7 @@ public class Fetch<TReturnType, TArgsType> : ComponentBase, IAsyncDisposable
 		try
 		{
 			_data = await FetchFunc(Args);
+			_hasError = false;
 		}
 		catch (Exception ex)
 		{
