@@ -59,6 +59,17 @@ public class LayoutTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
         protected override void OnInitialized() => throw new InvalidOperationException("page failed");
     }
 
+    [Fact]
+    public async Task WhenTheVoterLookupFailsTheVisitorIsMadeByTheUpsert()
+    {
+        await using var site = new LayoutSite(factory, "/faq");
+        site.Drops = request => System.Text.RegularExpressions.Regex.IsMatch(request.RequestUri!.AbsolutePath, @"^/api/voter/\d+$");
+
+        var voter = site.AppState().AppState!.Voter;
+
+        Assert.Contains(factory.Store.Voters, x => x.VoterK == voter.VoterK && voter.VoterK > 0);
+    }
+
     [Theory]
     [InlineData("WFA", "WFA")]
     [InlineData("GAPRAY", "iVG")]

@@ -136,8 +136,8 @@ public class AppStateProvider : ComponentBase
                 subscriber.EmailListSubscriberK,
                 storage);
 
-            // GetOrInitVoter returns null when both the server lookup and the client-side upsert
-            // path run, so this line throws and the catch below shows the error view.
+            // GetOrInitVoter returns null only when both the server lookup and the upsert fail, so
+            // this line then throws and the catch below shows the error view.
             await UpsertStorage(storage, voter.VoterK, subscriber.EmailListSubscriberK);
 
             // Fetched a second time in the voter's culture; falls back to "en-US" when the voter
@@ -359,7 +359,7 @@ public class AppStateProvider : ComponentBase
         }
 
         // When the server call fails, the request is filled with defaults and sent through
-        // UpsertVoter instead, yet the method still returns null.
+        // UpsertVoter instead, whose voter is returned.
         if (voter is null)
         {
             Logger.LogWarning("Voter was not created on the server, so created on the client!");
@@ -375,7 +375,7 @@ public class AppStateProvider : ComponentBase
 
             try
             {
-                await ApiVoterService.UpsertVoter(voterRequest);
+                voter = await ApiVoterService.UpsertVoter(voterRequest);
             }
             catch (Exception e)
             {
