@@ -4,6 +4,7 @@ using jaldeRia.Client.Components._Shared.AppState;
 using jaldeRia.Client.Layout;
 using jaldeRia.Tests.Site;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Routing;
 
 namespace jaldeRia.Tests.Layout;
 
@@ -68,6 +69,18 @@ public class LayoutTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
         var voter = site.AppState().AppState!.Voter;
 
         Assert.Contains(factory.Store.Voters, x => x.VoterK == voter.VoterK && voter.VoterK > 0);
+    }
+
+    [Fact]
+    public async Task AMenuLinkIsMarkedWhileItsAddressIsOpen()
+    {
+        await using var site = new LayoutSite(factory, "/insights/how-early-voting-works");
+        IRenderedComponent<PRIVEMEX_NavLink> Link(string href, NavLinkMatch match) => site.Render<PRIVEMEX_NavLink>(p => p
+            .Add(x => x.Href, href).Add(x => x.Match, match).Add(x => x.ActiveClass, "active-nav-item"));
+
+        Assert.Contains("active-nav-item", Link("/insights", NavLinkMatch.Prefix).Find(".mud-nav-item").ClassName);
+        Assert.DoesNotContain("active-nav-item", Link("/insights", NavLinkMatch.All).Find(".mud-nav-item").ClassName);
+        Assert.DoesNotContain("active-nav-item", Link("/teltanix", NavLinkMatch.Prefix).Find(".mud-nav-item").ClassName);
     }
 
     [Theory]

@@ -42,17 +42,18 @@ namespace jaldeRia.Client.Layout
         [Parameter] public IEnumerable<(string path, NavLinkMatch match)>? AdditionalUrlMatches { get; set; }
 
         /// <summary>
-        /// When no extra path matches, this still ends with a trailing space and adds nothing, so
-        /// Class stays in effect and MudNavLink applies its own active state from Href and Match.
+        /// When neither Href nor an extra path matches, this still ends with a trailing space and
+        /// adds nothing, so Class stays in effect.
         /// </summary>
         private string CalculateClass => Class + " " + (IsActiveByAdditionalUrl ? ActiveClass : "");
         /// <summary>
-        /// Matches only on the local path of the current URI, ignoring case, so "/Orders" matches
-        /// "/orders/5" under prefix matching but only "/orders" exactly under All. With no extra
-        /// matches given, the result is false.
+        /// Matches Href under Match, and each extra path under its own match, only on the local
+        /// path of the current URI, ignoring case, so "/Orders" matches "/orders/5" under prefix
+        /// matching but only "/orders" exactly under All. With no Href and no extra matches given,
+        /// the result is false.
         /// </summary>
         private bool IsActiveByAdditionalUrl =>
-            AdditionalUrlMatches?.Any(tuple =>
+            (Href == null ? AdditionalUrlMatches : (AdditionalUrlMatches ?? []).Append((Href, Match)))?.Any(tuple =>
             {
                 var (path, match) = tuple;
                 return match == NavLinkMatch.All
