@@ -141,15 +141,18 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
     {
         var email = "fay@gmial.com";
         await using var site = new TestSite(factory);
-        var cut = OpenBanner(site);
+        var succeeded = 0;
+        var cut = site.Open<SignupBanner>("/signup", ("BannerLocation", SignupFormLocation.Body), ("Reference", "Forms"),
+            ("OnSubmitSuccess", (Func<Task>)(() => Task.FromResult(++succeeded))));
         Fill(cut, "Fay", "Park", "120 State St", "fay@@example");
         cut.WaitForAssertion(() => Assert.Contains("That does not look like an email address.", cut.Markup), TestSite.Wait);
 
         cut.Find("input[placeholder='Email address']").Change(email);
-        cut.Button("Keep me informed").Click();
+        await cut.Button("Keep me informed").ClickAsync(new());
 
         cut.WaitForAssertion(() => Assert.Contains("The address fay@gmial.com cannot receive mail. Did you mean fay@gmail.com?", cut.Markup), TestSite.Wait);
         Assert.Contains("Keep me informed", cut.Markup);
         Assert.DoesNotContain(factory.Store.Subscribers, x => x.EmailAddress == email);
+        Assert.Equal(0, succeeded);
     }
 }

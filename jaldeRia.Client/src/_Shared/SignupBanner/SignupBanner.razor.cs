@@ -306,7 +306,8 @@ public class SignupBanner : IVG_ComponentBase, IDisposable
         var validFirstName = ValidateFirstname(_signupFormData.FirstName);
         var validLastName = ValidateLastname(_signupFormData.LastName);
 
-        if (validEmail.IsNullOrEmpty() && normalizedAddress.IsNullOrEmpty() && validFirstName.IsNullOrEmpty() && validLastName.IsNullOrEmpty())
+        var isValid = validEmail.IsNullOrEmpty() && normalizedAddress.IsNullOrEmpty() && validFirstName.IsNullOrEmpty() && validLastName.IsNullOrEmpty();
+        if (isValid)
         {
             var getSubscriber = new GetSubscriberRequest()
             {
@@ -374,11 +375,11 @@ public class SignupBanner : IVG_ComponentBase, IDisposable
             await AppStateProvider.UpdateSubscriber(subscriber);
         }
 
-        // This re-render, the OnSubmitSuccess callback and the scroll also run when validation
-        // failed, so the visitor is brought back to the banner to see the errors.
+        // This re-render and the scroll also run when validation failed, so the visitor is brought
+        // back to the banner to see the errors; OnSubmitSuccess runs only after a sign-up.
         await InvokeAsync(StateHasChanged);
 
-        if (OnSubmitSuccess != null)
+        if (isValid && OnSubmitSuccess != null)
         {
             await OnSubmitSuccess.Invoke();
         }
