@@ -38,12 +38,10 @@ public partial class SubscriberConfirm : IVG_ComponentBase
             return;
         }
 
-        // The key is stored before the call, so a failed confirmation is not retried for the same
-        // pair on later parameter sets.
+        // The key is stored before the call, so a later parameter set does not start the same
+        // pair again while it runs; a failed confirmation clears it to be tried again.
         _key = key;
 
-        // Errors from either confirmation are swallowed, so the page shows nothing when the lookup
-        // or confirm call throws.
         try
         {
             // None matches no case, so nothing is sent.
@@ -58,8 +56,10 @@ public partial class SubscriberConfirm : IVG_ComponentBase
                     break;
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Logger.LogError(e, e.Message);
+            _key = "";
         }
     }
 

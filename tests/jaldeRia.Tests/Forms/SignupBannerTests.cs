@@ -155,4 +155,28 @@ public class SignupBannerTests(SiteApiFactory factory) : IClassFixture<SiteApiFa
         Assert.DoesNotContain(factory.Store.Subscribers, x => x.EmailAddress == email);
         Assert.Equal(0, succeeded);
     }
+
+    [Fact]
+    public async Task AMailedLinkWhoseLookupFailsConfirmsWhenThePageIsNextDrawn()
+    {
+        var email = SiteApiFactory.NewEmail("gus");
+        await using var site = Content.ContentSite.Visitor(factory);
+        var banner = OpenBanner(site);
+        Fill(banner, "Gus", "Hale", "120 State St", email);
+        Submit(banner, "Thank you, Gus!");
+        var link = await MailedLink(email, "s");
+
+        var dropped = 0;
+        site.Drops = request => request.RequestUri!.AbsolutePath == "/api/subscriber"
+                                && request.Content!.ReadAsStringAsync().Result.Contains(link.Split("?s=")[1]) && ++dropped > 0;
+        var home = OpenLink(site, link);
+        await TestSite.Eventually(() => dropped > 0);
+        await Task.Delay(500);
+        Assert.Empty(home.FindAll(".mud-dialog"));
+
+        site.Drops = _ => false;
+        var appState = home.FindComponent<AppStateProvider>().Instance;
+        await home.InvokeAsync(() => appState.SetIsEditingVoterGuideForm(true));
+        home.WaitForAssertion(() => Assert.Contains("Welcome, Gus!", home.Find(".mud-dialog").TextContent), TestSite.Wait);
+    }
 }
