@@ -69,6 +69,7 @@ public class LayoutTests(SiteApiFactory factory) : IClassFixture<SiteApiFactory>
         var voter = site.AppState().AppState!.Voter;
 
         Assert.Contains(factory.Store.Voters, x => x.VoterK == voter.VoterK && voter.VoterK > 0);
+        Assert.Equal(("iVG", "en-US"), (voter.mrPartnerK, voter.mrCulture));
     }
 
     [Fact]

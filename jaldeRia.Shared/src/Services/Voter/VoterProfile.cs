@@ -18,7 +18,10 @@ namespace jaldeRia.Shared.Services.Voter
             });
 
             CreateMap<VoterResponseModel, VoterRequestModel>();
-            CreateMap<VoterRequestModel, VoterModel>();
+            CreateMap<VoterRequestModel, VoterModel>()
+            .ForMember(dest => dest.mrPartnerK, opt => opt.MapFrom(src => src.PartnerK))
+            .ForMember(dest => dest.mrCulture, opt => opt.MapFrom(src => src.CultureInfoK))
+            .ForMember(dest => dest.mrAddress, opt => opt.MapFrom(src => src.Address));
         }
     }
 }
