@@ -124,17 +124,12 @@ public class SubscriberRouteTests(SiteApiFactory factory) : IClassFixture<SiteAp
         // The mail folder's place is taken by a file, so the confirm mail cannot be written.
         File.WriteAllText(site.MailFolder, "");
         var subscribers = new ApiSubscriberService(NullLogger<ApiSubscriberService>.Instance, site.Api);
-        var forms = new ApiSignupFormService(site.Api);
         var email = SiteApiFactory.NewEmail("ivy");
 
         var response = await subscribers.Subscribe(new PostSubscribeData
         {
-            BaseUrl = BaseUrl, Reference = "Signup Page", PartnerK = "WFA", VisitK = 7, SignupForm = await forms.GetSignupForm("Default"),
-            SubscribeFormData = new SubscribeFormDataModel
-            {
-                SignUpFormK = "Default", FirstName = "Ivy", LastName = "Nguyen", EmailAddress = email, VotingAddress = "120 State St, Madison, WI 53703",
-                NormalizedAddress = await forms.GetNormalizedAddress("120 State St, Madison, WI 53703"),
-            },
+            BaseUrl = BaseUrl, Reference = "Signup Page", PartnerK = "WFA", VisitK = 7, SignupForm = await _forms.GetSignupForm("Default"),
+            SubscribeFormData = await FormData(email, "Ivy", "120 State St, Madison, WI 53703"),
         });
         await Task.Delay(1000);
 
